@@ -1,0 +1,39 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Solribex.Framework.Infraestrutura;
+using Solribex.Maquina.Apresentacao.Avalonia;
+using Solribex.Maquina.Apresentacao.ModeloApresentacao;
+using Solribex.Maquina.Cadastro.ModeloAplicacao;
+using Solribex.Maquina.Cadastro.ServicoAplicacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+using Solribex.Maquina.Embarcado.Componentes.Mensagens;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
+
+public partial class ApresentacaoTesteVolume : UserControl
+{
+    public ApresentacaoTesteVolume()
+    {
+        InitializeComponent();
+        ClickTela = new ClickTelaPixel<(double lat, double lon)>( 0 );
+    }
+
+    public ApresentacaoTesteVolume(IContexto contexto, ServicoAplicacao servicoAplicacao)
+    {
+        InitializeComponent();
+        _contexto = contexto;
+        _servicoAplicacao = servicoAplicacao;
+        ClickTela = new ClickTelaPixel<(double lat, double lon)>( 0 );
+    }
+
+    public void Fechar(object? sender, RoutedEventArgs e)
+    {
+        _contexto.Parar<IApresentacaoTesteVolume>();
+        _contexto.Iniciar<IApresentacaoMenu>();
+    }
+
+    private IContexto _contexto;
+    private ServicoAplicacao _servicoAplicacao;
+    public string Mensagem = "";
+}

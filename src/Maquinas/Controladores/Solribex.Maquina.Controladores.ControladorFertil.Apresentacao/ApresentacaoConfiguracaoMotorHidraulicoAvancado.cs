@@ -1,0 +1,60 @@
+using System;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
+using Solribex.Apresentacao.Avalonia.Popup;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+using Solribex.Apresentacao.Avalonia.Theme;
+using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
+{
+    public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado : Solribex.Apresentacao.Avalonia.Preview.UserControl<ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado, IdentidadeTipoControladorFertil, Void>
+    {
+        public ApresentacaoConfiguracaoMotorHidraulicoAvancado()
+        {
+            InitializeComponent();
+        }
+
+        protected ApresentacaoConfiguracaoMotorHidraulicoAvancado(
+            DialogHost salvarPopUp)
+        {
+            SalvarPopUp = salvarPopUp;
+        }
+
+        protected override void OnLoaded(RoutedEventArgs e)
+        {
+            base.OnLoaded(e);
+            ModeloApresentacao.ShowPopupSalvar = SalvarPopUp.OpenDialogCommand; //Comandos
+        }
+
+        //Configuração para Enviar um Zero quando for vazio
+        private void TrocarValorNuloPorZero(object sender, Avalonia.Input.FocusChangingEventArgs eventArgs)
+        {
+            if (sender is FloatNumericNullTextBox junta)
+            {
+                if (junta.ValorNumerico == null)
+                {
+                    var data = 0.0f;
+                    junta.ValorNumerico = data;
+
+                }
+            }
+            else if (sender is IntegerNumericNullTextBox terminal)
+            {
+                if (terminal.ValorNumerico == null)
+                {
+                    var data = 0;
+                    terminal.ValorNumerico = data;
+
+                }
+            }
+        }
+
+
+
+    }
+}

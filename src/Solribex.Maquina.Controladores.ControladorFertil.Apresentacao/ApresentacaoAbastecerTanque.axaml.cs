@@ -1,0 +1,54 @@
+using System.Linq;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Avalonia.Input;
+using Solribex.Apresentacao.Avalonia.Buttons;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Base;
+using Solribex.Apresentacao.Avalonia.Preview;
+using Solribex.Apresentacao.Avalonia.Popups.PopSolribex;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
+{
+    public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentacaoAbastecerTanque, EntradaAbastecerTanque, SaidaAbastecerTanque>
+    {
+        public ApresentacaoAbastecerTanque()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnLoaded(RoutedEventArgs e)
+        {
+            base.OnLoaded(e);
+            ModeloApresentacao.ShowPopupAbastecer = AbastecerPopUp.OpenDialogCommand;
+        }
+
+        private void SelecionarTanque_Tapped(object sender, TappedEventArgs e)
+        {
+            for (int i = 0; i < ModeloApresentacao.ProdutosTanque.Count; i++)
+            {
+                if (ModeloApresentacao.ProdutosTanque[i].Selecionado)
+                {
+                    ModeloApresentacao.HabilitarAbastecer = true;
+                    return;
+                }
+            }
+            ModeloApresentacao.HabilitarAbastecer = false;
+        }
+
+        private void BotaoVoltar_Tapped(object sender, TappedEventArgs e)
+        {
+            if (ModeloApresentacao.ProdutosTanque.Any(p => p.Abastecer.HasValue && p.Abastecer.Value > 0))
+            {
+                PopupPerguntarSeVoltarSemSalvar.OpenDialogCommand.Execute(null);
+            }
+            else
+                ModeloApresentacao.ComandoVoltar.Execute(null);
+        }
+
+        private void PopUpSairSemSalvar(object sender, TappedEventArgs e) => ModeloApresentacao.ComandoVoltar.Execute(null);
+
+        private void PopUpSalvarAntesDeVoltar(object sender, TappedEventArgs e) => ModeloApresentacao.ComandoAbastecer.Execute(null);
+    }
+}

@@ -1,0 +1,14 @@
+using Avalonia.Controls;
+using Solribex.Apresentacao.Avalonia.Preview;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Base;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
+
+public partial class ApresentacaoTabelaCalibracao : UserControl<ModeloApresentacaoTabelaCalibracao, EntradaTabelaCalibracao>
+{
+	public ApresentacaoTabelaCalibracao()
+	{
+		InitializeComponent();
+	}
+}

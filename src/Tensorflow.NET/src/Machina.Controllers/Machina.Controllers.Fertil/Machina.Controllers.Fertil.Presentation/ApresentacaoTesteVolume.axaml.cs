@@ -1,0 +1,116 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Documents;
+using Avalonia.Controls.Templates;
+using Avalonia.Data;
+using Avalonia.Input;
+using Avalonia.Layout;
+using Avalonia.Media;
+using Avalonia.Media.Immutable;
+using Solribex.Apresentacao;
+using Solribex.Apresentacao.Avalonia.Apresentacao;
+using Solribex.Apresentacao.Avalonia.Buttons;
+using Solribex.Apresentacao.Avalonia.DataGrid.Columns;
+using Solribex.Apresentacao.Avalonia.Entradas;
+using Solribex.Apresentacao.Avalonia.MVVM;
+using Solribex.Apresentacao.Avalonia.Paineis;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+using Solribex.Maquina.Apresentacao.ModeloApresentacao.MVVM.Moldura.Cabecalho.ViewModels;
+using Solribex.Maquina.Apresentacao.Mensagens.RelatorioMensagem;
+using Solribex.Maquina.Cadastro.ServicoAplicacao.Interface.Rastreabilidade;
+using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Entrada;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.MVVM;
+using Solribex.Maquina.Embarcado.Mensagens.Fertil;
+using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador;
+using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal.Areas;
+using Solribex.Mathematics.Model;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Dosadoras.Dosador;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Dosadoras.Dosador.Modos;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Dosadoras.Dosador.Calibracoes;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Dosador;
+using Solribex.Maquina.Controladores.ControladorFertil.ServicoAplicacao.Contratos.Operacao.Granel.Dosadoras;
+using Solribex.Maquina.Controladores.ControladorFertil.ServicoAplicacao.Contratos.Validacao;
+using Solribex.Maquina.Embarcado.Mensagens.Fertil.Mensagens;
+using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal;
+using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal.Erros;
+using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal.Passagens;
+using Solribex.Instrumentacao.Modelo.Interface;
+using Solribex.Mathematics.Model.Estatistica.Interface;
+using Solribex.Mathematics.Model.Estatistica;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Testes;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
+
+/// <summary>
+/// Lógica interna para ApresentacaoTesteVolume.xaml
+/// </summary>
+public partial class ApresentacaoTesteVolume : UserControl
+{
+    private Border CriarConteudoSalvarTestePopUp()
+    {
+        var titulo = new TextBlock
+        {
+            FontSize = 38,
+            FontWeight = FontWeight.Bold,
+            Foreground = new ImmutableSolidColorBrush(0xFFFFFFFF),
+            HorizontalAlignment = HorizontalAlignment.Center,
+            Margin = new Thickness(0, 0, 0, 24)
+        };
+        titulo.Inlines.Add(new Run { Text = StringsFertil.PopUpSalvarTesteTitulo });
+        titulo.Inlines.Add(" ");
+        titulo.Inlines.Add(new Run { Text = "!" });
+
+        var texto = new TextBlock
+        {
+            FontSize = 32,
+            FontWeight = FontWeight.Normal,
+            Foreground = new ImmutableSolidColorBrush(0xFFFFFFFF),
+            HorizontalAlignment = HorizontalAlignment.Center,
+            Margin = new Thickness(0, 0, 0, 24),
+            Text = StringsFertil.PopUpSalvarTesteText
+        };
+
+        var botaoFechar = new VButton
+        {
+            Height = 70,
+            VCornerRadius = new CornerRadius(8),
+            VNormalBackground = new ImmutableSolidColorBrush(0xFF5DE4FF),
+            VNormalForeground = new ImmutableSolidColorBrush(0xFF000000),
+            VFontSize = 32,
+            VPressedBackground = new ImmutableSolidColorBrush(0xFF43B6DB),
+            VPressedForeground = new ImmutableSolidColorBrush(0xFF000000),
+            VText = StringsFertil.PopUpSalvarTesteFechar,
+            VTextHorizontalAlignment = HorizontalAlignment.Center,
+            VTextVerticalAlignment = VerticalAlignment.Center,
+            Width = 350
+        };
+        botaoFechar.Bind(Button.CommandProperty, new Binding(DialogHost.CloseDialogCommandProperty.Name)
+        {
+            ElementName = "SalvarTestePopUp"
+        });
+
+        var painel = new StackPanel
+        {
+            VerticalAlignment = VerticalAlignment.Center
+        };
+        painel.Children.Add(titulo);
+        painel.Children.Add(texto);
+        painel.Children.Add(botaoFechar);
+
+        return new Border
+        {
+            Background = new ImmutableSolidColorBrush(0xFF101010),
+            CornerRadius = new CornerRadius(12),
+            Height = 257,
+            Width = 860,
+            Child = painel
+        };
+    }
+
+    private IDataTemplate CriarModeloConteudo()
+    {
+        return new FuncDataTemplate<object>((_, _) => ConstruirConteudoModelo());
+    }
+}

@@ -1,0 +1,13 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Media;
+using Solribex.Apresentacao.Avalonia.Preview;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Base;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
+
+public partial class ApresentacaoAbastecerTanque :
+    UserControl<ModeloApresentacaoAbastecerTanque, EntradaAbastecerTanque, SaidaAbastecerTanque>
+{
+}

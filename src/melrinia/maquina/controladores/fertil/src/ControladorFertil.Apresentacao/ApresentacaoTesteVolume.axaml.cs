@@ -1,0 +1,18 @@
+using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
+using Solribex.Apresentacao.Avalonia.Controles.Janela;
+using Solribex.Infraestrutura.Dependency;
+using Solribex.Maquina.Cadastro.ServicoAplicacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
+
+public partial class ApresentacaoTesteVolume : Avalonia.Controls.UserControl
+{
+    private void PopUpConfirmarAlteracaoPeso(object? sender, RoutedEventArgs routedEventArgs)
+    {
+        if (float.TryParse(PesoDesejadoTextBox.VTextClaro,out float pesoDesejado) == false)
+            pesoDesejado = 0;
+        PesoDesejado = pesoDesejado;
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Linq;
+
+using Avalonia.Data.Converters;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converters
+{
+    // Converter simples para paginar um IEnumerable
+    public class TakeItemsConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if (value is not IEnumerable source)
+                return value;
+
+            if (!int.TryParse(parameter?.ToString(), out var count) || count <= 0)
+                return value;
+
+            // Se a fonte implementar INotifyCollectionChanged, subscreve e retorna uma ObservableCollection por instância
+            if (source is INotifyCollectionChanged incc)
+            {
+                // Prepara coleção inicial
+                var initial = source.Cast<object>().Take(count).ToList();
+                var result = new ObservableCollection<object>(initial);
+
+                // Handler que recalcula e atualiza o result
+                var handler = new NotifyCollectionChangedEventHandler((s, e) =>
+                {
+                    try
+                    {
+                        var items = source.Cast<object>().Take(count).ToList();
+                        result.Clear();
+                        foreach (var it in items)
+                            result.Add(it);
+                    }
+                    catch
+                    {
+                        // ignora exceções para evitar crashes na UI
+                    }
+                });
+
+                incc.CollectionChanged += handler;
+
+                return result;
+            }
+
+            // Sem notificação, apenas retorna snapshot
+            return source.Cast<object>().Take(count).ToList();
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return value;
+        }
+    }
+}
