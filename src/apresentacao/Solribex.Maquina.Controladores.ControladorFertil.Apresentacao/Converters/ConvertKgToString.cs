@@ -27,7 +27,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
             }
             string kilograma = (string)value;
 
-            if (float.TryParse(kilograma, out var number))
+            if (float.TryParse(kilograma, NumberStyles.Float, CultureInfo.InvariantCulture, out var number))
             {               
                 return  new Kilogram(number);
             }

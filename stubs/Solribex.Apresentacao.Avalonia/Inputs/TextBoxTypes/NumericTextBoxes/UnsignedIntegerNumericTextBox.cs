@@ -1,0 +1,41 @@
+// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+using System.Globalization;
+using Avalonia;
+using Avalonia.Data;
+
+namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericTextBoxes;
+
+/// <summary>
+/// A box for a whole number not below zero: what is typed (digits only) is parsed into
+/// <see cref="ValorNumerico"/> (0 when empty), and <see cref="ValorNumerico"/> is shown as text.
+/// </summary>
+public class UnsignedIntegerNumericTextBox : TextBoxProperties
+{
+    public static readonly StyledProperty<uint> ValorNumericoProperty =
+        AvaloniaProperty.Register<UnsignedIntegerNumericTextBox, uint>(nameof(ValorNumerico), defaultBindingMode: BindingMode.TwoWay);
+
+    public uint ValorNumerico { get => GetValue(ValorNumericoProperty); set => SetValue(ValorNumericoProperty, value); }
+
+    protected override void AoMudarTexto(string? texto)
+    {
+        texto ??= "";
+        var filtrado = FiltrarNumero(texto, decimais: false).Replace("-", "");
+        if (filtrado != texto)
+            VTextClaro = filtrado;
+        else if (Ler(texto, out var valor))
+            SetCurrentValue(ValorNumericoProperty, valor);
+    }
+
+    protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
+    {
+        base.OnPropertyChanged(change);
+        if (change.Property == ValorNumericoProperty && !(Ler(VTextClaro ?? "", out var atual) && atual == ValorNumerico))
+            VTextClaro = ValorNumerico.ToString(CultureInfo.InvariantCulture);
+    }
+
+    private static bool Ler(string texto, out uint valor)
+    {
+        valor = 0;
+        return texto.Length == 0 || uint.TryParse(texto, NumberStyles.None, CultureInfo.InvariantCulture, out valor);
+    }
+}

@@ -1,0 +1,153 @@
+// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+using System;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Presenters;
+using Avalonia.Controls.Primitives;
+using Avalonia.Controls.Shapes;
+using Avalonia.Controls.Templates;
+using Avalonia.Layout;
+using Avalonia.Media;
+using Avalonia.Media.Immutable;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
+using PopupAvalonia = Avalonia.Controls.Primitives.Popup;
+
+namespace Solribex.Apresentacao.Avalonia.Inputs;
+
+/// <summary>
+/// A ComboBox with a description label (<see cref="VDescriptionText"/>) above the box; the box has the size
+/// <see cref="VWidth"/> x <see cref="VHeight"/> and its border grows to <see cref="OpenedBorderThickness"/> while open.
+/// </summary>
+public class VComboBox : ComboBox
+{
+    public static readonly StyledProperty<double> VWidthProperty = TextBoxProperties.VWidthProperty.AddOwner<VComboBox>();
+    public static readonly StyledProperty<double> VHeightProperty = TextBoxProperties.VHeightProperty.AddOwner<VComboBox>();
+    public static readonly StyledProperty<double> VContentFontSizeProperty = TextBoxProperties.VContentFontSizeProperty.AddOwner<VComboBox>();
+    public static readonly StyledProperty<string?> VDescriptionTextProperty = TextBoxProperties.VDescriptionTextProperty.AddOwner<VComboBox>();
+    public static readonly StyledProperty<double> VDescriptionFontSizeProperty = TextBoxProperties.VDescriptionFontSizeProperty.AddOwner<VComboBox>();
+    public static readonly StyledProperty<FontWeight> VDescriptionFontWeightProperty = TextBoxProperties.VDescriptionFontWeightProperty.AddOwner<VComboBox>();
+    public static readonly StyledProperty<bool> VIsDescriptionVisibleProperty = TextBoxProperties.VIsDescriptionVisibleProperty.AddOwner<VComboBox>();
+    public static readonly StyledProperty<Thickness> OpenedBorderThicknessProperty = AvaloniaProperty.Register<VComboBox, Thickness>(nameof(OpenedBorderThickness));
+    public static readonly StyledProperty<double> VBorderThicknessNormalProperty = AvaloniaProperty.Register<VComboBox, double>(nameof(VBorderThicknessNormal));
+
+    private static readonly IBrush FundoDaLista = new ImmutableSolidColorBrush(0xFF101010);
+
+    private TextBlock? descricao;
+    private Border? moldura;
+    private ContentPresenter? selecao;
+    private Border? lista;
+
+    static VComboBox()
+    {
+        TemplateProperty.OverrideDefaultValue<VComboBox>(new FuncControlTemplate<VComboBox>((dono, escopo) =>
+        {
+            var descricao = new TextBlock { Name = "PART_Descricao", Margin = new Thickness(0, 0, 0, 6) };
+            var selecao = new ContentPresenter
+            {
+                Name = "PART_Selecao",
+                Margin = new Thickness(14, 0),
+                VerticalAlignment = VerticalAlignment.Center,
+                [!ContentPresenter.ContentProperty] = dono[!SelectionBoxItemProperty],
+            };
+            var seta = new Path
+            {
+                Data = Geometry.Parse("M0,0 L8,8 L16,0"),
+                StrokeThickness = 3,
+                Margin = new Thickness(0, 0, 16, 0),
+                VerticalAlignment = VerticalAlignment.Center,
+                [!Shape.StrokeProperty] = dono[!ForegroundProperty],
+            };
+            Grid.SetColumn(seta, 1);
+            var moldura = new Border
+            {
+                Name = "PART_Moldura",
+                Child = new Grid { ColumnDefinitions = new ColumnDefinitions("*,Auto"), Children = { selecao, seta } },
+            };
+            var itens = new ItemsPresenter
+            {
+                Name = "PART_ItemsPresenter",
+                [!ItemsPresenter.ItemsPanelProperty] = dono[!ItemsPanelProperty],
+            };
+            var lista = new Border { Name = "PART_Lista", Child = new ScrollViewer { Content = itens } };
+            var popup = new PopupAvalonia
+            {
+                Name = "PART_Popup",
+                Child = lista,
+                PlacementTarget = moldura,
+                Placement = PlacementMode.Bottom,
+                IsLightDismissEnabled = true,
+                [!!PopupAvalonia.IsOpenProperty] = dono[!!IsDropDownOpenProperty],
+                [!PopupAvalonia.MaxHeightProperty] = dono[!MaxDropDownHeightProperty],
+            };
+            foreach (var parte in new Control[] { descricao, selecao, moldura, itens, lista, popup })
+                escopo.Register(parte.Name!, parte);
+            return new StackPanel { Children = { descricao, new Panel { Children = { moldura, popup } } } };
+        }));
+    }
+
+    public double VWidth { get => GetValue(VWidthProperty); set => SetValue(VWidthProperty, value); }
+    public double VHeight { get => GetValue(VHeightProperty); set => SetValue(VHeightProperty, value); }
+    public double VContentFontSize { get => GetValue(VContentFontSizeProperty); set => SetValue(VContentFontSizeProperty, value); }
+    public string? VDescriptionText { get => GetValue(VDescriptionTextProperty); set => SetValue(VDescriptionTextProperty, value); }
+    public double VDescriptionFontSize { get => GetValue(VDescriptionFontSizeProperty); set => SetValue(VDescriptionFontSizeProperty, value); }
+    public FontWeight VDescriptionFontWeight { get => GetValue(VDescriptionFontWeightProperty); set => SetValue(VDescriptionFontWeightProperty, value); }
+    public bool VIsDescriptionVisible { get => GetValue(VIsDescriptionVisibleProperty); set => SetValue(VIsDescriptionVisibleProperty, value); }
+
+    /// <summary>The border of the box while the list is open (if set).</summary>
+    public Thickness OpenedBorderThickness { get => GetValue(OpenedBorderThicknessProperty); set => SetValue(OpenedBorderThicknessProperty, value); }
+
+    /// <summary>The border of the box while the list is closed (if set; else <c>BorderThickness</c>).</summary>
+    public double VBorderThicknessNormal { get => GetValue(VBorderThicknessNormalProperty); set => SetValue(VBorderThicknessNormalProperty, value); }
+
+    protected override Type StyleKeyOverride => typeof(VComboBox);
+
+    protected override void OnApplyTemplate(TemplateAppliedEventArgs e)
+    {
+        descricao = e.NameScope.Find<TextBlock>("PART_Descricao");
+        moldura = e.NameScope.Find<Border>("PART_Moldura");
+        selecao = e.NameScope.Find<ContentPresenter>("PART_Selecao");
+        lista = e.NameScope.Find<Border>("PART_Lista");
+        base.OnApplyTemplate(e);
+        Atualizar();
+    }
+
+    protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
+    {
+        base.OnPropertyChanged(change);
+        if (change.Property.OwnerType == typeof(VComboBox) || change.Property.OwnerType == typeof(TextBoxProperties)
+            || change.Property == IsDropDownOpenProperty || change.Property == BorderThicknessProperty || change.Property == BorderBrushProperty
+            || change.Property == BackgroundProperty || change.Property == CornerRadiusProperty || change.Property == ItemTemplateProperty
+            || change.Property == SelectionBoxItemTemplateProperty || change.Property == DisplayMemberBindingProperty
+            || change.Property == HorizontalContentAlignmentProperty)
+            Atualizar();
+    }
+
+    private void Atualizar()
+    {
+        if (descricao is null || moldura is null || selecao is null || lista is null)
+            return;
+        descricao.Text = VDescriptionText;
+        descricao.IsVisible = VIsDescriptionVisible && !string.IsNullOrEmpty(VDescriptionText);
+        descricao.FontSize = VDescriptionFontSize;
+        descricao.FontWeight = VDescriptionFontWeight;
+
+        var fechada = IsSet(VBorderThicknessNormalProperty) ? new Thickness(VBorderThicknessNormal) : BorderThickness;
+        moldura.Width = VWidth;
+        moldura.Height = VHeight;
+        moldura.Background = Background ?? Brushes.Transparent;
+        moldura.BorderBrush = BorderBrush;
+        moldura.CornerRadius = CornerRadius;
+        moldura.BorderThickness = IsDropDownOpen && IsSet(OpenedBorderThicknessProperty) ? OpenedBorderThickness : fechada;
+
+        selecao.FontSize = VContentFontSize;
+        selecao.HorizontalAlignment = HorizontalContentAlignment;
+        selecao.ContentTemplate = SelectionBoxItemTemplate ?? ItemTemplate
+            ?? (DisplayMemberBinding is { } caminho ? new FuncDataTemplate<object?>((_, _) => new TextBlock { [!TextBlock.TextProperty] = caminho }) : null);
+
+        lista.Width = VWidth;
+        lista.Background = Background ?? FundoDaLista;
+        lista.BorderBrush = BorderBrush;
+        lista.BorderThickness = fechada;
+        lista.CornerRadius = CornerRadius;
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+using Avalonia;
+using Avalonia.Data;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
+
+namespace Solribex.Apresentacao.Avalonia.Inputs;
+
+/// <summary>A text box with a description label; <see cref="VText"/> is the text (TwoWay by default).</summary>
+public class VTextBoxWithLabel : TextBoxProperties
+{
+    public static readonly StyledProperty<string?> VTextProperty =
+        AvaloniaProperty.Register<VTextBoxWithLabel, string?>(nameof(VText), defaultBindingMode: BindingMode.TwoWay);
+
+    public string? VText { get => GetValue(VTextProperty); set => SetValue(VTextProperty, value); }
+
+    protected override void AoMudarTexto(string? texto) => SetCurrentValue(VTextProperty, texto);
+
+    protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
+    {
+        base.OnPropertyChanged(change);
+        if (change.Property == VTextProperty)
+            VTextClaro = VText;
+    }
+}
