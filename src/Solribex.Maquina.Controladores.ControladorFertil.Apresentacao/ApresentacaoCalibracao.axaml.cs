@@ -8,6 +8,7 @@ using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Maquina.Apresentacao.ModeloApresentacao.Indicacoes;
+using static Solribex.Maquina.Apresentacao.ModeloApresentacao.Indicacoes.Terminal;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
@@ -74,7 +75,7 @@ public partial class ApresentacaoCalibracao : UserControl
       Width = 350d
     };
     botaoFechar.Click += ColetaFinalizadaFechar_Click;
-    botaoFechar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { ElementName = "ColetaFinalizada" });
+    botaoFechar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { Source = ColetaFinalizada });
 
     var painel = new StackPanel
     {

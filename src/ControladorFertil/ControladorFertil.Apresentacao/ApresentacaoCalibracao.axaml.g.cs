@@ -114,9 +114,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         {
             return new Binding
             {
-                ElementName = "SalvarTeste",
-                Path = DialogHost.CloseDialogCommandProperty.Name,
-                NameScope = new WeakReference<INameScope>(NameScope.GetNameScope(this))
+                Source = SalvarTeste,
+                Path = DialogHost.CloseDialogCommandProperty.Name
             };
         }
 

@@ -124,7 +124,7 @@ public partial class ApresentacaoCalibracao : UserControl
             var p = CreateContext(e);
             var temp_2 = new Avalonia.Markup.Xaml.Templates.DataTemplate();
             p.PushParent(temp_2);
-            temp_2.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Avalonia.Controls.Control>((delegate*<IServiceProvider, object>)&Build_11, p);
+            temp_2.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Avalonia.Controls.Control>((IntPtr)(delegate*<IServiceProvider, object>)&Build_11, p);
             p.PopParent();
             return temp_2;
         }

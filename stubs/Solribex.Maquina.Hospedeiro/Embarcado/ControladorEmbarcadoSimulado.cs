@@ -93,8 +93,13 @@ public static class ControladorEmbarcadoSimulado
         return motor;
     }
 
+    private static Dispatcher? _despachante;
+
     internal static void Ligar()
     {
+        // Cada teste headless tem o seu despachante: o relógio de um despachante antigo não anda mais.
+        if (_despachante != Dispatcher.UIThread)
+            (_relogio, _despachante) = (null, Dispatcher.UIThread);
         _relogio ??= new DispatcherTimer(Intervalo, DispatcherPriority.Normal, (_, _) => Avancar(Intervalo.TotalSeconds));
         _relogio.Start();
     }

@@ -12,24 +12,16 @@ using Avalonia.Styling;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using DialogResult = Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.DialogResult;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using Solribex.Maquina.Cadastro.ServicoAplicacao;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.Entidades;
 using Avalonia.Data;
 using Avalonia.Media.Immutable;
 using Solribex.Apresentacao.Avalonia.Texts;
 using Avalonia.Controls.Primitives;
 using Solribex;
 using Solribex.Mathematics.Model;
-using Solribex.Infraestrutura.Logging;
-using Solribex.Maquina.Apresentacao.ModeloApresentacao.Calculos;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Calculos;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.Entidades.SubEntidades;
-using Solribex.DadosComunicacao;
-using Solribex.Maquina.Embarcado.Componentes.Mensagens;
 using Avalonia.Controls.Documents;
 using Avalonia.Layout;
 
@@ -43,9 +35,9 @@ public partial class ApresentacaoCalibracao : UserControl
 
         Binding FecharDialogo()
         {
-            var binding = new Binding("CloseDialogCommand") { ElementName = "IniciarTestePopup" };
+            var binding = new Binding("CloseDialogCommand");
             if (escopo != null)
-                binding.NameScope = new WeakReference<INameScope>(escopo);
+                binding.Source = escopo.Find("IniciarTestePopup");
             return binding;
         }
 

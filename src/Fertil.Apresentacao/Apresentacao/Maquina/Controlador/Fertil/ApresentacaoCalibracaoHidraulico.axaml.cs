@@ -1,7 +1,6 @@
 using System;
 
 using Solribex.Apresentacao.Avalonia;
-using Solribex.Framework.Comum.IO;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 
@@ -9,7 +8,7 @@ using Avalonia.Controls;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
-public partial class ApresentacaoCalibracaoHidraulico : Preview.UserControl<ModeloApresentacaoCalibracaoHidraulico, IdentidadeTipoControladorFertil,
+public partial class ApresentacaoCalibracaoHidraulico : Solribex.Apresentacao.Avalonia.Preview.UserControl<ModeloApresentacaoCalibracaoHidraulico, IdentidadeTipoControladorFertil,
                                                                             Void>
 {
     public ApresentacaoCalibracaoHidraulico() => InitializeComponent();

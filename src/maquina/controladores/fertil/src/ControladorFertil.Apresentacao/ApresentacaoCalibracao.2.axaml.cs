@@ -7,7 +7,6 @@ using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Solribex.Apresentacao.Avalonia;
 using Solribex.Apresentacao.Avalonia.Buttons;
-using Solribex.Maquina.Apresentacao.ModeloApresentacao.Enumeradores;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
@@ -103,7 +102,7 @@ public partial class ApresentacaoCalibracao : UserControl
             VTextVerticalAlignment = VerticalAlignment.Center,
             Width = 350,
         };
-        botaoCancelar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { ElementName = "PerigoPopUp" });
+        botaoCancelar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { Source = PerigoPopUp });
 
         var botaoIniciar = new VButton
         {
@@ -120,7 +119,7 @@ public partial class ApresentacaoCalibracao : UserControl
             Width = 350,
         };
         botaoIniciar.Click += PopUpPerigoIniciar_Click;
-        botaoIniciar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { ElementName = "PerigoPopUp" });
+        botaoIniciar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { Source = PerigoPopUp });
 
         var botoes = new StackPanel
         {
@@ -151,5 +150,6 @@ public partial class ApresentacaoCalibracao : UserControl
 
     private void PopUpPerigoIniciar_Click(object? sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
+        IniciarTestePopup.OpenDialogCommand.Execute(null);
     }
 }

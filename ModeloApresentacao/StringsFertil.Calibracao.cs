@@ -1,0 +1,6 @@
+namespace Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+
+public static partial class StringsFertil
+{
+    public const string NovoTeste = "Novo teste";
+}
