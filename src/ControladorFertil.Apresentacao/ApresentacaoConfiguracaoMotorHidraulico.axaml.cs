@@ -6,6 +6,10 @@ using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Solribex.Apresentacao.Avalonia.Buttons;
+using Solribex.Apresentacao.Avalonia.Inputs;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
+using Solribex.Apresentacao.Avalonia.Layout;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
@@ -19,7 +23,122 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             InitializeComponent();
         }
 
-        private static IDataTemplate CriarTemplateConfiguracaoSalva()
+        private DialogHost SalvarPopUp;
+
+        /// <summary>A vista: produto e seção, os limites da saída do motor, Voltar e Salvar, e o aviso de configuração salva.</summary>
+        private void InitializeComponent()
+        {
+            SalvarPopUp = new DialogHost
+            {
+                Name = "SalvarPopUp",
+                DialogContentTemplate = CriarTemplateConfiguracaoSalva(),
+                [Grid.ColumnSpanProperty] = 2,
+                ZIndex = 999,
+            };
+
+            Content = new SolribexLayout
+            {
+                Title = StringsFertil.MotorHidraulico,
+                Content = new Grid
+                {
+                    ColumnDefinitions = new ColumnDefinitions("*,*"),
+                    Margin = new Thickness(48, 40, 48, 0),
+                    Children =
+                    {
+                        new StackPanel
+                        {
+                            Spacing = 30,
+                            Children =
+                            {
+                                CriarSeletor(StringsFertil.Produto, "Produtos", "Produto"),
+                                CriarSeletor(StringsFertil.Secao, "Secoes", "Secao"),
+                            }
+                        },
+                        new StackPanel
+                        {
+                            [Grid.ColumnProperty] = 1,
+                            Spacing = 30,
+                            Children =
+                            {
+                                CriarCaixa(StringsFertil.ZonaMorta, "ZonaMorta", 370),
+                                new StackPanel
+                                {
+                                    Orientation = Orientation.Horizontal,
+                                    Spacing = 10,
+                                    Children = { CriarCaixa(StringsFertil.Maximo, "Maximo", 180), CriarCaixa(StringsFertil.Minimo, "Minimo", 180) }
+                                },
+                                new StackPanel
+                                {
+                                    Orientation = Orientation.Horizontal,
+                                    Spacing = 10,
+                                    Children = { CriarCaixa(StringsFertil.Inicial, "Inicial", 180), CriarCaixa(StringsFertil.IncrementoMaximo, "IncrementoMaximo", 180) }
+                                },
+                            }
+                        },
+                        SalvarPopUp,
+                    }
+                },
+                FooterContent = new Panel
+                {
+                    Children =
+                    {
+                        CriarBotao(StringsFertil.Voltar, "ComandoVoltar", HorizontalAlignment.Left, 0xFF040404, 0xFF9DFDFF),
+                        CriarBotao(StringsFertil.Salvar, "CommandSalvarMotorHidraulico", HorizontalAlignment.Right, 0xFF5DE4FF, 0xFF040404),
+                    }
+                },
+            };
+        }
+
+        private static VComboBox CriarSeletor(string descricao, string itens, string selecionado) => new VComboBox
+        {
+            [!VComboBox.ItemsSourceProperty] = new Binding(itens),
+            [!VComboBox.SelectedItemProperty] = new Binding(selecionado),
+            HorizontalAlignment = HorizontalAlignment.Left,
+            VDescriptionText = descricao,
+            VIsDescriptionVisible = true,
+            VWidth = 370,
+            VHeight = 70,
+            VContentFontSize = 32,
+            VDescriptionFontSize = 30,
+            CornerRadius = new CornerRadius(14),
+            BorderThickness = new Thickness(2),
+            BorderBrush = new ImmutableSolidColorBrush(0xFF9DFDFF),
+        };
+
+        private static FloatNumericNullTextBox CriarCaixa(string descricao, string caminho, double largura) => new FloatNumericNullTextBox
+        {
+            [!FloatNumericNullTextBox.ValorNumericoProperty] = new Binding(caminho) { Mode = BindingMode.TwoWay },
+            HorizontalAlignment = HorizontalAlignment.Left,
+            VDescriptionText = descricao,
+            VAcceptNegative = false,
+            VWidth = largura,
+            VHeight = 70,
+            VIsDescriptionVisible = true,
+            VContentFontSize = 32,
+            VDescriptionFontSize = 30,
+        };
+
+        private static VButton CriarBotao(string texto, string comando, HorizontalAlignment lado, uint fundo, uint frente) => new VButton
+        {
+            [!Button.CommandProperty] = new Binding(comando),
+            Height = 70,
+            Width = 172,
+            HorizontalAlignment = lado,
+            VerticalAlignment = VerticalAlignment.Bottom,
+            Margin = new Thickness(48, 0, 48, 48),
+            VText = texto,
+            VFontSize = 32,
+            VFontWeight = FontWeight.SemiBold,
+            VBorderThickness = new Thickness(2),
+            VCornerRadius = new CornerRadius(100),
+            VNormalBackground = new ImmutableSolidColorBrush(fundo),
+            VNormalBorderBrush = new ImmutableSolidColorBrush(0xFF9DFDFF),
+            VNormalForeground = new ImmutableSolidColorBrush(frente),
+            VPressedBackground = new ImmutableSolidColorBrush(0xFF43B6DB),
+            VPressedForeground = new ImmutableSolidColorBrush(0xFF040404),
+        };
+
+        private IDataTemplate CriarTemplateConfiguracaoSalva()
         {
             return new FuncDataTemplate<object>((_, _) =>
             {
@@ -59,7 +178,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                     VTextVerticalAlignment = VerticalAlignment.Center,
                     Width = 350
                 };
-                botaoFechar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { ElementName = "SalvarPopUp" });
+                botaoFechar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(DialogHost) } });
+                botaoFechar.Click += FecharPopUp_OnClick;
                 painel.Children.Add(botaoFechar);
 
                 return new Border

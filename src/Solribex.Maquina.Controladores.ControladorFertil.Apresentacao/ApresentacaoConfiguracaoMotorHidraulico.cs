@@ -10,11 +10,6 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
 public partial class ApresentacaoConfiguracaoMotorHidraulico : UserControl<ModeloApresentacaoConfiguracaoMotorHidraulico, IdentidadeTipoControladorFertil, Void>
 {
-    public ApresentacaoConfiguracaoMotorHidraulico()
-    {
-        InitializeComponent();
-    }
-
     protected ApresentacaoConfiguracaoMotorHidraulico(DialogHost salvarPopUp)
     {
         SalvarPopUp = salvarPopUp;

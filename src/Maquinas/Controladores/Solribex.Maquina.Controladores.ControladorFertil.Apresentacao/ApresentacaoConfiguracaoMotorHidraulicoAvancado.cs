@@ -14,10 +14,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 {
     public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado : Solribex.Apresentacao.Avalonia.Preview.UserControl<ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado, IdentidadeTipoControladorFertil, Void>
     {
-        public ApresentacaoConfiguracaoMotorHidraulicoAvancado()
-        {
-            InitializeComponent();
-        }
+        private DialogHost SalvarPopUp;
 
         protected ApresentacaoConfiguracaoMotorHidraulicoAvancado(
             DialogHost salvarPopUp)

@@ -114,6 +114,8 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
     this.Resources.Add("VCorVermelhoEscuro", Color.FromUInt32(0xFFB30910));
     this.Resources.Add("VCorVerde", Color.FromUInt32(0xFF76FD9E));
     this.Resources.Add("VCorAmarelo", Color.FromUInt32(0xFFFCBB64));
+    this.Resources.Add("PopUpSalvar", CriarTemplateSalvo());
+    this.Resources.Add("IconeEletronica", CriarGeometriaIcone());
 
     var salvarPopUp = new Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost
     {
@@ -124,6 +126,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
       ZIndex = 999,
       Name = "SalvarPopUp",
     };
+    SalvarPopUp = salvarPopUp;
 
     this.Content = new SolribexLayout()
     {
@@ -193,21 +196,21 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                     },
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Frequencia", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Frequencia") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.Dither,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
                     },
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.MenorDutyCicle", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.MenorDutyCicle") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.DitherPotencia,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
                     },
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.RPMMinimo", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.RPMMinimo") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.RPMMinimo,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
@@ -222,28 +225,28 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                   {
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Proporcional", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Proporcional") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.Proporcional,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
                     },
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Integrativo", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Integrativo") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.Integrativo,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
                     },                    
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Derivativo", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.Derivativo") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.Derivativo,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
                     },
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.FiltroF", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.FiltroF") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.FiltroF,
                       VAcceptNegative = false,
                       Margin = new Thickness(0, 65, 0, 0),
@@ -251,7 +254,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                     },
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.FiltroK", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.FiltroK") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.FiltroK,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
@@ -266,14 +269,14 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                   {
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.PulsosPorVolta", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("CalibracaoDitherMotor.PulsosPorVolta") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.PulsosPorVolta,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
                     },
                     new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                     {
-                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("ZonaMorta", BindingMode.TwoWay),
+                      [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("ZonaMorta") { Mode = BindingMode.TwoWay },
                       VDescriptionText = StringsFertil.ZonaMorta,
                       VAcceptNegative = false,
                       Classes = {"Parametro"},
@@ -285,7 +288,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                       {
                         new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                         {
-                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("Maximo", BindingMode.TwoWay),
+                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("Maximo") { Mode = BindingMode.TwoWay },
                           VDescriptionText = StringsFertil.Maximo,
                           VWidth = 180,
                           VAcceptNegative = false,
@@ -293,7 +296,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                         },
                         new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                         {
-                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("Minimo", BindingMode.TwoWay),
+                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("Minimo") { Mode = BindingMode.TwoWay },
                           VDescriptionText = StringsFertil.Minimo,
                           VWidth = 180,
                           Margin = new Thickness(10,0,0,0),
@@ -309,7 +312,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                       {
                         new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                         {
-                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("Inicial", BindingMode.TwoWay),
+                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("Inicial") { Mode = BindingMode.TwoWay },
                           VDescriptionText = StringsFertil.Inicial,
                           VWidth = 180,
                           VAcceptNegative = false,
@@ -317,7 +320,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
                         },
                         new TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox()
                         {
-                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("IncrementoMaximo", BindingMode.TwoWay),
+                          [!TextBoxTypes.NumericNullTextBoxes.FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("IncrementoMaximo") { Mode = BindingMode.TwoWay },
                           VDescriptionText = StringsFertil.IncrementoMaximo,
                           VWidth = 180,
                           Margin = new Thickness(10, 0, 0, 0),
