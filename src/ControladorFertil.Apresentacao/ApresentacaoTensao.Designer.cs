@@ -36,7 +36,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
 
                 var iconeEsquerdo = new PathIcon();
                 cabecalho.Children.Add(iconeEsquerdo);
-                iconeEsquerdo.Data = root.FindResource("Warning") as Geometry;
+                iconeEsquerdo.Data = root.FindResource("IconeAlerta") as Geometry;
                 iconeEsquerdo.Foreground = new ImmutableSolidColorBrush(4294951232u);
                 iconeEsquerdo.Height = 72d;
                 iconeEsquerdo.HorizontalAlignment = HorizontalAlignment.Left;
@@ -56,7 +56,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
 
                 var iconeDireito = new PathIcon();
                 cabecalho.Children.Add(iconeDireito);
-                iconeDireito.Data = root.FindResource("Warning") as Geometry;
+                iconeDireito.Data = root.FindResource("IconeAlerta") as Geometry;
                 iconeDireito.Foreground = new ImmutableSolidColorBrush(4294951232u);
                 iconeDireito.Height = 72d;
                 iconeDireito.HorizontalAlignment = HorizontalAlignment.Right;
@@ -105,8 +105,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
                 var botaoCancelar = new VButton();
                 botoes.Children.Add(botaoCancelar);
                 botaoCancelar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") {
-                    ElementName = "PerigoPopUp",
-                    NameScope = new WeakReference<INameScope>(xamlIlContext.AvaloniaNameScope)
+                    Source = root.PerigoPopUp
                 });
                 botaoCancelar.VText = StringsFertil.PopUpAtencaoVolumeBotaoCancelar;
                 botaoCancelar.Height = 70d;
@@ -124,8 +123,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
                 botoes.Children.Add(botaoIniciar);
                 botaoIniciar.AddHandler(Button.ClickEvent, root.AbrirPopUpAtencao_Click, RoutingStrategies.Bubble | RoutingStrategies.Direct);
                 botaoIniciar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") {
-                    ElementName = "PerigoPopUp",
-                    NameScope = new WeakReference<INameScope>(xamlIlContext.AvaloniaNameScope)
+                    Source = root.PerigoPopUp
                 });
                 botaoIniciar.VText = StringsFertil.Iniciar;
                 botaoIniciar.Height = 70d;

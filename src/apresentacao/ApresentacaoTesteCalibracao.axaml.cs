@@ -12,12 +12,8 @@ using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
-public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentacaoTesteCalibracao, ModeloControladorFertil>
+public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentacaoTesteCalibracao, ModeloControladorFertil, Void>
 {
-    public ApresentacaoTesteCalibracao()
-    {
-        InitializeComponent();
-    }
     protected override void OnLoaded(RoutedEventArgs e)
     {
         base.OnLoaded(e);
@@ -39,11 +35,6 @@ public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentaca
     private void AbrirPopUpAtencao_Click(object sender, RoutedEventArgs e)
     {
         IniciarTestePopup.OpenDialogCommand.Execute(null);
-    }
-
-    private void IniciarTest_OnClick(object sender, RoutedEventArgs e)
-    {
-        ModeloApresentacao.ComandoIniciarTesteFertilPeso.Execute(null);
     }
 
     private void SaveButton_Click(object sender, RoutedEventArgs e)

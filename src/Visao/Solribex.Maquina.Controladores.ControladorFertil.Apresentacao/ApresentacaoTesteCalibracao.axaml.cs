@@ -20,11 +20,11 @@ public partial class ApresentacaoTesteCalibracao :
 {
     public void IniciarTest_OnClick(object? sender, RoutedEventArgs e)
     {
+        IniciarTestePopup.CloseDialogCommand.Execute(null);
         if (DataContext is ModeloApresentacaoTesteCalibracao viewModel)
         {
             viewModel.IniciarCalibracao.Executar();
         }
-        IniciarTestePopup.CloseDialogCommand.Execute(null);
     }
 
     private Control CriarConteudoIniciarTeste()

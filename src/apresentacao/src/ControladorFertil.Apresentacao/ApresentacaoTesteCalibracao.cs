@@ -23,12 +23,9 @@ public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentaca
     /// </summary>
     private Border CriarConteudoPopupNovoTeste()
     {
-        var escopoNomes = new System.WeakReference<INameScope?>(NameScope.GetNameScope(this));
-
         Binding CriarBindingFecharDialogo() => new Binding(DialogHost.CloseDialogCommandProperty.Name)
         {
-            ElementName = "NovoTeste",
-            NameScope = escopoNomes,
+            Source = NovoTeste,
         };
 
         var titulo = new TextBlock

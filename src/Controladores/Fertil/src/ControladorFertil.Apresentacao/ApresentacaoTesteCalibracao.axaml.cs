@@ -8,8 +8,4 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
 public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentacaoTesteCalibracao, ModeloControladorFertil, Void>
 {
-    public ApresentacaoTesteCalibracao()
-    {
-        AvaloniaXamlLoader.Load(this);
-    }
 }

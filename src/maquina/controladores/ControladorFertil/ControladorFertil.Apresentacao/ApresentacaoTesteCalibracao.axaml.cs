@@ -2,12 +2,12 @@ using System;
 using System.Runtime.CompilerServices;
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.Templates;
 using Avalonia.Input;
 using Avalonia.Media;
 using Avalonia.Threading;
 using Solribex.Apresentacao.Avalonia;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Apresentacao.Avalonia.Telas;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 using Solribex.Maquina.Cadastro.ModeloAplicacao.Master.Entidades;
@@ -107,7 +107,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         private Border CrieLinhaSeparadora()
         {
             var paradaCentral = new GradientStop { Offset = 0.5 };
-            paradaCentral.Bind(GradientStop.ColorProperty, this.GetResourceObservable(RECURSOCORCIANO));
+            paradaCentral.Bind(GradientStop.ColorProperty, this.GetResourceObservable(RECURSOCORCIANO, cor => (cor as ISolidColorBrush)?.Color));
 
             var gradiente = new LinearGradientBrush
             {
@@ -151,6 +151,11 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
         private void DefaultCallbacks()
         {
+            var contexto = new XamlClosure_13.XamlIlContext(this);
+            PerigoPopUp.DialogContentTemplate = new FuncDataTemplate<object>((_, _) => (Control)XamlClosure_13.Build_6(contexto));
+            IniciarTestePopup.DialogContentTemplate = new FuncDataTemplate<object>((_, _) => CriarConteudoIniciarTeste());
+            NovoTeste.DialogContentTemplate = new FuncDataTemplate<object>((_, _) => CriarConteudoPopupNovoTeste());
+            ListaAmostras.ItemTemplate = new FuncDataTemplate<AmostraCalibracao>((_, _) => (Control)XamlClosure_13.Build_13(contexto));
         }
     }
 }

@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using Avalonia.Interactivity;
 using Avalonia.Controls.Documents;
 using Avalonia.Data;
 using Avalonia.Layout;
@@ -10,8 +11,30 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
 public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentacaoTesteCalibracao, ModeloControladorFertil, Void>
 {
-	private static class XamlClosure_13
+	private const string CORNOTIFICACAOERRO = "#FFFF575D";
+	private const string CORNOTIFICACAOERROTEXTO = "#FF040404";
+
+	/// <summary>Botão Salvar: pede a confirmação no popup SalvarTeste.</summary>
+	private void Salvar_Click(object? sender, RoutedEventArgs e) => Submit();
+
+	private void Submit()
 	{
+		if (ModeloApresentacao is { PodeSalvar: true })
+			SalvarTeste.OpenDialogCommand.Execute(null);
+	}
+
+	private static partial class XamlClosure_13
+	{
+		/// <summary>O contexto com que a tela constrói os seus conteúdos (o que o compilador de XAML passaria).</summary>
+		public sealed class XamlIlContext(ApresentacaoTesteCalibracao raiz) : System.IServiceProvider
+		{
+			public ApresentacaoTesteCalibracao RootObject => raiz;
+
+			public object? GetService(System.Type tipo) => tipo.IsInstanceOfType(this) ? this : null;
+		}
+
+		private static XamlIlContext CreateContext(System.IServiceProvider servicos) => (XamlIlContext)servicos.GetService(typeof(XamlIlContext))!;
+
 		public static object Build_13(System.IServiceProvider servicos)
 		{
 			var grade = new Grid

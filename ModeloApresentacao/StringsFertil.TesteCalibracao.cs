@@ -1,0 +1,7 @@
+namespace Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+
+public static partial class StringsFertil
+{
+    public const string NovoTeste = "Novo teste";
+    public const string TesteDeCalibracao = "Teste de calibração";
+}

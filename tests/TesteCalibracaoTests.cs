@@ -1,0 +1,59 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Exemplo;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+using Solribex.Maquina.Embarcado;
+using Xunit;
+
+namespace Testes;
+
+public class TesteCalibracaoTests
+{
+    [AvaloniaFact]
+    public async Task ColetaOPesoESalvaACalibracao()
+    {
+        var controlador = Hospedeiro.CriarControlador();
+        var produto = controlador.Produtos[0];
+        (produto.GirosNoTesteDoMotor, produto.RpmNoTesteDoMotor) = (2, 180);
+        var janela = Tela.Abrir("ApresentacaoTesteCalibracao", controlador);
+        DialogHost Popup(string nome) => janela.Achar<DialogHost>(d => d.Name == nome);
+        string Coletas() => string.Join("|", janela.Achar<ItemsControl>().GetRealizedContainers()
+            .Select(c => string.Join(" = ", c.Achar<Grid>().Children.OfType<TextBlock>().Select(t => t.Inlines!.Text))));
+
+        janela.Clicar("Iniciar");
+        Assert.True(Popup("PerigoPopUp").IsOpen);
+        janela.Clicar(Popup("PerigoPopUp").Botao("Iniciar"));
+        Assert.False(Popup("PerigoPopUp").IsOpen);
+        janela.Clicar("Calibrar");
+        Assert.False(Popup("IniciarTestePopup").IsOpen);
+        Assert.True(janela.Botao("Parar").IsVisible);
+        await janela.Esperar(1.6);
+        Assert.Equal("Coleta  1 = 1  Kg", Coletas());
+        Assert.Equal(100, janela.Achar<ProgressBar>().Value / janela.Achar<ProgressBar>().Maximum * 100);
+
+        janela.Clicar("Iniciar");
+        janela.Clicar(Popup("PerigoPopUp").Botao("Iniciar"));
+        janela.Clicar("Calibrar");
+        await janela.Esperar(0.2);
+        janela.Clicar("Parar");
+        Assert.Equal(0, ControladorEmbarcadoSimulado.Motor(produto.IdMotor).RpmAlvo);
+        await janela.Esperar(0.5);
+        Assert.Equal("Coleta  1 = 1  Kg", Coletas());
+
+        janela.Clicar("Salvar");
+        janela.Clicar(Popup("SalvarTeste").Botao("Salvar"));
+        Assert.False(Popup("SalvarTeste").IsOpen);
+        Assert.Equal(0.5f, produto.Calibracao);
+        Assert.Equal([1f], produto.AmostrasCalibracao.Select(a => a.Peso));
+
+        janela.Clicar("Novo teste");
+        janela.Clicar("Não");
+        Assert.Equal("Coleta  1 = 1  Kg", Coletas());
+        janela.Clicar("Novo teste");
+        janela.Clicar("Sim");
+        Assert.False(Popup("NovoTeste").IsOpen);
+        Assert.Equal("", Coletas());
+    }
+}
