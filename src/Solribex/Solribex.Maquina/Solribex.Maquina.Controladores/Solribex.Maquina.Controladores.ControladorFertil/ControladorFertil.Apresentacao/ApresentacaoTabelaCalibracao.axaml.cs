@@ -5,7 +5,7 @@ using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Base;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
-public partial class ApresentacaoTabelaCalibracao : UserControl<ModeloApresentacaoTabelaCalibracao, EntradaTabelaCalibracao>
+public partial class ApresentacaoTabelaCalibracao : UserControl<ModeloApresentacaoTabelaCalibracao, EntradaTabelaCalibracao, Void>
 {
 	public ApresentacaoTabelaCalibracao()
 	{
