@@ -34,7 +34,7 @@ public partial class
             ModeloApresentacao.ComandoVoltar.Execute(null);
     }
 
-    private void PopUpSairSemSalvar(object sender, TappedEventArgs e) => ModeloApresentacao.ComandoVoltar.Execute(null);
+    private void PopUpSairSemSalvar(object sender, RoutedEventArgs e) => ModeloApresentacao.ComandoVoltar.Execute(null);
 
-    private void PopUpSalvarAntesDeVoltar(object sender, TappedEventArgs e) => ModeloApresentacao.ComandoSalvar.Execute(null);
+    private void PopUpSalvarAntesDeVoltar(object sender, RoutedEventArgs e) => ModeloApresentacao.ComandoSalvar.Execute(null);
 }
