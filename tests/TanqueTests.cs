@@ -5,6 +5,9 @@ using Exemplo;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Maquina.Apresentacao;
+using Avalonia.Controls.Primitives;
+using Solribex.Apresentacao.Avalonia.ProgressBars;
+using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 using Xunit;
 
 namespace Testes;
@@ -36,5 +39,46 @@ public class TanqueTests
         janela.Clicar("Fechar");
         Assert.False(popups["SalvarPopUp"].IsOpen);
         Assert.Equal(["Voltar"], Navegacao.Historico.Skip(voltas));
+    }
+
+    [AvaloniaFact]
+    public void AbasteceOsTanquesSelecionados()
+    {
+        var controlador = Hospedeiro.CriarControlador();
+        var janela = Tela.Abrir("ApresentacaoAbastecerTanque", controlador);
+        var cartoes = janela.GetVisualDescendants().OfType<ToggleButton>().ToList();
+        Assert.Equal(3, cartoes.Count);
+        Assert.Equal([60d, 16d, 60d], janela.GetVisualDescendants().OfType<VProgressBar>().Select(b => System.Math.Round(b.Value)));
+        Assert.False(janela.Botao("Abastecer").IsEffectivelyEnabled);
+
+        janela.Clicar(cartoes[0]);
+        janela.Clicar(cartoes[1]);
+        var caixas = janela.GetVisualDescendants().OfType<FloatNumericNullTextBox>().ToList();
+        janela.Digitar(caixas[0], "300");
+        janela.Digitar(caixas[1], "1000");
+        Assert.True(janela.Botao("Abastecer").IsEffectivelyEnabled);
+        janela.Clicar("Abastecer");
+        Assert.Equal([2100f, 1400f, 1200f], controlador.Produtos.Select(p => p.NivelTanque));
+        Assert.Equal([70d, 56d, 60d], janela.GetVisualDescendants().OfType<VProgressBar>().Select(b => System.Math.Round(b.Value)));
+        var popups = janela.GetVisualDescendants().OfType<DialogHost>().ToDictionary(d => d.Name!);
+        Assert.True(popups["AbastecerPopUp"].IsOpen);
+        janela.Clicar("Fechar");
+        Assert.False(popups["AbastecerPopUp"].IsOpen);
+
+        janela.Digitar(caixas[0], "5");
+        var voltas = Navegacao.Historico.Count;
+        janela.Clicar("Voltar");
+        Assert.True(popups["PopupPerguntarSeVoltarSemSalvar"].IsOpen);
+        janela.Clicar(popups["PopupPerguntarSeVoltarSemSalvar"].Botao("Não"));
+        Assert.False(popups["PopupPerguntarSeVoltarSemSalvar"].IsOpen);
+        Assert.Equal(["Voltar"], Navegacao.Historico.Skip(voltas));
+    }
+
+    [AvaloniaFact]
+    public void UmTanqueMostraOPainelLargo()
+    {
+        var janela = Tela.Abrir("ApresentacaoAbastecerTanque", Hospedeiro.CriarControlador(1));
+        Assert.Single(janela.GetVisualDescendants().OfType<ApresentacaoAbastecerTanqueUmProduto>());
+        Assert.Empty(janela.GetVisualDescendants().OfType<ToggleButton>());
     }
 }

@@ -1,7 +1,10 @@
+using System.Linq;
 using Avalonia.Controls;
+using Avalonia.Controls.Templates;
 using Avalonia.Input;
 using Avalonia.Markup.Xaml.Templates;
 using Solribex.Apresentacao.Avalonia;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Apresentacao.Avalonia.Utils;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Base;
@@ -15,11 +18,25 @@ public partial class ApresentacaoAbastecerTanque : Solribex.Apresentacao.Avaloni
 		return this.TemplatePara<DadosTanqueProdutos>(_ => ConteudoDadosTanqueProdutos());
 	}
 
+	private Control ConteudoDadosTanqueProdutos() => CriarTemplateTresProdutos().Build(null)!;
+
+	private IDataTemplate CriarPopUpAbastecer() => (IDataTemplate)new ApresentacaoAbastecerTanqueSucesso().DataTemplates[0];
+
+	private IDataTemplate CriarPopupPerguntarSeVoltarSemSalvar() => new FuncDataTemplate<object>((_, _) => View());
+
+	private IDataTemplate CriarTemplateUmProduto() => new FuncDataTemplate<DadosTanqueProdutos>((_, _) => new ApresentacaoAbastecerTanqueUmProduto());
+
+	private IDataTemplate CriarTemplateTresProdutos() => DataTemplates.OfType<DataTemplate>().First(t => t.DataType == typeof(DadosTanqueProdutos));
+
+	private Control CriarConteudoTankCard(Avalonia.Controls.Primitives.ToggleButton botao, INameScope nomes) => new ApresentacaoAbastecerTanqueCartao();
+
+	private Panel? CriarPainelItens() => ((ITemplate<Panel?>)new ApresentacaoAbastecerTanqueCartao().Resources["PainelItensHorizontal"]!).Build();
+
 	protected Control View()
 	{
 		var botaoNao = new Solribex.Apresentacao.Avalonia.Buttons.VButton
 		{
-			[!Button.CommandProperty] = new Avalonia.Data.Binding("#PopupPerguntarSeVoltarSemSalvar.CloseDialogCommand"),
+			[!Button.CommandProperty] = new Avalonia.Data.Binding(nameof(DialogHost.CloseDialogCommand)) { RelativeSource = new Avalonia.Data.RelativeSource(Avalonia.Data.RelativeSourceMode.FindAncestor) { AncestorType = typeof(DialogHost) } },
 			FontSize = 36,
 			FontWeight = Avalonia.Media.FontWeight.SemiBold,
 			Height = 70,
@@ -34,11 +51,11 @@ public partial class ApresentacaoAbastecerTanque : Solribex.Apresentacao.Avaloni
 			VTextVerticalAlignment = Avalonia.Layout.VerticalAlignment.Center,
 			Width = 350
 		};
-		botaoNao.AddHandler(TappedEvent, PopUpSairSemSalvar);
+		botaoNao.AddHandler(Button.ClickEvent, PopUpSairSemSalvar);
 
 		var botaoAbastecer = new Solribex.Apresentacao.Avalonia.Buttons.VButton
 		{
-			[!Button.CommandProperty] = new Avalonia.Data.Binding("#PopupPerguntarSeVoltarSemSalvar.CloseDialogCommand"),
+			[!Button.CommandProperty] = new Avalonia.Data.Binding(nameof(DialogHost.CloseDialogCommand)) { RelativeSource = new Avalonia.Data.RelativeSource(Avalonia.Data.RelativeSourceMode.FindAncestor) { AncestorType = typeof(DialogHost) } },
 			FontSize = 36,
 			FontWeight = Avalonia.Media.FontWeight.SemiBold,
 			Height = 70,
@@ -52,7 +69,7 @@ public partial class ApresentacaoAbastecerTanque : Solribex.Apresentacao.Avaloni
 			VTextVerticalAlignment = Avalonia.Layout.VerticalAlignment.Center,
 			Width = 350
 		};
-		botaoAbastecer.AddHandler(TappedEvent, PopUpSalvarAntesDeVoltar);
+		botaoAbastecer.AddHandler(Button.ClickEvent, PopUpSalvarAntesDeVoltar);
 
 		return
 			new Grid

@@ -20,6 +20,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
 public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentacaoAbastecerTanque, EntradaAbastecerTanque, SaidaAbastecerTanque>
 {
+    private DialogHost AbastecerPopUp;
+    private DialogHost PopupPerguntarSeVoltarSemSalvar;
+
     private void InitializeComponent()
     {
         var nomes = new NameScope();
@@ -36,7 +39,7 @@ public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentaca
             {
                 new Setter(TemplatedControl.BackgroundProperty, new ImmutableSolidColorBrush(0x00FFFFFFu)),
                 new Setter(ToggleButton.IsCheckedProperty, new Binding("Selecionado")),
-                new Setter(ContentControl.ContentProperty, new Binding("Nome")),
+                new Setter(ContentControl.ContentProperty, new Binding("CapacidadeTanque")),
                 new Setter(TemplatedControl.ForegroundProperty, new ImmutableSolidColorBrush(0xFFFAFAFAu)),
                 new Setter(TemplatedControl.TemplateProperty, new FuncControlTemplate<ToggleButton>(CriarConteudoTankCard)),
             }
@@ -95,7 +98,7 @@ public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentaca
             HorizontalAlignment = HorizontalAlignment.Center,
             ItemsPanel = new FuncTemplate<Panel?>(CriarPainelItens),
         };
-        tanques.Bind(ItemsControl.ItemsSourceProperty, new Binding("Tanques"));
+        tanques.Bind(ItemsControl.ItemsSourceProperty, new Binding("ProdutosTanque"));
         Grid.SetRow(tanques, 1);
         tanques.Styles.Add(new Style(x => x.OfType<ItemsControl>())
         {
@@ -104,13 +107,14 @@ public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentaca
                 new Setter(ItemsControl.ItemTemplateProperty, this.FindResource("3PTemplate")),
             }
         });
-        tanques.Styles.Add(new Style(x => x.OfType<ItemsControl>().Class(":singleitem"))
+        tanques.Styles.Add(new Style(x => x.OfType<ItemsControl>().Class("singleitem"))
         {
             Setters =
             {
                 new Setter(ItemsControl.ItemTemplateProperty, this.FindResource("1PTemplate")),
             }
         });
+        tanques.PropertyChanged += (_, e) => { if (e.Property == ItemsControl.ItemCountProperty) tanques.Classes.Set("singleitem", tanques.ItemCount == 1); };
         grade.Children.Add(tanques);
 
         var botoes = new Panel();
@@ -164,7 +168,7 @@ public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentaca
         };
         nomes.Register("botaoAbastecer", botaoAbastecer);
         botaoAbastecer.Bind(Button.CommandProperty, new Binding("ComandoAbastecer"));
-        botaoAbastecer.Bind(InputElement.IsEnabledProperty, new Binding("PodeAbastecer"));
+        botaoAbastecer.Bind(InputElement.IsEnabledProperty, new Binding("HabilitarAbastecer"));
         botoes.Children.Add(botaoAbastecer);
         grade.Children.Add(botoes);
 
@@ -180,6 +184,7 @@ public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentaca
         Grid.SetRow(abastecerPopUp, 0);
         Grid.SetRowSpan(abastecerPopUp, 2);
         abastecerPopUp.SetValue(DialogHost.DialogContentTemplateProperty, this.FindResource("PopUpAbastecer"));
+        AbastecerPopUp = abastecerPopUp;
         grade.Children.Add(abastecerPopUp);
 
         var popupPerguntarSeVoltarSemSalvar = new DialogHost
@@ -194,6 +199,7 @@ public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentaca
         Grid.SetRowSpan(popupPerguntarSeVoltarSemSalvar, 2);
         popupPerguntarSeVoltarSemSalvar.SetValue(DialogHost.DialogContentTemplateProperty, this.FindResource("PopupPerguntarSeVoltarSemSalvar"));
         nomes.Register("PopupPerguntarSeVoltarSemSalvar", popupPerguntarSeVoltarSemSalvar);
+        PopupPerguntarSeVoltarSemSalvar = popupPerguntarSeVoltarSemSalvar;
         grade.Children.Add(popupPerguntarSeVoltarSemSalvar);
 
         Content = new Viewbox { Child = grade };

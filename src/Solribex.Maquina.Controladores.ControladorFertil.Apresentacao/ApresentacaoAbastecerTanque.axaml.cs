@@ -2,11 +2,11 @@ using System.Linq;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Input;
+using Avalonia.Markup.Xaml;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Base;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Apresentacao.Avalonia.Popups.PopSolribex;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
@@ -15,6 +15,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
     {
         public ApresentacaoAbastecerTanque()
         {
+            AvaloniaXamlLoader.Load(this);
             InitializeComponent();
         }
 
@@ -39,7 +40,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
         private void BotaoVoltar_Tapped(object sender, TappedEventArgs e)
         {
-            if (ModeloApresentacao.ProdutosTanque.Any(p => p.Abastecer.HasValue && p.Abastecer.Value > 0))
+            if (ModeloApresentacao.ProdutosTanque.Any(p => p.EntradaAbastecimentoKg.HasValue && p.EntradaAbastecimentoKg.Value > 0))
             {
                 PopupPerguntarSeVoltarSemSalvar.OpenDialogCommand.Execute(null);
             }
@@ -47,8 +48,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 ModeloApresentacao.ComandoVoltar.Execute(null);
         }
 
-        private void PopUpSairSemSalvar(object sender, TappedEventArgs e) => ModeloApresentacao.ComandoVoltar.Execute(null);
+        private void PopUpSairSemSalvar(object sender, RoutedEventArgs e) => ModeloApresentacao.ComandoVoltar.Execute(null);
 
-        private void PopUpSalvarAntesDeVoltar(object sender, TappedEventArgs e) => ModeloApresentacao.ComandoAbastecer.Execute(null);
+        private void PopUpSalvarAntesDeVoltar(object sender, RoutedEventArgs e) => ModeloApresentacao.ComandoAbastecer.Execute(null);
     }
 }

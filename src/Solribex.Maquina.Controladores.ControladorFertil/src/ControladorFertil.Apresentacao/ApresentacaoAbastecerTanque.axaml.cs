@@ -10,12 +10,4 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 /// </summary>
 public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentacaoAbastecerTanque, EntradaAbastecerTanque, SaidaAbastecerTanque>
 {
-    /// <summary>
-    /// Construtor
-    /// </summary>
-    public ApresentacaoAbastecerTanque()
-    {
-        AvaloniaXamlLoader.Load(this);
-    }
-    
 }

@@ -7,8 +7,4 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
 public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentacaoAbastecerTanque, EntradaAbastecerTanque, SaidaAbastecerTanque>
 {
-	public static readonly StyledProperty<bool> IsVisibleProperty =
-		global::Avalonia.AvaloniaProperty.Register<ApresentacaoAbastecerTanque, bool>(
-			nameof(IsVisible),
-			defaultValue: false);
 }
