@@ -2,6 +2,8 @@ using Avalonia;
 using Avalonia.Headless;
 
 [assembly: AvaloniaTestApplication(typeof(Testes.AppTeste))]
+// Os motores do controlador simulado são compartilhados: um teste por vez.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Testes;
 
