@@ -98,7 +98,9 @@ public static class Hospedeiro
             baseTela = baseTela.BaseType;
         if (baseTela is null)
         {
-            tela.DataContext = controlador;
+            // Uma tela sem modelo tipado recebe o seu modelo de apresentação (Modelo<Tela>), se houver, ou o controlador.
+            var modelo = typeof(ModeloControladorFertil).Assembly.GetTypes().SingleOrDefault(t => t.Name == "Modelo" + nome);
+            tela.DataContext = modelo is null ? controlador : Activator.CreateInstance(modelo, controlador);
             return tela;
         }
         var (tipoModelo, tipoEntrada) = (baseTela.GenericTypeArguments[0], baseTela.GenericTypeArguments[1]);

@@ -32,8 +32,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             var layout = new SolribexLayout { Title = "RPM" };
             Content = layout;
-            layout.FooterContent = CriarRodape(nomes);
             layout.Content = CriarConteudo(nomes);
+            layout.FooterContent = CriarRodape(nomes);
 
             NameScope.SetNameScope(this, nomes);
             nomes.Complete();
@@ -163,7 +163,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 Width = 174,
                 Name = "IniciarButton"
             };
-            iniciar.Bind(Button.CommandProperty, new Binding("OpenDialogCommand") { ElementName = "PerigoPopUp" });
+            iniciar.Bind(Button.CommandProperty, new Binding("OpenDialogCommand") { Source = nomes.Find("PerigoPopUp") });
             iniciar.Bind(Visual.IsVisibleProperty, new Binding("!TesteEmAndamento"));
             nomes.Register("IniciarButton", iniciar);
             botoes.Children.Add(iniciar);
@@ -426,45 +426,10 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             valorAtual.Bind(TextBlock.TextProperty, new Binding("SecaoSelecionada.RpmAtual") { StringFormat = "{0:F0}", FallbackValue = "000" });
             rpm.Children.Add(valorAtual);
 
-            var divisaoSuperior = new Border
-            {
-                BorderThickness = new Thickness(0, 0, 3, 0),
-                Height = 95,
-                VerticalAlignment = VerticalAlignment.Top,
-                BorderBrush = new LinearGradientBrush
-                {
-                    EndPoint = new RelativePoint(0, 0.5, RelativeUnit.Relative),
-                    StartPoint = new RelativePoint(0, 0, RelativeUnit.Relative),
-                    GradientStops =
-                    {
-                        new GradientStop(Color.FromUInt32(0x00FFFFFF), 0),
-                        new GradientStop(Color.FromUInt32(0xFF43B6DB), 1)
-                    }
-                }
-            };
-            Grid.SetColumn(divisaoSuperior, 3);
-            Grid.SetRowSpan(divisaoSuperior, 3);
-            rpm.Children.Add(divisaoSuperior);
-
-            var divisaoInferior = new Border
-            {
-                BorderThickness = new Thickness(0, 0, 3, 0),
-                Height = 95,
-                VerticalAlignment = VerticalAlignment.Bottom,
-                BorderBrush = new LinearGradientBrush
-                {
-                    EndPoint = new RelativePoint(0, 0, RelativeUnit.Relative),
-                    StartPoint = new RelativePoint(0, 1, RelativeUnit.Relative),
-                    GradientStops =
-                    {
-                        new GradientStop(Color.FromUInt32(0x00FFFFFF), 0),
-                        new GradientStop(Color.FromUInt32(0xFF43B6DB), 1)
-                    }
-                }
-            };
-            Grid.SetColumn(divisaoInferior, 3);
-            Grid.SetRowSpan(divisaoInferior, 3);
-            rpm.Children.Add(divisaoInferior);
+            var divisao = CriarBordaDivisoria();
+            Grid.SetColumn(divisao, 3);
+            Grid.SetRowSpan(divisao, 3);
+            rpm.Children.Add(divisao);
 
             var rotuloMaximo = new TextBlock
             {
