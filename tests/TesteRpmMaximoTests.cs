@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Testes;
 
+[Collection("Motores simulados")]
 public class TesteRpmMaximoTests
 {
     [AvaloniaFact]
@@ -28,7 +29,9 @@ public class TesteRpmMaximoTests
         Assert.Contains("semComunicacao", status.Classes);
         Assert.False(status.IsEffectivelyEnabled);
 
-        produtos.SelectedIndex = 0;
+        produtos.SelectedIndex = 1;
+        Tela.Processar(janela);
+        secoes.SelectedIndex = 1;
         Tela.Processar(janela);
         janela.Clicar("Iniciar");
         var perigo = janela.Achar<DialogHost>();
@@ -45,10 +48,10 @@ public class TesteRpmMaximoTests
         Assert.Contains(Textos(janela), t => t == "180");
 
         janela.Clicar("Salvar");
-        Assert.Equal(180, controlador.Produtos[0].Secoes[0].RpmMaximo);
-        secoes.SelectedIndex = 1;
-        Tela.Processar(janela);
+        Assert.Equal(180, controlador.Produtos[1].Secoes[1].RpmMaximo);
         secoes.SelectedIndex = 0;
+        Tela.Processar(janela);
+        secoes.SelectedIndex = 1;
         Tela.Processar(janela);
         Assert.Contains(Textos(janela), t => t == "180");
     }

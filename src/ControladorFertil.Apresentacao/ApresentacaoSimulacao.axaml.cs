@@ -28,7 +28,7 @@ public partial class ApresentacaoSimulacao : UserControl
         return new TakeItemsConverter();
     }
 
-    private static DataTemplate CriarModeloSimulacao()
+    private DataTemplate CriarModeloSimulacao()
     {
         return new DataTemplate
         {

@@ -95,7 +95,9 @@ public static class ControladorEmbarcadoSimulado
 
     internal static void Ligar()
     {
-        _relogio ??= new DispatcherTimer(Intervalo, DispatcherPriority.Normal, (_, _) => Avancar(Intervalo.TotalSeconds));
+        // Um relógio por despachante da interface (os testes recriam o despachante a cada teste).
+        if (_relogio is null || _relogio.Dispatcher != Dispatcher.UIThread)
+            _relogio = new DispatcherTimer(Intervalo, DispatcherPriority.Normal, (_, _) => Avancar(Intervalo.TotalSeconds));
         _relogio.Start();
     }
 

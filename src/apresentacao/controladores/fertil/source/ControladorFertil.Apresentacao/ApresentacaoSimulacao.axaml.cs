@@ -27,7 +27,7 @@ public partial class ApresentacaoSimulacao : UserControl
         var fundoDesfocado = new Border
         {
             Background = new SolidColorBrush(Color.FromUInt32(0xFF132E41)),
-            Effect = Effect.Parse("blur(30)"),
+            Effect = Avalonia.Media.Effect.Parse("blur(30)"),
             Height = 800,
             Opacity = 80,
             Width = 1280
@@ -73,7 +73,7 @@ public partial class ApresentacaoSimulacao : UserControl
             VTextWatermark = StringsFertil.InsiraValor
         };
         TextInputOptions.SetContentType(caixaDose, TextInputContentType.Number);
-        caixaDose.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("DoseTeorica", BindingMode.TwoWay));
+        caixaDose.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("NovaDoseTeorica") { Mode = BindingMode.TwoWay });
         conteudo.Children.Add(caixaDose);
 
         var botoes = new StackPanel
@@ -130,7 +130,7 @@ public partial class ApresentacaoSimulacao : UserControl
     {
         return new Binding
         {
-            ElementName = NomePopupAlterarDoseTeorica,
+            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(DialogHost) },
             Path = nameof(DialogHost.CloseDialogCommand)
         };
     }

@@ -5,11 +5,11 @@ using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using VDialogHostAvalonia = Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost;
 using Avalonia.Layout;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
-using VInputSelection = Solribex.Apresentacao.Avalonia.Inputs.InputSelection.VInputSelection;
 using Avalonia;
 using Avalonia.Data;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
+using Avalonia.Input;
 using Avalonia.Input.TextInput;
 using Solribex.Apresentacao.Avalonia.Buttons;
 
@@ -17,15 +17,6 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
 public partial class ApresentacaoSimulacao : UserControl
 {
-    public ApresentacaoSimulacao()
-    {
-        InitializeComponent();
-    }
-
-    private async void PopUpConfirmarAlteracaoVelocidade(object sender, RoutedEventArgs e)
-    {
-    }
-
     private Control CriarConteudoPopupAlterarVelocidade()
     {
         var grid = new Grid
@@ -71,7 +62,7 @@ public partial class ApresentacaoSimulacao : UserControl
             VTextWatermark = StringsFertil.InsiraValor
         };
         TextInputOptions.SetContentType(caixaVelocidade, TextInputContentType.Number);
-        caixaVelocidade[!FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("NovaVelocidade", BindingMode.TwoWay);
+        caixaVelocidade[!FloatNumericNullTextBox.ValorNumericoProperty] = new Binding("NovaVelocidadeSimulada") { Mode = BindingMode.TwoWay };
         painel.Children.Add(caixaVelocidade);
 
         var painelBotoes = new StackPanel
@@ -99,7 +90,7 @@ public partial class ApresentacaoSimulacao : UserControl
         };
         botaoFechar[!Button.CommandProperty] = new Binding(VDialogHostAvalonia.CloseDialogCommandProperty.Name)
         {
-            ElementName = "PopupAlterarVelocidade"
+            Source = PopupAlterarVelocidade
         };
         painelBotoes.Children.Add(botaoFechar);
 
@@ -120,7 +111,7 @@ public partial class ApresentacaoSimulacao : UserControl
         };
         botaoAlterar[!Button.CommandProperty] = new Binding(VDialogHostAvalonia.CloseDialogCommandProperty.Name)
         {
-            ElementName = "PopupAlterarVelocidade"
+            Source = PopupAlterarVelocidade
         };
         botaoAlterar[!InputElement.IsEnabledProperty] = new Binding("PodeAlterarVelocidade");
         botaoAlterar.Click += PopUpConfirmarAlteracaoVelocidade;

@@ -3,7 +3,6 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using Solribex.Maquina.Embarcado.Componentes.Mensagens.Envelopes;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
