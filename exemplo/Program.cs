@@ -98,7 +98,8 @@ public static class Hospedeiro
             baseTela = baseTela.BaseType;
         if (baseTela is null)
         {
-            tela.DataContext = controlador;
+            var modelo = typeof(ModeloControladorFertil).Assembly.GetType($"Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Modelo{nome}");
+            tela.DataContext = modelo is null ? controlador : Activator.CreateInstance(modelo, controlador);
             return tela;
         }
         var (tipoModelo, tipoEntrada) = (baseTela.GenericTypeArguments[0], baseTela.GenericTypeArguments[1]);

@@ -20,11 +20,6 @@ public partial class ApresentacaoTesteVolume : UserControl
     private const uint CorBotaoNormal = 0xFFEFEFEF;
     private const uint CorBotaoPressionado = 0xFFDCDCDC;
 
-    public ApresentacaoTesteVolume()
-    {
-        InitializeComponent();
-    }
-
     private Border CriarConteudoPerigo()
     {
         var borda = new Border
@@ -142,7 +137,7 @@ public partial class ApresentacaoTesteVolume : UserControl
     {
         botao.Bind(Button.CommandProperty, new Binding
         {
-            ElementName = "PerigoPopUp",
+            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(DialogHost) },
             Path = DialogHost.CloseDialogCommandProperty.Name
         });
         botao.Height = 70;

@@ -2,12 +2,9 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Solribex.Framework.Infraestrutura;
-using Solribex.Maquina.Apresentacao.Avalonia;
 using Solribex.Maquina.Apresentacao.ModeloApresentacao;
-using Solribex.Maquina.Cadastro.ModeloAplicacao;
 using Solribex.Maquina.Cadastro.ServicoAplicacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using Solribex.Maquina.Embarcado.Componentes.Mensagens;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
@@ -36,4 +33,6 @@ public partial class ApresentacaoTesteVolume : UserControl
     private IContexto _contexto;
     private ServicoAplicacao _servicoAplicacao;
     public string Mensagem = "";
+
+    public ClickTelaPixel<(double lat, double lon)> ClickTela { get; private set; }
 }

@@ -7,7 +7,9 @@ using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
 using Avalonia.Input;
+using Avalonia.Interactivity;
 using Avalonia.Layout;
+using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Avalonia.Styling;
@@ -37,16 +39,16 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             CriarEstilos();
 
+            var grade = new Grid();
+            CriarPopups(grade, escopo);
+
             var layout = new SolribexLayout
             {
                 Title = StringsFertil.TesteDeVolume,
                 FooterContent = CriarRodape(escopo),
                 Content = CriarConteudo(escopo)
             };
-
-            var grade = new Grid();
-            grade.Children.Add(layout);
-            CriarPopups(grade, escopo);
+            grade.Children.Insert(0, layout);
 
             Content = new Viewbox { Child = grade };
 
@@ -551,9 +553,94 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         {
             return new Binding(caminho)
             {
-                ElementName = elemento,
-                NameScope = new WeakReference<INameScope>(escopo)
+                Source = escopo.Find(elemento)
             };
+        }
+
+        private ModeloApresentacaoTesteVolume Modelo => (ModeloApresentacaoTesteVolume)DataContext!;
+
+        private object? ModeloWarning(IServiceProvider? provedor) => new StreamGeometry();
+
+        private object? ModeloIconePesoDesejado(IServiceProvider? provedor) => new StreamGeometry();
+
+        private object? ModeloPopUpPerigo(IServiceProvider? provedor) =>
+            new FuncDataTemplate<object>((_, _) => CriarConteudoPerigo());
+
+        private object? ModeloPopUpFinalizado(IServiceProvider? provedor) =>
+            new FuncDataTemplate<object>((_, _) => CriarConteudoFinalizado());
+
+        private object? ModeloPopUpSalvarTeste(IServiceProvider? provedor) => CriarModeloConteudo();
+
+        private Control ConstruirConteudoModelo() => CriarConteudoSalvarTestePopUp();
+
+        // O conteúdo do popup vem do .axaml desta classe (informe o peso desejado).
+        private object? ModeloPopupAlterarPesoDesejado(IServiceProvider? provedor)
+        {
+            InitializeComponent(loadXaml: true);
+            var conteudo = (Control)Content!;
+            Content = null;
+            return new FuncDataTemplate<object>((_, _) => conteudo);
+        }
+
+        // A linha vertical em degradê do .axaml ao lado do principal.
+        private static Control CriarTemplateSeparador(INameScope escopo) =>
+            (Control)AvaloniaXamlLoader.Load(new Uri("avares://Solribex.Maquina.Controladores.ControladorFertil.Apresentacao/ControladorFertil.Apresentacao/ApresentacaoTesteVolume.axaml"));
+
+        private Border CriarConteudoFinalizado()
+        {
+            var texto = new TextBlock
+            {
+                FontSize = 38,
+                FontWeight = FontWeight.Bold,
+                Foreground = Cor(0xFFFFFFFF),
+                HorizontalAlignment = HorizontalAlignment.Center,
+                Margin = new Thickness(0, 0, 0, 24),
+                Text = StringsFertil.TesteFinalizado
+            };
+
+            var botaoFechar = new VButton
+            {
+                Height = 70,
+                VCornerRadius = new CornerRadius(8),
+                VNormalBackground = Cor(0xFF5DE4FF),
+                VNormalForeground = Cor(0xFF000000),
+                VFontSize = 32,
+                VPressedBackground = Cor(0xFF43B6DB),
+                VPressedForeground = Cor(0xFF000000),
+                VText = StringsFertil.PopUpFinalizadoFechar,
+                VTextHorizontalAlignment = HorizontalAlignment.Center,
+                VTextVerticalAlignment = VerticalAlignment.Center,
+                Width = 350
+            };
+            botaoFechar.Bind(Button.CommandProperty, new Binding(DialogHost.CloseDialogCommandProperty.Name)
+            {
+                RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(DialogHost) }
+            });
+
+            return new Border
+            {
+                Background = Cor(0xFF101010),
+                CornerRadius = new CornerRadius(12),
+                Height = 257,
+                Width = 860,
+                Child = new StackPanel { VerticalAlignment = VerticalAlignment.Center, Children = { texto, botaoFechar } }
+            };
+        }
+
+        private void Card_Tapped(object? sender, TappedEventArgs e)
+        {
+            this.FindControl<DialogHost>("PopupAlterarPesoDesejado")!.OpenDialogCommand.Execute(null);
+        }
+
+        private void IniciarTesteVolume_Click(object? sender, RoutedEventArgs e)
+        {
+            Modelo.ShowPopupFinalizado = this.FindControl<DialogHost>("FinalizadoPopUp")!.OpenDialogCommand;
+            Modelo.IniciarTeste();
+        }
+
+        private void PararTeste_Click(object? sender, RoutedEventArgs e)
+        {
+            Modelo.PararTeste();
         }
 
         private static IBrush Cor(uint argb) => new ImmutableSolidColorBrush(argb);

@@ -95,7 +95,9 @@ public static class ControladorEmbarcadoSimulado
 
     internal static void Ligar()
     {
-        _relogio ??= new DispatcherTimer(Intervalo, DispatcherPriority.Normal, (_, _) => Avancar(Intervalo.TotalSeconds));
+        // Um relógio por dispatcher: o de uma sessão anterior (um teste anterior) não anda mais.
+        if (_relogio?.Dispatcher != Dispatcher.CurrentDispatcher)
+            _relogio = new DispatcherTimer(Intervalo, DispatcherPriority.Normal, Dispatcher.CurrentDispatcher, (_, _) => Avancar(Intervalo.TotalSeconds));
         _relogio.Start();
     }
 

@@ -15,31 +15,8 @@ using Solribex.Apresentacao.Avalonia.Entradas;
 using Solribex.Apresentacao.Avalonia.MVVM;
 using Solribex.Apresentacao.Avalonia.Paineis;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
-using Solribex.Maquina.Apresentacao.ModeloApresentacao.MVVM.Moldura.Cabecalho.ViewModels;
-using Solribex.Maquina.Apresentacao.Mensagens.RelatorioMensagem;
-using Solribex.Maquina.Cadastro.ServicoAplicacao.Interface.Rastreabilidade;
-using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Entrada;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.MVVM;
-using Solribex.Maquina.Embarcado.Mensagens.Fertil;
-using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador;
-using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal.Areas;
 using Solribex.Mathematics.Model;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Dosadoras.Dosador;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Dosadoras.Dosador.Modos;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Dosadoras.Dosador.Calibracoes;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Dosador;
-using Solribex.Maquina.Controladores.ControladorFertil.ServicoAplicacao.Contratos.Operacao.Granel.Dosadoras;
-using Solribex.Maquina.Controladores.ControladorFertil.ServicoAplicacao.Contratos.Validacao;
-using Solribex.Maquina.Embarcado.Mensagens.Fertil.Mensagens;
-using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal;
-using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal.Erros;
-using Solribex.Maquina.Embarcado.Mensagens.Fertil.Dosadoras.Dosador.Canal.Passagens;
-using Solribex.Instrumentacao.Modelo.Interface;
-using Solribex.Mathematics.Model.Estatistica.Interface;
-using Solribex.Mathematics.Model.Estatistica;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloAplicacao.Testes;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
@@ -88,7 +65,7 @@ public partial class ApresentacaoTesteVolume : UserControl
         };
         botaoFechar.Bind(Button.CommandProperty, new Binding(DialogHost.CloseDialogCommandProperty.Name)
         {
-            ElementName = "SalvarTestePopUp"
+            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(DialogHost) }
         });
 
         var painel = new StackPanel

@@ -1,7 +1,6 @@
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using Solribex.Apresentacao.Avalonia.Controles.Janela;
-using Solribex.Infraestrutura.Dependency;
 using Solribex.Maquina.Cadastro.ServicoAplicacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 
@@ -14,5 +13,11 @@ public partial class ApresentacaoTesteVolume : Avalonia.Controls.UserControl
         if (float.TryParse(PesoDesejadoTextBox.VTextClaro,out float pesoDesejado) == false)
             pesoDesejado = 0;
         PesoDesejado = pesoDesejado;
+    }
+
+    public float PesoDesejado
+    {
+        get => Modelo.PesoDesejado ?? 0;
+        set => Modelo.PesoDesejado = value;
     }
 }

@@ -1,0 +1,82 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.VisualTree;
+using Exemplo;
+using Solribex.Apresentacao.Avalonia.Inputs;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+using Solribex.Maquina.Apresentacao;
+using Solribex.Maquina.Embarcado;
+using Xunit;
+
+namespace Testes;
+
+public class TesteVolumeTests
+{
+    private static void InformarPeso(Window janela, string peso)
+    {
+        janela.Clicar(janela.Achar<TextBlock>(t => t.Text == "Tempo estimado"));
+        var caixa = janela.Achar<FloatNumericNullTextBox>();
+        janela.Digitar(caixa, peso);
+        janela.Clicar("Alterar");
+    }
+
+    [AvaloniaFact]
+    public async Task EntregaOPesoDesejadoEFinaliza()
+    {
+        var controlador = Hospedeiro.CriarControlador();
+        var janela = Tela.Abrir("ApresentacaoTesteVolume", controlador);
+        var motor = ControladorEmbarcadoSimulado.Motor(controlador.Produtos[0].Secoes[0].IdMotor);
+        var voltasAntes = motor.Voltas;
+
+        janela.Clicar(janela.Achar<TextBlock>(t => t.Text == "Tempo estimado"));
+        var caixa = janela.Achar<FloatNumericNullTextBox>();
+        Assert.False(janela.Botao("Alterar").IsEffectivelyEnabled);
+        janela.Digitar(caixa, "0.5");
+        janela.Clicar("Alterar");
+        Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "01 s"));
+
+        janela.Clicar("Iniciar");
+        janela.Clicar(janela.Achar<DialogHost>(d => d.Name == "PerigoPopUp").Botao("Iniciar"));
+        await janela.Esperar(0.5);
+        Assert.True(motor.Rpm > 0);
+        Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "Teste em andamento"));
+
+        await janela.Esperar(1.5);
+        Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "Teste finalizado"));
+        Assert.True(janela.Achar<DialogHost>(d => d.Name == "FinalizadoPopUp").IsOpen);
+        Assert.Equal(0.5 / 0.48, motor.Voltas - voltasAntes, 3);
+        janela.Clicar("Fechar");
+
+        janela.Clicar("Voltar");
+        Assert.Equal("Voltar", Navegacao.Historico.Last());
+    }
+
+    [AvaloniaFact]
+    public async Task PararInterrompeESemCalibracaoTravaOCartao()
+    {
+        var controlador = Hospedeiro.CriarControlador();
+        var janela = Tela.Abrir("ApresentacaoTesteVolume", controlador);
+        var motor = ControladorEmbarcadoSimulado.Motor(controlador.Produtos[0].Secoes[0].IdMotor);
+
+        InformarPeso(janela, "10");
+        Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "21 s"));
+        janela.Clicar("Iniciar");
+        janela.Clicar(janela.Achar<DialogHost>(d => d.Name == "PerigoPopUp").Botao("Iniciar"));
+        await janela.Esperar(0.3);
+        janela.Clicar("Parar");
+        await janela.Esperar(0.5);
+        Assert.Equal(0, motor.Rpm);
+        Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "Não iniciado"));
+
+        var combos = janela.GetVisualDescendants().OfType<VComboBox>().ToList();
+        combos[0].SelectedIndex = 2;
+        Tela.Processar(janela);
+        Assert.Equal("Seção 1", combos[1].SelectedItem?.ToString());
+        var cartao = janela.Achar<TextBlock>(t => t.Text == "Tempo estimado");
+        Assert.False(cartao.IsEffectivelyEnabled);
+        Assert.False(janela.Botao("Iniciar").IsEffectivelyEnabled);
+    }
+}
