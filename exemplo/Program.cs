@@ -77,6 +77,7 @@ public static class Hospedeiro
                 var motor = ControladorEmbarcadoSimulado.Motor(secao.IdMotor);
                 motor.KgPorVolta = p.KgPorVolta;
                 motor.SemComunicacao = indice == 2 && numero == 3;
+                motor.Desligar();
                 produto.Secoes.Add(secao);
             }
             controlador.Produtos.Add(produto);

@@ -51,6 +51,13 @@ public partial class MotorSimulado : INotifyPropertyChanged
 
     public void Parar() => RpmAlvo = 0;
 
+    /// <summary>O motor em repouso, como ao ligar o controlador.</summary>
+    public void Desligar()
+    {
+        Rpm = RpmAlvo = 0;
+        _voltasLimite = null;
+    }
+
     public void ZerarVoltas()
     {
         Voltas = 0;
