@@ -9,6 +9,7 @@ using Avalonia.Media;
 using Avalonia.Styling;
 using Avalonia.Themes.Fluent;
 using Solribex.Apresentacao.Avalonia.Preview;
+using Solribex.Infraestrutura.Dependency.ContainerIOC;
 using Solribex.Maquina.Apresentacao;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
@@ -92,6 +93,8 @@ public static class Hospedeiro
     public static Control AbrirTela(string nome, ModeloControladorFertil controlador)
     {
         var tipo = typeof(ApresentacaoConfiguracaoControlador).Assembly.GetTypes().Single(t => t.Name == nome);
+        // A entrada fica no contêiner do terminal: uma tela que cria o seu modelo no construtor o cria com ela.
+        ContainerIOCCliente.ContainerService.Registrar(controlador.Identidade);
         var tela = (Control)Activator.CreateInstance(tipo)!;
         var baseTela = tipo.BaseType;
         while (baseTela is not null && !(baseTela.IsGenericType && baseTela.GetGenericTypeDefinition() == typeof(UserControl<,>)))
@@ -105,7 +108,7 @@ public static class Hospedeiro
         object entrada = tipoEntrada.IsInstanceOfType(controlador.Identidade) ? controlador.Identidade
             : tipoEntrada.IsInstanceOfType(controlador) ? controlador
             : Activator.CreateInstance(tipoEntrada, controlador)!;
-        tela.DataContext = Activator.CreateInstance(tipoModelo, entrada);
+        tela.DataContext ??= Activator.CreateInstance(tipoModelo, entrada);
         return tela;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 
 using Avalonia;
@@ -6,6 +7,7 @@ using Avalonia.Controls.Primitives;
 using Avalonia.Data;
 using Avalonia.Input;
 using Avalonia.Input.TextInput;
+using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
 using Avalonia.Media;
@@ -41,13 +43,14 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
     {
         private MensagemMensagensMotorEnvioF013ConsultarConfigMotorPorIdModulo? _mensagemMensagensMotorConfigMotorPorIdModulo;
         private MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo;
+        private DialogHost SalvarPopUp;
         public ApresentacaoConfiguracaoMotorPosicional()
         {
+            AvaloniaXamlLoader.Load(this);
+            Model = new ModeloApresentacaoConfiguracaoMotorPosicional();
             InitializeComponent();
             DataContext = ModeloApresentacao;
 
-            ModeloApresentacao.PropertyChanged += (sender, e) => AtualizarMensagemSaida();
-            
             _mensagemMensagensMotorConfigMotorPorIdModulo = new MensagemMensagensMotorEnvioF013ConsultarConfigMotorPorIdModulo();
             _mensagemMensagensMotorConfigMotorPorIdModulo.TipoCrc = 7;
             _mensagemMensagensMotorConfigMotorPorIdModulo.CorpoOtimizado.Motorid = ModeloApresentacao.ModuloControlador.Id;
@@ -74,11 +77,27 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                     PWM_Minimo_Inicial = mensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo.CorpoOtimizado.PWM_Minimo_Inicial
                 };
             }
+            ModeloApresentacao.PropertyChanged += (sender, e) => AtualizarMensagemSaida();
             _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.Motorid = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).ModuloControlador.Id;
             _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.PWM_Minimo_Inicial = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).PWM_Minimo_Inicial;
             
             CarregarMensagemSaidaNaViewbox();
         }
+
+        protected ApresentacaoConfiguracaoMotorPosicional(DialogHost salvarPopUp)
+        {
+            SalvarPopUp = salvarPopUp;
+        }
+
+        protected override void OnLoaded(RoutedEventArgs e)
+        {
+            base.OnLoaded(e);
+
+            ModeloApresentacao.ShowPopupSalvar = SalvarPopUp.OpenDialogCommand;
+
+        }
+
+        private void FecharPopUp_OnClick(object? sender, RoutedEventArgs e) => ModeloApresentacao.ComandoVoltar.Execute();
 
         private void InitializeComponent()
         {
@@ -166,6 +185,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             VButton botaoEnviar = CriarBotao(StringsFertil.Enviar, "EnviarCommand", azulClaro, Brushes.Black, azulPressionado);
             botaoEnviar.Margin = new Thickness(0, 0, 16, 0);
+            botaoEnviar.AddHandler(Button.ClickEvent, (EventHandler<ClickEventArgs>)ClickButton);
             botoes.Children.Add(botaoEnviar);
 
             VButton botaoSalvar = CriarBotao(StringsFertil.Salvar, "SalvarCommand", azulClaro, Brushes.Black, azulPressionado);
@@ -179,6 +199,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             botaoVoltar.Margin = new Thickness(48, 0, 0, 48);
             botaoVoltar.VBorderThickness = new Thickness(2);
             botaoVoltar.VNormalBorderBrush = cianoVoltar;
+            botaoVoltar.AddHandler(Button.ClickEvent, (EventHandler<ClickEventArgs>)OnClickVoltarPosicaoAngular);
             grade.Children.Add(botaoVoltar);
 
             StackPanel conteudoAviso = new StackPanel
@@ -219,6 +240,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 ZIndex = 2,
                 Child = conteudoAviso
             };
+            aviso.Bind(IsVisibleProperty, new Binding("MensagemSaida.FalhaNaComunicacao"));
             Grid.SetRow(aviso, 1);
             grade.Children.Add(aviso);
 
@@ -228,6 +250,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 ZIndex = 2,
                 Name = "SalvarPopUp"
             };
+            SalvarPopUp = salvarPopUp;
             if (this.TryFindResource("PopUpSalvar", out object? popUpSalvar))
             {
                 salvarPopUp.SetValue(DialogHost.DialogContentTemplateProperty, popUpSalvar);
@@ -519,7 +542,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             Dispatcher.UIThread.Post(() =>
             {
-            DataContext = new ModeloApresentacaoMensagemEnvioF015AtualizarConfigMotorPorIdModulo()
+            ModeloApresentacao.MensagemSaida = new ModeloApresentacaoMensagemEnvioF015AtualizarConfigMotorPorIdModulo()
             {
                 CorpoMensagem = jsonPtBR,
                 PayloadCrc16Bytes = mensagemHexadecimal,
@@ -541,7 +564,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             if(mensagemSelecionada is not null)
             {
-                await dialogHost.ExibirPopUp("SalvarPopUp", 
+                await SalvarPopUp.ExibirPopUp("SalvarPopUp", 
                 $"""
                     {StringsFertil.MensagemValidarAtualizarConfigMotorPorIdModulo}
                     Atualizar valores?
@@ -561,7 +584,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 }
                 else
                 {
-                    await dialogHost.ExibirPopUp("SalvarPopUp", $"Falha ao validar o comando!");
+                    await SalvarPopUp.ExibirPopUp("SalvarPopUp", $"Falha ao validar o comando!");
                     MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
 
                     if (_mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual is not null)

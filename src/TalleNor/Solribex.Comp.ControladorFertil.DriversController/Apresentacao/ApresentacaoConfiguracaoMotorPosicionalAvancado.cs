@@ -20,6 +20,7 @@ public partial class ApresentacaoConfiguracaoMotorPosicionalAvancado : UserContr
     public ApresentacaoConfiguracaoMotorPosicionalAvancado()
     {
         InitializeComponent();
+        SalvarPopUp.DialogContentTemplate = CriarTemplateSucesso();
     }
 
     protected ApresentacaoConfiguracaoMotorPosicionalAvancado(DialogHost salvarPopUp)

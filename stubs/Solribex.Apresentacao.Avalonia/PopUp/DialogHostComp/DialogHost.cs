@@ -97,7 +97,8 @@ public class DialogHost : Control
 
     /// <summary>
     /// Opens the DialogHost named <paramref name="nome"/> (this one, or one in this one's name scope) with
-    /// <paramref name="texto"/> as its content; the task ends when that dialog closes.
+    /// <paramref name="texto"/> and an OK button that closes it (unless its DialogContentTemplate takes strings);
+    /// the task ends when that dialog closes.
     /// </summary>
     public Task ExibirPopUp(string nome, string texto)
     {
@@ -105,7 +106,10 @@ public class DialogHost : Control
             ?? throw new InvalidOperationException($"No DialogHost named '{nome}'.");
         alvo.fechamento ??= new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
         var tarefa = alvo.fechamento.Task;
-        alvo.Abrir(texto);
+        var ok = new Button { Content = "OK", HorizontalAlignment = HorizontalAlignment.Center, Margin = new Thickness(0, 24, 0, 0) };
+        ok.Click += (_, _) => alvo.IsOpen = false;
+        alvo.Abrir(alvo.DialogContentTemplate?.Match(texto) == true ? texto
+            : new StackPanel { Margin = new Thickness(32), Children = { new TextBlock { Text = texto, FontSize = 32 }, ok } });
         return tarefa;
     }
 
@@ -142,7 +146,7 @@ public class DialogHost : Control
         else
             cartao.DataContext = parametro;
         var dado = parametro ?? DataContext;
-        var modelo = DialogContentTemplate ?? this.FindDataTemplate(dado);
+        var modelo = DialogContentTemplate?.Match(dado) == false ? this.FindDataTemplate(dado) : DialogContentTemplate ?? this.FindDataTemplate(dado);
         cartao.Child = modelo?.Build(dado) ?? dado as Control ?? (dado is null ? null : new TextBlock { Text = dado.ToString() });
         fundo.IsVisible = true;
     }

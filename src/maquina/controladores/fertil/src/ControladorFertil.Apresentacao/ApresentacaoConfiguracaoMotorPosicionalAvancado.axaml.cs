@@ -31,6 +31,7 @@ public partial class ApresentacaoConfiguracaoMotorPosicionalAvancado : UserContr
     private Control CriarConteudoSucesso()
     {
         var painel = new StackPanel();
+        painel.Children.Add(new PathIcon { Data = CriarIconeSucesso(), Foreground = Brushes.White, Width = 60, Height = 60, Margin = new Thickness(0, 16, 0, 0) });
 
         painel.Children.Add(new TextBlock
         {
@@ -73,6 +74,7 @@ public partial class ApresentacaoConfiguracaoMotorPosicionalAvancado : UserContr
             botaoFechar.Bind(Button.CommandProperty, salvarPopUp.GetObservable(DialogHost.CloseDialogCommandProperty));
         }
 
+        botaoFechar.Click += FecharPopUp_OnClick;
         painel.Children.Add(botaoFechar);
 
         return new Border
