@@ -37,6 +37,7 @@ public class ModeloApresentacaoConfiguracaoMotorPosicional : ModeloBase
         CentralAssociado = ContainerIOCCliente.ContainerService.GetService<CentralAssociado>();
         Produto = Produtos.FirstOrDefault();
         SalvarCommand = new Comando(Salvar, () => PodeSalvar);
+        EnviarCommand = new Comando(() => { }, () => ConfiguracaoMotor.MinimoInicial is not null);
         VoltarCommand = ComandoVoltar = new Comando(Navegacao.Voltar);
     }
 
@@ -116,6 +117,9 @@ public class ModeloApresentacaoConfiguracaoMotorPosicional : ModeloBase
 
     public Comando SalvarCommand { get; }
 
+    /// <summary>Enviar: só habilita o botão com o mínimo inicial preenchido; o envio com confirmação é o clique da tela (ClickButton).</summary>
+    public Comando EnviarCommand { get; }
+
     public Comando VoltarCommand { get; }
 
     public Comando ComandoVoltar { get; }
@@ -126,6 +130,7 @@ public class ModeloApresentacaoConfiguracaoMotorPosicional : ModeloBase
     {
         Notificar(nameof(PodeSalvar));
         SalvarCommand?.AtualizarPodeExecutar();
+        EnviarCommand?.AtualizarPodeExecutar();
     }
 
     /// <summary>Grava a configuração na seção, envia o PWM ao motor (F015) e mostra o aviso de salvo.</summary>

@@ -534,7 +534,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                     {
                         if (ModeloApresentacao.ModuloControlador.Id == _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.Motorid)
                         {
-                            ModeloApresentacao.PWM_Minimo_Inicial = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.PWM_Minimo_Inicial;
+                            Dispatcher.UIThread.Post(() => ModeloApresentacao.PWM_Minimo_Inicial = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.PWM_Minimo_Inicial);
                         }
                     }
                 }

@@ -14,6 +14,9 @@ public class ContainerIOCCliente
     {
         [typeof(SerializacaoEthernet)] = new SerializacaoEthernet(),
         [typeof(IFabricaTelasControlador)] = new FabricaTelasControlador(),
+        [typeof(TelaPai)] = new TelaPai(),
+        [typeof(TelaInicializacao)] = new TelaInicializacao(),
+        [typeof(CentralAssociado)] = new CentralAssociado(),
     };
 
     public void Registrar<T>(T servico) where T : notnull => _servicos[typeof(T)] = servico;
