@@ -5,6 +5,7 @@ using System.Linq;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Data;
 using Avalonia.Media;
 using Avalonia.Styling;
 using Avalonia.Themes.Fluent;
@@ -30,6 +31,7 @@ public class App : Application
     public override void Initialize()
     {
         Styles.Add(new FluentTheme());
+        Styles.Add(new LayoutStylesFertil());
         RequestedThemeVariant = ThemeVariant.Dark;
     }
 
@@ -58,18 +60,18 @@ public static class Hospedeiro
         {
             TipoDeControle = "Hidráulico", QuantidadeDeSecoes = 3, LarguraTrabalho = 12.5f, VelocidadeTeorica = 10,
         };
-        (string Nome, float Capacidade, float Nivel, float Alarme, float Calibracao, float Dose, uint Giros, uint Rpm, float KgPorVolta)[] produtos =
+        (string Nome, float Capacidade, float Nivel, float Alarme, float Calibracao, float Dose, float DoseReal, uint Giros, uint Rpm, float KgPorVolta)[] produtos =
         [
-            ("Ureia", 3000, 1800, 500, 0.48f, 150, 20, 60, 0.5f),
-            ("MAP", 2500, 400, 600, 0.52f, 200, 20, 60, 0.55f),
-            ("KCl", 2000, 1200, 400, 0, 100, 15, 50, 0.45f),
+            ("Ureia", 3000, 1800, 500, 0.48f, 150, 152, 20, 60, 0.5f),
+            ("MAP", 2500, 400, 600, 0.52f, 200, 215, 20, 60, 0.55f),
+            ("KCl", 2000, 1200, 400, 0, 100, 80, 15, 50, 0.45f),
         ];
         foreach (var (p, indice) in produtos.Take(quantidadeProdutos).Select((p, i) => (p, i)))
         {
             var produto = new ProdutoFertil
             {
                 Nome = p.Nome, CapacidadeTanque = p.Capacidade, NivelTanque = p.Nivel, AlarmeBaixoNivel = p.Alarme,
-                Calibracao = p.Calibracao, DoseTeorica = p.Dose, GirosNoTesteDoMotor = p.Giros, RpmNoTesteDoMotor = p.Rpm,
+                Calibracao = p.Calibracao, DoseTeorica = p.Dose, DoseReal = p.DoseReal, GirosNoTesteDoMotor = p.Giros, RpmNoTesteDoMotor = p.Rpm,
             };
             for (var numero = 1; numero <= controlador.QuantidadeDeSecoes; numero++)
             {
@@ -99,6 +101,8 @@ public static class Hospedeiro
         if (baseTela is null)
         {
             tela.DataContext = controlador;
+            if (tipo.GetField("ModeloControladorProperty")?.GetValue(null) is AvaloniaProperty modelo)
+                tela.Bind(modelo, new Binding());
             return tela;
         }
         var (tipoModelo, tipoEntrada) = (baseTela.GenericTypeArguments[0], baseTela.GenericTypeArguments[1]);

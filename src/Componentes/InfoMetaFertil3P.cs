@@ -95,10 +95,10 @@ public class InfoMetaFertil3P : TemplatedControl
                 panel.VTitleText = StringsFertil.Doses;
                 break;
             case (int)PartesMetaFertil.Tanque:
-                panel.VTitleText = StringsFertil.Doses;
+                panel.VTitleText = StringsFertil.Tanque;
                 break;
             case (int)PartesMetaFertil.Produto:
-                panel.VTitleText = StringsFertil.Tanque;
+                panel.VTitleText = StringsFertil.Doses;
                 break;
             default:
                 break;
