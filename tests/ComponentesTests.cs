@@ -90,6 +90,21 @@ public class ComponentesTests
         c.Expandir();
         Assert.Equal("Doses kg/ha", c.Painel.VTitleText);
         Assert.Equal([Verde, Amarelo, Vermelho], new[] { "152.00", "215.00", "80.00" }.Select(d => Cor(c.Fundo(d))));
+        c.Paginas("RPM", "Tanque");
+        Assert.Equal([60d, 16d, 60d], c.Barras());
+        c.Paginas("Doses kg/ha");
+        c.Fechar();
+    }
+
+    [AvaloniaFact]
+    public void DoseFertil2PPassaPelasPaginasDosDoisProdutos()
+    {
+        var c = Abrir("InfoDoseFertil2P", Hospedeiro.CriarControlador(2));
+        c.Expandir();
+        c.Texto("MAP");
+        c.Paginas("RPM", "Tanque");
+        Assert.Equal([60d, 16d], c.Barras());
+        c.Paginas("Doses kg/ha");
         c.Fechar();
     }
 
@@ -101,6 +116,9 @@ public class ComponentesTests
         Assert.Equal("Doses", c.Painel.VTitleText);
         c.Texto("200.00");
         Assert.Equal(Amarelo, Cor(c.Fundo("215.00")));
+        c.Paginas("Tanque");
+        Assert.Equal([60d, 16d, 60d], c.Barras());
+        c.Paginas("Doses");
         c.Fechar();
     }
 
