@@ -8,6 +8,7 @@ using Solribex.Maquina.Apresentacao;
 using Avalonia.Controls.Primitives;
 using Solribex.Apresentacao.Avalonia.ProgressBars;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Xunit;
 
 namespace Testes;
@@ -39,6 +40,11 @@ public class TanqueTests
         janela.Clicar("Fechar");
         Assert.False(popups["SalvarPopUp"].IsOpen);
         Assert.Equal(["Voltar"], Navegacao.Historico.Skip(voltas));
+
+        // O abastecimento, aberto depois, mede o tanque do MAP (400 kg) pela nova capacidade e pelo novo alarme.
+        var abastecer = Tela.Abrir("ApresentacaoAbastecerTanque", controlador);
+        Assert.Equal(40d, System.Math.Round(abastecer.GetVisualDescendants().OfType<VProgressBar>().ElementAt(1).Value));
+        Assert.False(((ModeloApresentacaoAbastecerTanque)abastecer.Achar<ApresentacaoAbastecerTanque>().DataContext!).ProdutosTanque[1].NivelBaixo);
     }
 
     [AvaloniaFact]

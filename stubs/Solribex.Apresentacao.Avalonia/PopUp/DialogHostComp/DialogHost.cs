@@ -106,10 +106,13 @@ public class DialogHost : Control
             ?? throw new InvalidOperationException($"No DialogHost named '{nome}'.");
         alvo.fechamento ??= new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
         var tarefa = alvo.fechamento.Task;
-        var ok = new Button { Content = "OK", HorizontalAlignment = HorizontalAlignment.Center, Margin = new Thickness(0, 24, 0, 0) };
+        var ok = new Button { Content = "OK", FontSize = 32, Width = 200, HorizontalContentAlignment = HorizontalAlignment.Center, HorizontalAlignment = HorizontalAlignment.Center, Margin = new Thickness(0, 32, 0, 0) };
         ok.Click += (_, _) => alvo.IsOpen = false;
-        alvo.Abrir(alvo.DialogContentTemplate?.Match(texto) == true ? texto
-            : new StackPanel { Margin = new Thickness(32), Children = { new TextBlock { Text = texto, FontSize = 32 }, ok } });
+        alvo.Abrir(alvo.DialogContentTemplate?.Match(texto) == true ? texto : new Border
+        {
+            Background = Brushes.Black, BorderBrush = Brushes.White, BorderThickness = new Thickness(2), CornerRadius = new CornerRadius(12), Padding = new Thickness(48, 32),
+            Child = new StackPanel { Children = { new TextBlock { Text = texto, FontSize = 32, TextWrapping = TextWrapping.Wrap, MaxWidth = 800 }, ok } },
+        });
         return tarefa;
     }
 
