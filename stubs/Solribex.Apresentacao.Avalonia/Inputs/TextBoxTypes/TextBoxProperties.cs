@@ -6,6 +6,7 @@ using Avalonia.Controls.Primitives;
 using Avalonia.Controls.Templates;
 using Avalonia.Layout;
 using Avalonia.Media;
+using Avalonia.Threading;
 
 namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
 
@@ -152,6 +153,9 @@ public abstract class TextBoxProperties : TemplatedControl
         {
             VIsNotEmpty = !string.IsNullOrEmpty(VTextClaro);
             AoMudarTexto(VTextClaro);
+            // A caixa ignora a correção feita enquanto aplica o que foi digitado: reaplica-a logo depois.
+            if (caixa is { } campo && campo.Text != VTextClaro)
+                Dispatcher.UIThread.Post(() => (campo.Text, campo.CaretIndex) = (VTextClaro, VTextClaro?.Length ?? 0));
         }
         else if (change.Property == VIsFocusedProperty)
         {
