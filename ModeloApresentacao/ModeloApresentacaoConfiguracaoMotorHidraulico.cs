@@ -81,7 +81,7 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulico : ModeloBase
         Edicao.Copiar(Guardada);
     }
 
-    private void Salvar()
+    protected virtual void Salvar()
     {
         if (SecaoEscolhida is not { } secao)
             return;

@@ -14,7 +14,8 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado : ModeloApres
 {
     public ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado(IdentidadeTipoControladorFertil identidade) : base(identidade)
     {
-        CommandObterMotorHidraulico = new Comando(() => Edicao.Copiar(SecaoEscolhida!.MotorHidraulico), () => TemEletronica);
+        CommandObterMotorHidraulico = new Comando(() => { Edicao.Copiar(SecaoEscolhida!.MotorHidraulico); TemEletronica = true; },
+            () => SecaoEscolhida is { } secao && !ControladorEmbarcadoSimulado.Motor(secao.IdMotor).SemComunicacao);
         CommandSetarConfiguracoesMotorHidraulico = new Comando(() => SecaoEscolhida!.MotorHidraulico.Copiar(Edicao), () => TemEletronica);
         CommandRestaurarRedefinicoes = new Comando(() => Edicao.Copiar(Guardada));
         CommandReiniciarEletronica = new Comando(ReiniciarEletronica);
@@ -22,8 +23,14 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado : ModeloApres
 
     public CalibracaoDitherMotor CalibracaoDitherMotor => Edicao.CalibracaoDitherMotor;
 
-    /// <summary>O controlador responde pelo motor da seção escolhida.</summary>
-    public bool TemEletronica => SecaoEscolhida is { } secao && !ControladorEmbarcadoSimulado.Motor(secao.IdMotor).SemComunicacao;
+    private bool _temEletronica;
+    /// <summary>Obter leu as configurações da eletrônica da seção escolhida (o motor responde): a seção fica presa
+    /// enquanto elas são editadas, até Salvar ou Voltar.</summary>
+    public bool TemEletronica
+    {
+        get => _temEletronica;
+        private set { Definir(ref _temEletronica, value); CommandSetarConfiguracoesMotorHidraulico.AtualizarPodeExecutar(); }
+    }
 
     public Comando CommandObterMotorHidraulico { get; }
 
@@ -36,15 +43,20 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado : ModeloApres
     protected override void Carregar()
     {
         base.Carregar();
-        Notificar(nameof(TemEletronica));
         CommandObterMotorHidraulico?.AtualizarPodeExecutar();
-        CommandSetarConfiguracoesMotorHidraulico?.AtualizarPodeExecutar();
+    }
+
+    protected override void Salvar()
+    {
+        base.Salvar();
+        TemEletronica = false;
     }
 
     /// <summary>Reinicia a eletrônica, que volta às configurações guardadas, e sai da tela.</summary>
     private void ReiniciarEletronica()
     {
         SecaoEscolhida?.MotorHidraulico.Copiar(Guardada);
+        TemEletronica = false;
         Navegacao.Voltar();
     }
 }

@@ -14,14 +14,31 @@ public class MotorHidraulicoTests
     private static FloatNumericNullTextBox Caixa(Avalonia.Controls.Window janela, string descricao) =>
         janela.Achar<FloatNumericNullTextBox>(c => c.VDescriptionText == descricao);
 
+    /// <summary>Escolhe produto e seção nos seletores da tela, que devolve.</summary>
+    private static (VComboBox, VComboBox) Escolher(Avalonia.Controls.Window janela, int produto, int secao)
+    {
+        var (produtos, secoes) = (janela.Achar<VComboBox>(c => c.VDescriptionText == "Produto"), janela.Achar<VComboBox>(c => c.VDescriptionText == "Seção"));
+        produtos.SelectedIndex = produto;
+        Tela.Processar(janela);
+        secoes.SelectedIndex = secao;
+        Tela.Processar(janela);
+        return (produtos, secoes);
+    }
+
     [AvaloniaFact]
-    public void AvancadoSalvaObtemRestauraEZeraCaixaVazia()
+    public void AvancadoObtemSalvaRestauraEZeraCaixaVazia()
     {
         var controlador = Hospedeiro.CriarControlador();
-        var guardada = controlador.Produtos[0].Secoes[0].MotorHidraulico;
+        var guardada = controlador.Produtos[0].Secoes[1].MotorHidraulico;
         var janela = Tela.Abrir("ApresentacaoConfiguracaoMotorHidraulicoAvancado", controlador);
         var proporcional = Caixa(janela, "Proporcional");
 
+        // O motor da seção 3 do KCl não responde: Obter fica desabilitado. Obter prende a seção escolhida até Salvar.
+        Escolher(janela, 2, 2);
+        Assert.False(janela.Botao("Obter").IsEffectivelyEnabled);
+        var (produtos, secoes) = Escolher(janela, 0, 1);
+        janela.Clicar("Obter");
+        Assert.False(produtos.IsEffectivelyEnabled || secoes.IsEffectivelyEnabled);
         janela.Digitar(proporcional, "2,5");
         janela.Clicar("Salvar");
         var popup = janela.Achar<DialogHost>();
@@ -29,6 +46,7 @@ public class MotorHidraulicoTests
         Assert.Equal(2.5f, guardada.CalibracaoDitherMotor.Proporcional);
         janela.Clicar("Fechar");
         Assert.False(popup.IsOpen);
+        Assert.True(produtos.IsEffectivelyEnabled && secoes.IsEffectivelyEnabled);
 
         janela.Digitar(proporcional, "");
         Assert.Null(proporcional.ValorNumerico);
@@ -49,6 +67,7 @@ public class MotorHidraulicoTests
         Assert.Equal("Voltar", Navegacao.Historico.Last());
 
         var reaberta = Tela.Abrir("ApresentacaoConfiguracaoMotorHidraulicoAvancado", controlador);
+        Escolher(reaberta, 0, 1);
         Assert.Equal(2.5f, Caixa(reaberta, "Proporcional").ValorNumerico);
     }
 
@@ -57,11 +76,7 @@ public class MotorHidraulicoTests
     {
         var controlador = Hospedeiro.CriarControlador();
         var janela = Tela.Abrir("ApresentacaoConfiguracaoMotorHidraulico", controlador);
-        var (produtos, secoes) = (janela.Achar<VComboBox>(c => c.VDescriptionText == "Produto"), janela.Achar<VComboBox>(c => c.VDescriptionText == "Seção"));
-        produtos.SelectedIndex = 1;
-        Tela.Processar(janela);
-        secoes.SelectedIndex = 1;
-        Tela.Processar(janela);
+        Escolher(janela, 1, 1);
 
         janela.Digitar(Caixa(janela, "Máximo"), "80");
         janela.Clicar("Salvar");
