@@ -11,7 +11,7 @@ using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
 namespace Solribex.Apresentacao.Avalonia.Inputs;
 
 /// <summary>
-/// A text box with a description label drawn small on its top border (it takes no height of its own);
+/// A text box with a small description label on its top border;
 /// <see cref="VText"/> is the text (TwoWay by default).
 /// </summary>
 public class VTextBoxWithLabel : TextBoxProperties
@@ -23,19 +23,7 @@ public class VTextBoxWithLabel : TextBoxProperties
 
     protected override void AoMudarTexto(string? texto) => SetCurrentValue(VTextProperty, texto);
 
-    protected override void OnApplyTemplate(TemplateAppliedEventArgs e)
-    {
-        base.OnApplyTemplate(e);
-        if (e.NameScope.Find<TextBlock>("PART_Descricao") is not { } descricao)
-            return;
-        descricao.Margin = new Thickness(14, 0, 0, -Math.Ceiling(descricao.FontSize * 1.25));
-        descricao.VerticalAlignment = VerticalAlignment.Top;
-        descricao.Padding = new Thickness(4, 0);
-        descricao.HorizontalAlignment = HorizontalAlignment.Left;
-        descricao.ZIndex = 1;
-        descricao.RenderTransformOrigin = RelativePoint.TopLeft;
-        descricao.RenderTransform = new TransformGroup { Children = { new ScaleTransform(0.6, 0.6), new TranslateTransform(0, -17) } };
-    }
+    protected override double EscalaDescricao => 0.6;
 
     protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
     {

@@ -1,4 +1,5 @@
 // Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+using System;
 using System.Text;
 using Avalonia;
 using Avalonia.Controls;
@@ -47,7 +48,7 @@ public abstract class TextBoxProperties : TemplatedControl
 
     private string? textoClaro;
     private bool naoVazio;
-    private StackPanel? raiz;
+    private Panel? raiz;
     private TextBlock? descricao;
     private TextBox? caixa;
 
@@ -55,14 +56,19 @@ public abstract class TextBoxProperties : TemplatedControl
     {
         TemplateProperty.OverrideDefaultValue<TextBoxProperties>(new FuncControlTemplate<TextBoxProperties>((dono, escopo) =>
         {
-            var descricao = new TextBlock { Name = "PART_Descricao", Margin = new Thickness(0, 0, 0, 6) };
+            // A descrição fica sobre a borda de cima da caixa, com o fundo VDescriptionBackground cobrindo a linha.
+            var descricao = new TextBlock
+            {
+                Name = "PART_Descricao", VerticalAlignment = VerticalAlignment.Top, HorizontalAlignment = HorizontalAlignment.Left,
+                Margin = new Thickness(14, 0, 0, 0), Padding = new Thickness(4, 0),
+            };
             var caixa = new TextBox
             {
                 Name = "PART_Caixa",
                 VerticalContentAlignment = VerticalAlignment.Center,
                 [!!TextBox.TextProperty] = dono[!!VTextClaroProperty],
             };
-            var raiz = new StackPanel { Name = "PART_Raiz", Children = { descricao, caixa } };
+            var raiz = new Panel { Name = "PART_Raiz", Children = { caixa, descricao } };
             escopo.Register(descricao.Name, descricao);
             escopo.Register(caixa.Name, caixa);
             escopo.Register(raiz.Name, raiz);
@@ -112,6 +118,9 @@ public abstract class TextBoxProperties : TemplatedControl
         private set => SetAndRaise(VIsNotEmptyProperty, ref naoVazio, value);
     }
 
+    /// <summary>O tamanho da descrição em relação a VDescriptionFontSize.</summary>
+    protected virtual double EscalaDescricao => 1;
+
     /// <summary>Called when <see cref="VTextClaro"/> changes (typed, or set in code).</summary>
     protected virtual void AoMudarTexto(string? texto)
     {
@@ -140,7 +149,7 @@ public abstract class TextBoxProperties : TemplatedControl
     protected override void OnApplyTemplate(TemplateAppliedEventArgs e)
     {
         base.OnApplyTemplate(e);
-        raiz = e.NameScope.Find<StackPanel>("PART_Raiz");
+        raiz = e.NameScope.Find<Panel>("PART_Raiz");
         descricao = e.NameScope.Find<TextBlock>("PART_Descricao");
         caixa = e.NameScope.Find<TextBox>("PART_Caixa");
         Atualizar();
@@ -178,7 +187,10 @@ public abstract class TextBoxProperties : TemplatedControl
         descricao.IsVisible = VIsDescriptionVisible && !string.IsNullOrEmpty(VDescriptionText);
         descricao.FontSize = VDescriptionFontSize;
         descricao.FontWeight = VDescriptionFontWeight;
-        descricao.Background = VDescriptionBackground;
+        descricao.Background = VDescriptionBackground ?? Brushes.Black;
+        caixa.Margin = new Thickness(0, descricao.IsVisible ? Math.Ceiling(VDescriptionFontSize * EscalaDescricao * 0.7) : 0, 0, 0);
+        descricao.RenderTransformOrigin = RelativePoint.TopLeft;
+        descricao.RenderTransform = new ScaleTransform(EscalaDescricao, EscalaDescricao);
 
         caixa.Height = VHeight;
         caixa.FontSize = VContentFontSize;
