@@ -133,7 +133,7 @@ public class SimulacaoProduto : ModeloBase
     private void AtualizarDoseReal()
     {
         _produto.DoseReal = _hectaresPorMinuto > 0 ? _motor.Rpm * _produto.Calibracao / _hectaresPorMinuto : 0;
-        Desvio = DoseTeorica > 0 ? (DoseReal - DoseTeorica) / DoseTeorica * 100 : 0;
+        Desvio = _produto.DesvioDose;
         Notificar(nameof(RpmAtual));
         Notificar(nameof(DoseReal));
     }

@@ -82,9 +82,9 @@ public class FertilizantesFertil(ModeloControladorFertil controlador) : ValoresP
 public class DosesFertil(ModeloControladorFertil controlador) : ValoresProdutosFertil(controlador)
 {
     /// <summary>Desvio da dose real sobre a teórica, em %.</summary>
-    public float CorPrimeiro => Desvio(Produto(0));
-    public float CorSegundo => Desvio(Produto(1));
-    public float CorTerceiro => Desvio(Produto(2));
+    public float CorPrimeiro => Produto(0)?.DesvioDose ?? 0;
+    public float CorSegundo => Produto(1)?.DesvioDose ?? 0;
+    public float CorTerceiro => Produto(2)?.DesvioDose ?? 0;
 
     /// <summary>Dose real, em kg/ha.</summary>
     public float DosePrimeiro => Produto(0)?.DoseReal ?? 0;
@@ -95,9 +95,6 @@ public class DosesFertil(ModeloControladorFertil controlador) : ValoresProdutosF
     public float UnidadePrimeiro => Produto(0)?.DoseTeorica ?? 0;
     public float UnidadeSegundo => Produto(1)?.DoseTeorica ?? 0;
     public float UnidadeTerceiro => Produto(2)?.DoseTeorica ?? 0;
-
-    private static float Desvio(ProdutoFertil? produto) =>
-        produto is null || produto.DoseTeorica == 0 ? 0 : (produto.DoseReal - produto.DoseTeorica) / produto.DoseTeorica * 100;
 }
 
 public class NiveisFertil(ModeloControladorFertil controlador) : ValoresProdutosFertil(controlador)

@@ -90,6 +90,9 @@ public partial class ProdutoFertil : ModeloBase
     private float _doseReal;
     public float DoseReal { get => _doseReal; set => Definir(ref _doseReal, value); }
 
+    /// <summary>Desvio da dose real sobre a teórica, em %.</summary>
+    public float DesvioDose => DoseTeorica == 0 ? 0 : (DoseReal - DoseTeorica) / DoseTeorica * 100;
+
     private uint _girosNoTesteDoMotor;
     public uint GirosNoTesteDoMotor { get => _girosNoTesteDoMotor; set => Definir(ref _girosNoTesteDoMotor, value); }
 
