@@ -9,7 +9,6 @@ using Avalonia.Media.Immutable;
 using Avalonia.Threading;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
-using Solribex.Apresentacao.Avalonia.Visualizadores;
 using Solribex.Maquina.Cadastro.ServicoAplicacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Mathematics.Model;

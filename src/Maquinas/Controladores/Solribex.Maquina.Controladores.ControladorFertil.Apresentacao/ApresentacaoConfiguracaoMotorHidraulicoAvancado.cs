@@ -4,9 +4,7 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
-using Solribex.Apresentacao.Avalonia.Popup;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
-using Solribex.Apresentacao.Avalonia.Theme;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 

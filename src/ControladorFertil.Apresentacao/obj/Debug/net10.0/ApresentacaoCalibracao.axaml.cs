@@ -18,7 +18,6 @@ using Avalonia.Markup.Xaml;
 using Solribex.Maquina.Cadastro.ServicoAplicacao;
 using Avalonia.Data;
 using Avalonia.Media.Immutable;
-using Solribex.Apresentacao.Avalonia.Texts;
 using Avalonia.Controls.Primitives;
 using Solribex;
 using Solribex.Mathematics.Model;

@@ -1,6 +1,5 @@
 using Avalonia.Interactivity;
 using Avalonia.Controls;
-using Solribex.Apresentacao.Avalonia.Base;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using VDialogHostAvalonia = Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost;
 using Avalonia.Layout;

@@ -1,6 +1,5 @@
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
-using Solribex.Apresentacao.Avalonia.Controles.Janela;
 using Solribex.Maquina.Cadastro.ServicoAplicacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 
