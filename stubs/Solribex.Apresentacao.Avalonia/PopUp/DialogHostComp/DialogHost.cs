@@ -7,6 +7,9 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
+using Avalonia.Input;
+using Avalonia.Interactivity;
+using Avalonia.VisualTree;
 using Avalonia.Layout;
 using Avalonia.LogicalTree;
 using Avalonia.Media;
@@ -152,12 +155,21 @@ public class DialogHost : Control
         var modelo = DialogContentTemplate?.Match(dado) == false ? this.FindDataTemplate(dado) : DialogContentTemplate ?? this.FindDataTemplate(dado);
         cartao.Child = modelo?.Build(dado) ?? dado as Control ?? (dado is null ? null : new TextBlock { Text = dado.ToString() });
         fundo.IsVisible = true;
+        TopLevel.GetTopLevel(this)?.AddHandler(PointerPressedEvent, BloquearFora, RoutingStrategies.Tunnel);
+    }
+
+    // Aberto, o diálogo é modal: um toque fora dele não chega ao resto da tela.
+    private void BloquearFora(object? sender, PointerPressedEventArgs e)
+    {
+        if (e.Source is not Visual alvo || !fundo.IsVisualAncestorOf(alvo))
+            e.Handled = true;
     }
 
     private void Esconder()
     {
         DialogClosing?.Invoke(this, new DialogClosingEventArgs());
         fundo.IsVisible = false;
+        TopLevel.GetTopLevel(this)?.RemoveHandler(PointerPressedEvent, BloquearFora);
         cartao.Child = null;
         parametro = null;
         var tarefa = fechamento;
