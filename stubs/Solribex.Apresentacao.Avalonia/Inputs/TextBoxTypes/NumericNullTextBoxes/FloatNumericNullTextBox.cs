@@ -1,46 +1,8 @@
 // Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
-using System.Globalization;
-using Avalonia;
-using Avalonia.Data;
-
 namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 
-/// <summary>
-/// A box for a decimal number that may be empty: what is typed ('.' or ',' as separator) is parsed into
-/// <see cref="ValorNumerico"/> (null when empty), and <see cref="ValorNumerico"/> is shown as text.
-/// </summary>
-public class FloatNumericNullTextBox : TextBoxProperties
+/// <summary>A box for a decimal number that may be empty ('.' or ',' as separator).</summary>
+public class FloatNumericNullTextBox : NumericNullTextBox<float>
 {
-    public static readonly StyledProperty<float?> ValorNumericoProperty =
-        AvaloniaProperty.Register<FloatNumericNullTextBox, float?>(nameof(ValorNumerico), defaultBindingMode: BindingMode.TwoWay);
-
-    public float? ValorNumerico { get => GetValue(ValorNumericoProperty); set => SetValue(ValorNumericoProperty, value); }
-
-    protected override void AoMudarTexto(string? texto)
-    {
-        texto ??= "";
-        var filtrado = FiltrarNumero(texto, decimais: true);
-        if (filtrado != texto)
-            VTextClaro = filtrado;
-        else if (Ler(texto, out var valor))
-            SetCurrentValue(ValorNumericoProperty, valor);
-    }
-
-    protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
-    {
-        base.OnPropertyChanged(change);
-        if (change.Property == ValorNumericoProperty && !(Ler(VTextClaro ?? "", out var atual) && atual == ValorNumerico))
-            VTextClaro = ValorNumerico?.ToString(CultureInfo.InvariantCulture) ?? "";
-    }
-
-    private static bool Ler(string texto, out float? valor)
-    {
-        valor = null;
-        if (texto.Length == 0)
-            return true;
-        if (!float.TryParse(texto.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out var lido))
-            return false;
-        valor = lido;
-        return true;
-    }
+    protected override bool Decimais => true;
 }
