@@ -88,6 +88,16 @@ public static class Hospedeiro
         // A calibração atual da Ureia tem uma coleta dentro de ±5 % dela e outra fora.
         controlador.Produtos[0].AmostrasCalibracao.Add(new AmostraCalibracao(1, 9.7f, 20));
         controlador.Produtos[0].AmostrasCalibracao.Add(new AmostraCalibracao(2, 11f, 20));
+        // Os tempos de cada período do InfoTempoFertil, em segundos: trabalhando, parado e em manobra.
+        (TemposFertil Periodo, float Trabalhando, float Parado, float Manobra)[] tempos =
+        [
+            (controlador.TempoAtual, 3725, 610, 95),
+            (controlador.TempoDoDia, 20130, 2745, 1210),
+            (controlador.TempoDispositivo, 1234567, 98765, 43210),
+            (controlador.TempoTrabalho, 45296, 5400, 2581),
+        ];
+        foreach (var (periodo, trabalhando, parado, manobra) in tempos)
+            (periodo.TempoTrabalhando, periodo.TempoParado, periodo.TempoManobra) = (trabalhando, parado, manobra);
         controlador.Salvar();
         return controlador;
     }

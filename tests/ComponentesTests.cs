@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Interactivity;
@@ -20,6 +21,9 @@ public class ComponentesTests
         public TextBlock Texto(string texto) => Janela.Achar<TextBlock>(t => t.Text == texto);
 
         public IBrush? Fundo(string dose) => ((Border)Texto(dose).Parent!).Background;
+
+        /// <summary>Os textos da página que o carrossel mostra.</summary>
+        public IEnumerable<string?> Tempos() => ((Visual)Janela.Achar<Carousel>().SelectedItem!).GetVisualDescendants().OfType<TextBlock>().Select(t => t.Text);
 
         public IEnumerable<double> Barras() => Janela.GetVisualDescendants().OfType<VProgressBar>().Where(b => b.IsEffectivelyVisible).Select(b => System.Math.Round(b.Value));
 
@@ -125,15 +129,17 @@ public class ComponentesTests
     [AvaloniaFact]
     public void TempoFertilAbertoPassaPelosQuatroPeriodos()
     {
-        var controlador = Hospedeiro.CriarControlador();
-        controlador.TempoAtual.TempoTrabalhando = 3725;
-        controlador.TempoTrabalho.TempoManobra = 59;
-        var c = Abrir("InfoTempoFertil", controlador);
+        var c = Abrir("InfoTempoFertil", Hospedeiro.CriarControlador());
         Assert.True(c.Painel.IsExpanded);
-        c.Texto("01:02:05");
-        c.Paginas("Do dia", "Dispositivo", "Trabalho");
-        c.Texto("00:00:59");
+        Assert.Equal(["01:02:05", "00:10:10", "00:01:35"], c.Tempos());
+        c.Paginas("Do dia");
+        Assert.Equal(["05:35:30", "00:45:45", "00:20:10"], c.Tempos());
+        c.Paginas("Dispositivo");
+        Assert.Equal(["342:56:07", "27:26:05", "12:00:10"], c.Tempos());
+        c.Paginas("Trabalho");
+        Assert.Equal(["12:34:56", "01:30:00", "00:43:01"], c.Tempos());
         c.Paginas("Atual");
+        Assert.Equal(["01:02:05", "00:10:10", "00:01:35"], c.Tempos());
         c.Fechar();
     }
 }
