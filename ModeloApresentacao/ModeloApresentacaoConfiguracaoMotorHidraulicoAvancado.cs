@@ -15,7 +15,7 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado : ModeloApres
     public ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado(IdentidadeTipoControladorFertil identidade) : base(identidade)
     {
         CommandObterMotorHidraulico = new Comando(() => { Edicao.Copiar(SecaoEscolhida!.MotorHidraulico); TemEletronica = true; },
-            () => SecaoEscolhida is { } secao && !ControladorEmbarcadoSimulado.Motor(secao.IdMotor).SemComunicacao);
+            () => SecaoEscolhida is not null && !SemComunicacao);
         CommandSetarConfiguracoesMotorHidraulico = new Comando(() => SecaoEscolhida!.MotorHidraulico.Copiar(Edicao), () => TemEletronica);
         CommandRestaurarRedefinicoes = new Comando(() => Edicao.Copiar(Guardada));
         CommandReiniciarEletronica = new Comando(ReiniciarEletronica);
@@ -32,6 +32,9 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado : ModeloApres
         private set { Definir(ref _temEletronica, value); CommandSetarConfiguracoesMotorHidraulico.AtualizarPodeExecutar(); }
     }
 
+    /// <summary>O motor da seção escolhida não responde (a tela mostra "Eletrônica Desconectada").</summary>
+    public bool SemComunicacao => SecaoEscolhida is { } secao && ControladorEmbarcadoSimulado.Motor(secao.IdMotor).SemComunicacao;
+
     public Comando CommandObterMotorHidraulico { get; }
 
     public Comando CommandSetarConfiguracoesMotorHidraulico { get; }
@@ -43,6 +46,7 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulicoAvancado : ModeloApres
     protected override void Carregar()
     {
         base.Carregar();
+        Notificar(nameof(SemComunicacao));
         CommandObterMotorHidraulico?.AtualizarPodeExecutar();
     }
 

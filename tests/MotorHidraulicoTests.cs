@@ -1,5 +1,7 @@
 using System.Linq;
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.VisualTree;
 using Exemplo;
 using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
@@ -33,10 +35,13 @@ public class MotorHidraulicoTests
         var janela = Tela.Abrir("ApresentacaoConfiguracaoMotorHidraulicoAvancado", controlador);
         var proporcional = Caixa(janela, "Proporcional");
 
-        // O motor da seção 3 do KCl não responde: Obter fica desabilitado. Obter prende a seção escolhida até Salvar.
+        // O motor da seção 3 do KCl não responde: Obter fica desabilitado e o aviso aparece. Obter prende a seção escolhida até Salvar.
+        var aviso = janela.GetVisualDescendants().OfType<TextBlock>().Single(t => t.Text == "Eletrônica Desconectada");
         Escolher(janela, 2, 2);
         Assert.False(janela.Botao("Obter").IsEffectivelyEnabled);
+        Assert.True(aviso.IsEffectivelyVisible);
         var (produtos, secoes) = Escolher(janela, 0, 1);
+        Assert.False(aviso.IsEffectivelyVisible);
         janela.Clicar("Obter");
         Assert.False(produtos.IsEffectivelyEnabled || secoes.IsEffectivelyEnabled);
         janela.Digitar(proporcional, "2,5");
@@ -79,10 +84,12 @@ public class MotorHidraulicoTests
         Escolher(janela, 1, 1);
 
         janela.Digitar(Caixa(janela, "Máximo"), "80");
+        janela.Digitar(Caixa(janela, "Mínimo"), "");
         janela.Clicar("Salvar");
         var popup = janela.Achar<DialogHost>();
         Assert.True(popup.IsOpen);
         Assert.Equal(80f, controlador.Produtos[1].Secoes[1].MotorHidraulico.Maximo);
+        Assert.Equal(0f, controlador.Produtos[1].Secoes[1].MotorHidraulico.Minimo);
         Assert.Equal(0f, controlador.Produtos[1].Secoes[0].MotorHidraulico.Maximo);
 
         var passos = Navegacao.Historico.Count;

@@ -1,8 +1,10 @@
+using System.Linq;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Layout;
+using Avalonia.LogicalTree;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Solribex.Apresentacao.Avalonia.Buttons;
@@ -87,6 +89,10 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                     }
                 },
             };
+
+            // Caixa esvaziada vira 0 ao perder o foco, a mesma regra da tela avançada para o mesmo registro.
+            foreach (var caixa in this.GetLogicalDescendants().OfType<FloatNumericNullTextBox>())
+                caixa.AddHandler(LosingFocusEvent, ApresentacaoConfiguracaoMotorHidraulicoAvancado.TrocarValorNuloPorZero);
         }
 
         private static VComboBox CriarSeletor(string descricao, string itens, string selecionado) => new VComboBox

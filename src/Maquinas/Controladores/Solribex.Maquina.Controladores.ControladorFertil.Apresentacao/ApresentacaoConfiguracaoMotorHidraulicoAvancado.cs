@@ -27,7 +27,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         }
 
         //Configuração para Enviar um Zero quando for vazio
-        private void TrocarValorNuloPorZero(object sender, Avalonia.Input.FocusChangingEventArgs eventArgs)
+        internal static void TrocarValorNuloPorZero(object sender, Avalonia.Input.FocusChangingEventArgs eventArgs)
         {
             if (sender is FloatNumericNullTextBox junta)
             {

@@ -472,6 +472,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
               CornerRadius = new CornerRadius(8,8,8,8),
               Margin = new Thickness(0, 100, 0, 0),
               IsVisible = false,
+              [!IsVisibleProperty] = new Binding("SemComunicacao"),
               Child = new StackPanel
               {
                 Spacing=5,
