@@ -17,6 +17,8 @@ public class ModeloApresentacaoAbastecerTanque : ModeloBase
         _controlador = entrada.Controlador;
         ProdutosTanque = _controlador.Produtos.Select(p => new DadosTanqueProdutos(p, this)).ToList();
         ComandoAbastecer = new Comando(Abastecer, () => HabilitarAbastecer);
+        // Com um só produto não há cartão a selecionar: o único tanque é o que se abastece.
+        if (ProdutosTanque.Count == 1) ProdutosTanque[0].Selecionado = true;
         ComandoVoltar = new Comando(Navegacao.Voltar);
     }
 

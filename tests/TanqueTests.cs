@@ -1,5 +1,7 @@
 using System.Linq;
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Media;
 using Avalonia.VisualTree;
 using Exemplo;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
@@ -59,6 +61,7 @@ public class TanqueTests
 
         janela.Clicar(cartoes[0]);
         janela.Clicar(cartoes[1]);
+        Assert.Equal(Color.Parse("#43B6DB"), ((ISolidColorBrush)cartoes[0].Achar<Border>(b => b.Name == "mainBorder").Background!).Color);
         var caixas = janela.GetVisualDescendants().OfType<FloatNumericNullTextBox>().ToList();
         janela.Digitar(caixas[0], "300");
         janela.Digitar(caixas[1], "1000");
@@ -81,10 +84,19 @@ public class TanqueTests
     }
 
     [AvaloniaFact]
-    public void UmTanqueMostraOPainelLargo()
+    public void UmTanqueMostraOPainelLargoEAbastece()
     {
-        var janela = Tela.Abrir("ApresentacaoAbastecerTanque", Hospedeiro.CriarControlador(1));
+        var controlador = Hospedeiro.CriarControlador(1);
+        var janela = Tela.Abrir("ApresentacaoAbastecerTanque", controlador);
         Assert.Single(janela.GetVisualDescendants().OfType<ApresentacaoAbastecerTanqueUmProduto>());
         Assert.Empty(janela.GetVisualDescendants().OfType<ToggleButton>());
+        Assert.NotNull(janela.Achar<VProgressBar>().BorderBrush);
+
+        // Sem cartão a selecionar, o único tanque é o que se abastece.
+        janela.Digitar(janela.Achar<FloatNumericNullTextBox>(), "500");
+        Assert.True(janela.Botao("Abastecer").IsEffectivelyEnabled);
+        janela.Clicar("Abastecer");
+        Assert.Equal(2300f, controlador.Produtos[0].NivelTanque);
+        Assert.Equal(2300d / 3000 * 100, janela.Achar<VProgressBar>().Value, 3);
     }
 }

@@ -28,7 +28,7 @@ public partial class ApresentacaoAbastecerTanque : Solribex.Apresentacao.Avaloni
 
 	private IDataTemplate CriarTemplateTresProdutos() => DataTemplates.OfType<DataTemplate>().First(t => t.DataType == typeof(DadosTanqueProdutos));
 
-	private Control CriarConteudoTankCard(Avalonia.Controls.Primitives.ToggleButton botao, INameScope nomes) => new ApresentacaoAbastecerTanqueCartao();
+	private Control CriarConteudoTankCard(Avalonia.Controls.Primitives.ToggleButton botao, INameScope nomes) => ((IControlTemplate)new ApresentacaoAbastecerTanqueCartao().Resources["CartaoTanque"]!).Build(botao)!.Result;
 
 	private Panel? CriarPainelItens() => ((ITemplate<Panel?>)new ApresentacaoAbastecerTanqueCartao().Resources["PainelItensHorizontal"]!).Build();
 
