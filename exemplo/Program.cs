@@ -42,7 +42,7 @@ public class App : Application
         {
             var nome = desktop.Args is [var primeiro, ..] ? primeiro : nameof(ApresentacaoConfiguracaoControlador);
             var janela = new Window { Title = nome, Width = 1280, Height = 800, Background = Brushes.Black };
-            janela.Content = Hospedeiro.AbrirTela(nome, Hospedeiro.CriarControlador());
+            janela.Content = Hospedeiro.AbrirTela(nome, Hospedeiro.CriarControlador(desktop.Args is [_, var produtos, ..] ? int.Parse(produtos) : 3));
             Navegacao.Navegou += destino => { if (destino == nameof(Navegacao.Voltar)) janela.Close(); };
             desktop.MainWindow = janela;
         }
