@@ -126,6 +126,9 @@ public class ModeloApresentacaoConfiguracaoMotorPosicional : ModeloBase
 
     public ICommand? ShowPopupSalvar { get; set; }
 
+    /// <summary>Mostra a falha do envio (a tela a liga ao seu popup, como no Enviar).</summary>
+    public System.Action? ShowPopupFalha { get; set; }
+
     internal void AtualizarPodeSalvar()
     {
         Notificar(nameof(PodeSalvar));
@@ -133,7 +136,7 @@ public class ModeloApresentacaoConfiguracaoMotorPosicional : ModeloBase
         EnviarCommand?.AtualizarPodeExecutar();
     }
 
-    /// <summary>Grava a configuração na seção, envia o PWM ao motor (F015) e mostra o aviso de salvo.</summary>
+    /// <summary>Grava a configuração na seção, envia o PWM ao motor (F015) e mostra o aviso de salvo, ou a falha se o motor não responde.</summary>
     private void Salvar()
     {
         Eixo!.GanhosMotorPosicional = Ganhos;
@@ -146,8 +149,12 @@ public class ModeloApresentacaoConfiguracaoMotorPosicional : ModeloBase
         var serializacao = ContainerIOCCliente.ContainerService.GetService<SerializacaoEthernet>()!;
         var resposta = serializacao.DesserializarResponsaveis<ResponseComandoMotor>(
             new ClienteComando().ComandoBytesRetorno(ConexaoAmigavel.ModeloConexaoAmigavelBase, ConexaoAmigavel, serializacao.Serializar(mensagem)));
-        if (serializacao.IsValidMensagemResponse(resposta))
-            ControladorFertilParametros.ComandosMotor.SalvarMensagemParametrosEconfiguracaoMotorFertilPorId(mensagem.CorpoOtimizado.Motorid, mensagem);
+        if (!serializacao.IsValidMensagemResponse(resposta))
+        {
+            ShowPopupFalha?.Invoke();
+            return;
+        }
+        ControladorFertilParametros.ComandosMotor.SalvarMensagemParametrosEconfiguracaoMotorFertilPorId(mensagem.CorpoOtimizado.Motorid, mensagem);
         ShowPopupSalvar?.Execute(null);
     }
 }

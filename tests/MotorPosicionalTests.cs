@@ -2,8 +2,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.VisualTree;
 using Bib.Comunicacao.ProtocoloFertil.MensagemEventoChanged;
 using Exemplo;
+using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Maquina.Apresentacao;
@@ -16,6 +18,18 @@ namespace Testes;
 public class MotorPosicionalTests
 {
     private static FloatNumericNullTextBox MinimoInicial(Window janela) => janela.Achar<FloatNumericNullTextBox>(c => c.VDescriptionText == "Mínimo inicial");
+
+    /// <summary>Escolhe o produto e a seção como o usuário; a tela lê o motor da seção.</summary>
+    private static async Task Escolher(Window janela, int produto, int secao)
+    {
+        var secoes = janela.Achar<VComboBox>();
+        janela.Achar<VComboBox>(c => c != secoes).SelectedIndex = produto;
+        secoes.SelectedIndex = secao;
+        await janela.Esperar(0.3);
+    }
+
+    private static bool Desconectada(Window janela) =>
+        janela.GetVisualDescendants().OfType<TextBlock>().Any(t => t.Text == "Eletrônica Desconectada" && t.IsEffectivelyVisible);
 
     [AvaloniaFact]
     public async Task EnviaOPwmMinimoAoMotorEReabreComEle()
@@ -33,6 +47,17 @@ public class MotorPosicionalTests
         await janela.Esperar(0.1);
         Assert.Equal(55, motor.PWM_Minimo_Inicial);
         Assert.False(janela.Achar<DialogHost>().IsOpen);
+
+        ControladorEmbarcadoSimulado.Motor(12).PWM_Minimo_Inicial = 31;
+        await Escolher(janela, 0, 1);
+        Assert.Equal(31f, MinimoInicial(janela).ValorNumerico);
+        janela.Digitar(MinimoInicial(janela), "72");
+        janela.Clicar("Enviar");
+        janela.Clicar(janela.Achar<Button>(b => b.Content as string == "OK"));
+        await janela.Esperar(0.1);
+        Assert.Equal((55, 72), (motor.PWM_Minimo_Inicial, ControladorEmbarcadoSimulado.Motor(12).PWM_Minimo_Inicial));
+        await Escolher(janela, 0, 0);
+        Assert.Equal(55f, MinimoInicial(janela).ValorNumerico);
 
         janela.Clicar("Voltar");
         await janela.Esperar(0.1);
@@ -57,6 +82,15 @@ public class MotorPosicionalTests
         await janela.Esperar(0.1);
         Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "Falha ao validar o comando!"));
         ControladorEmbarcadoSimulado.Motor(11).SemComunicacao = false;
+        janela.Clicar(janela.Achar<Button>(b => b.Content as string == "OK"));
+
+        // Escolher uma seção lê o seu motor: a seção 2 responde, a 3 do KCl não; o Salvar nela mostra a falha, não "Sucesso".
+        await Escolher(janela, 0, 1);
+        Assert.False(Desconectada(janela));
+        await Escolher(janela, 2, 2);
+        Assert.True(Desconectada(janela));
+        janela.Clicar("Salvar");
+        Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "Falha ao validar o comando!"));
     }
 
     [AvaloniaFact]

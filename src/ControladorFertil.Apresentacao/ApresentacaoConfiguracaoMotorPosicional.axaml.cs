@@ -51,18 +51,10 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             InitializeComponent();
             DataContext = ModeloApresentacao;
 
-            _mensagemMensagensMotorConfigMotorPorIdModulo = new MensagemMensagensMotorEnvioF013ConsultarConfigMotorPorIdModulo();
-            _mensagemMensagensMotorConfigMotorPorIdModulo.TipoCrc = 7;
-            _mensagemMensagensMotorConfigMotorPorIdModulo.CorpoOtimizado.Motorid = ModeloApresentacao.ModuloControlador.Id;
-
-            ClienteComando clienteComando = new ClienteComando();
-            SerializacaoEthernet serializacaoEthernet = ContainerIOCCliente.ContainerService.GetService<SerializacaoEthernet>();
-            ResponseComandoMotor? responseComandoMotor = serializacaoEthernet.DesserializarResponsaveis<ResponseComandoMotor>(clienteComando.ComandoBytesRetorno(ModeloApresentacao.ConexaoAmigavel.ModeloConexaoAmigavelBase,
-                                                                                                      ModeloApresentacao.ConexaoAmigavel, serializacaoEthernet.Serializar(_mensagemMensagensMotorConfigMotorPorIdModulo)));
             _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo = new MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo();
             _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.TipoCrc = 7;
 
-            MensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo? mensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo = responseComandoMotor.MensagemEvento! as MensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo;
+            MensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo? mensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo = ConsultarConfigMotor();
 
             if (mensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo != null)
             {
@@ -78,9 +70,31 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 };
             }
             ModeloApresentacao.PropertyChanged += (sender, e) => AtualizarMensagemSaida();
+            ModeloApresentacao.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(ModeloApresentacao.ModuloControlador)) LerMotorDaSecao(); };
             _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.Motorid = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).ModuloControlador.Id;
             _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.PWM_Minimo_Inicial = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).PWM_Minimo_Inicial;
             
+            CarregarMensagemSaidaNaViewbox();
+        }
+
+        /// <summary>Consulta a configuração do motor da seção (F013); a resposta é a F014 com o PWM guardado nele, ou nula se ele não responde.</summary>
+        private MensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo? ConsultarConfigMotor()
+        {
+            _mensagemMensagensMotorConfigMotorPorIdModulo = new MensagemMensagensMotorEnvioF013ConsultarConfigMotorPorIdModulo();
+            _mensagemMensagensMotorConfigMotorPorIdModulo.TipoCrc = 7;
+            _mensagemMensagensMotorConfigMotorPorIdModulo.CorpoOtimizado.Motorid = ModeloApresentacao.ModuloControlador.Id;
+
+            ClienteComando clienteComando = new ClienteComando();
+            SerializacaoEthernet serializacaoEthernet = ContainerIOCCliente.ContainerService.GetService<SerializacaoEthernet>();
+            ResponseComandoMotor? responseComandoMotor = serializacaoEthernet.DesserializarResponsaveis<ResponseComandoMotor>(clienteComando.ComandoBytesRetorno(ModeloApresentacao.ConexaoAmigavel.ModeloConexaoAmigavelBase,
+                                                                                                      ModeloApresentacao.ConexaoAmigavel, serializacaoEthernet.Serializar(_mensagemMensagensMotorConfigMotorPorIdModulo)));
+            return responseComandoMotor.MensagemEvento! as MensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo;
+        }
+
+        /// <summary>Escolhida outra seção: lê o PWM do seu motor como o construtor (0 se ele não responde) e mostra a troca ou a falha.</summary>
+        private void LerMotorDaSecao()
+        {
+            ModeloApresentacao.PWM_Minimo_Inicial = ConsultarConfigMotor()?.CorpoOtimizado.PWM_Minimo_Inicial ?? 0;
             CarregarMensagemSaidaNaViewbox();
         }
 
@@ -94,6 +108,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             base.OnLoaded(e);
 
             ModeloApresentacao.ShowPopupSalvar = SalvarPopUp.OpenDialogCommand;
+            ModeloApresentacao.ShowPopupFalha = () => SalvarPopUp.ExibirPopUp("SalvarPopUp", $"Falha ao validar o comando!");
 
         }
 
