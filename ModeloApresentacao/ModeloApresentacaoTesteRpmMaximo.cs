@@ -103,6 +103,7 @@ public class ModeloApresentacaoTesteRpmMaximo : ModeloBase
         secao.RpmMaximo = 0;
         secao.TesteConcluido = false;
         Progresso = 0;
+        PossuiResultado = false;
         Carregando = true;
         TesteEmAndamento = true;
         secao.Motor.PropertyChanged += AoGirarMotor;
@@ -146,6 +147,7 @@ public class ModeloApresentacaoTesteRpmMaximo : ModeloBase
         _secaoEmTeste!.Secao.RpmMaximo = _secaoEmTeste.RpmMaximo;
         _controlador.Salvar();
         PossuiResultado = false;
+        Progresso = 0;
     }
 
     private void Cancelar()

@@ -148,6 +148,8 @@ public class ModeloApresentacaoTesteVolume : ModeloBase
         _motor = id is int motor ? ControladorEmbarcadoSimulado.Motor(motor) : null;
         if (_motor is not null)
             _motor.PropertyChanged += MotorMudou;
+        Progresso = 0;
+        Finalizado = false;
         foreach (var propriedade in new[] { nameof(RpmAtual), nameof(RpmCalibracao), nameof(PesoCalibracaoAtual), nameof(SemCalibrar), nameof(TempoEstimado), nameof(Ocupado) })
             Notificar(propriedade);
     }

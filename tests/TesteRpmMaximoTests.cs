@@ -41,6 +41,13 @@ public class TesteRpmMaximoTests
         Assert.False(produtos.IsEffectivelyEnabled);
         Assert.True(janela.Botao("Parar").IsVisible);
 
+        await janela.Esperar(3.5);
+        Assert.True(janela.Botao("Salvar").IsEffectivelyEnabled);
+
+        janela.Clicar("Iniciar");
+        janela.Clicar(perigo.Botao("Iniciar"));
+        Assert.False(janela.Botao("Salvar").IsEffectivelyEnabled);
+        Assert.DoesNotContain(Textos(janela), t => t == "Cancelar");
         await janela.Esperar(1);
         Assert.InRange(janela.Achar<VProgressBar>().Value, 10, 90);
         await janela.Esperar(2.5);
@@ -51,6 +58,7 @@ public class TesteRpmMaximoTests
         Assert.Equal(180, controlador.Produtos[1].Secoes[1].RpmMaximo);
         secoes.SelectedIndex = 0;
         Tela.Processar(janela);
+        Assert.Equal(0, janela.Achar<VProgressBar>().Value);
         secoes.SelectedIndex = 1;
         Tela.Processar(janela);
         Assert.Contains(Textos(janela), t => t == "180");

@@ -7,6 +7,7 @@ using Exemplo;
 using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+using Solribex.Apresentacao.Avalonia.ProgressBars;
 using Solribex.Maquina.Apresentacao;
 using Solribex.Maquina.Embarcado;
 using Xunit;
@@ -49,6 +50,11 @@ public class TesteVolumeTests
         Assert.True(janela.Achar<DialogHost>(d => d.Name == "FinalizadoPopUp").IsOpen);
         Assert.Equal(0.5 / 0.48, motor.Voltas - voltasAntes, 3);
         janela.Clicar("Fechar");
+
+        janela.Achar<VComboBox>().SelectedIndex = 1;
+        Tela.Processar(janela);
+        Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "Não iniciado"));
+        Assert.Equal(0, janela.Achar<VProgressBar>().Value);
 
         janela.Clicar("Voltar");
         Assert.Equal("Voltar", Navegacao.Historico.Last());

@@ -559,7 +559,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
         private ModeloApresentacaoTesteVolume Modelo => (ModeloApresentacaoTesteVolume)DataContext!;
 
-        private object? ModeloWarning(IServiceProvider? provedor) => new StreamGeometry();
+        private object? ModeloWarning(IServiceProvider? provedor) => StreamGeometry.Parse(ApresentacaoTesteCalibracao.GEOMETRIAALERTA);
 
         private object? ModeloIconePesoDesejado(IServiceProvider? provedor) => new StreamGeometry();
 
