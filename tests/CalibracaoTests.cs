@@ -39,6 +39,9 @@ public class CalibracaoTests
         var (janela, controlador) = Abrir();
         var coletas = janela.Achar<ItemsControl>();
         var coletaFinalizada = janela.Achar<DialogHost>(d => d.Name == "ColetaFinalizada");
+        controlador.Produtos[0].Calibracao = 10.1f / 21;
+        Tela.Processar(janela);
+        Assert.Equal("Calibração atual: 0.481 kg/volta", janela.Achar<TextBlock>(t => t.Classes.Contains("Rotulo")).Inlines!.Text);
 
         IniciarColeta(janela);
         await EsperarColeta(janela, coletaFinalizada);

@@ -3,6 +3,8 @@ using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Media;
 using Solribex.Maquina.Apresentacao;
+using Solribex.Maquina.Apresentacao.ModeloApresentacao.Indicacoes;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 using Xunit;
 
 namespace Testes;
@@ -21,5 +23,19 @@ public class TabelaCalibracaoTests
 
         janela.Clicar("Voltar");
         Assert.Equal("Voltar", Navegacao.Historico.Last());
+    }
+
+    [AvaloniaFact]
+    public void MostraAsColetasDoProdutoAtivo()
+    {
+        var controlador = Exemplo.Hospedeiro.CriarControlador();
+        controlador.Produtos[1].AmostrasCalibracao.Add(new AmostraCalibracao(1, 11f, 20));
+        Terminal.Descarregada().CalibracaoCialde.Ativo = 1;
+        var janela = Tela.Abrir("ApresentacaoTabelaCalibracao", controlador);
+        Terminal.Descarregada().CalibracaoCialde.Ativo = -1;
+
+        // +5,8 % da calibração do MAP (0,52); da Ureia (0,48) seria +14,6 %.
+        var linha = Assert.Single(janela.Achar<ItemsControl>().GetRealizedContainers());
+        Assert.Equal("1 11 20 0.55 +5.8", string.Join(" ", linha.Achar<Grid>().Children.OfType<TextBlock>().Select(t => t.Text)));
     }
 }

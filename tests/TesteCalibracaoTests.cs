@@ -4,6 +4,7 @@ using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Exemplo;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+using Solribex.Maquina.Apresentacao.ModeloApresentacao.Indicacoes;
 using Solribex.Maquina.Embarcado;
 using Xunit;
 
@@ -12,12 +13,14 @@ namespace Testes;
 public class TesteCalibracaoTests
 {
     [AvaloniaFact]
-    public async Task ColetaOPesoESalvaACalibracao()
+    public async Task ColetaOPesoDoProdutoAtivoESalvaACalibracao()
     {
         var controlador = Hospedeiro.CriarControlador();
-        var produto = controlador.Produtos[0];
+        var produto = controlador.Produtos[1]; // o MAP, ativo no terminal: 0,55 kg por volta no motor
         (produto.GirosNoTesteDoMotor, produto.RpmNoTesteDoMotor) = (2, 180);
+        Terminal.Descarregada().CalibracaoCialde.Ativo = 1;
         var janela = Tela.Abrir("ApresentacaoTesteCalibracao", controlador);
+        Terminal.Descarregada().CalibracaoCialde.Ativo = -1;
         DialogHost Popup(string nome) => janela.Achar<DialogHost>(d => d.Name == nome);
         string Coletas() => string.Join("|", janela.Achar<ItemsControl>().GetRealizedContainers()
             .Select(c => string.Join(" = ", c.Achar<Grid>().Children.OfType<TextBlock>().Select(t => t.Inlines!.Text))));
@@ -30,7 +33,7 @@ public class TesteCalibracaoTests
         Assert.False(Popup("IniciarTestePopup").IsOpen);
         Assert.True(janela.Botao("Parar").IsVisible);
         await janela.Esperar(1.6);
-        Assert.Equal("Coleta  1 = 1  Kg", Coletas());
+        Assert.Equal("Coleta  1 = 1.1  Kg", Coletas());
         Assert.Equal(100, janela.Achar<ProgressBar>().Value / janela.Achar<ProgressBar>().Maximum * 100);
 
         janela.Clicar("Iniciar");
@@ -40,17 +43,17 @@ public class TesteCalibracaoTests
         janela.Clicar("Parar");
         Assert.Equal(0, ControladorEmbarcadoSimulado.Motor(produto.IdMotor).RpmAlvo);
         await janela.Esperar(0.5);
-        Assert.Equal("Coleta  1 = 1  Kg", Coletas());
+        Assert.Equal("Coleta  1 = 1.1  Kg", Coletas());
 
         janela.Clicar("Salvar");
         janela.Clicar(Popup("SalvarTeste").Botao("Salvar"));
         Assert.False(Popup("SalvarTeste").IsOpen);
-        Assert.Equal(0.5f, produto.Calibracao);
-        Assert.Equal([1f], produto.AmostrasCalibracao.Select(a => a.Peso));
+        Assert.Equal(0.55f, produto.Calibracao);
+        Assert.Equal([1.1f], produto.AmostrasCalibracao.Select(a => a.Peso));
 
         janela.Clicar("Novo teste");
         janela.Clicar("Não");
-        Assert.Equal("Coleta  1 = 1  Kg", Coletas());
+        Assert.Equal("Coleta  1 = 1.1  Kg", Coletas());
         janela.Clicar("Novo teste");
         janela.Clicar("Sim");
         Assert.False(Popup("NovoTeste").IsOpen);

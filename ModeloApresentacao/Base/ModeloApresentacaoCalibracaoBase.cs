@@ -21,18 +21,23 @@ public abstract class ModeloApresentacaoCalibracaoBase : ModeloBase
     private double _voltasIniciais;
     private double _pesoInicial;
 
-    protected ModeloApresentacaoCalibracaoBase(IdentidadeTipoControladorFertil identidade)
+    protected ModeloApresentacaoCalibracaoBase(IdentidadeTipoControladorFertil identidade) : this(ModeloControladorFertil.Obter(identidade)) { }
+
+    protected ModeloApresentacaoCalibracaoBase(ModeloControladorFertil controlador)
     {
-        _controlador = ModeloControladorFertil.Obter(identidade);
-        // O produto em calibração é o ativo no terminal; sem nenhum ativo, o primeiro.
-        Produto = _controlador.Produtos[Math.Max(Terminal.Descarregada().CalibracaoCialde.Ativo, 0)];
+        _controlador = controlador;
+        Produto = ProdutoAtivo(controlador);
         ComandoIniciarTesteFertilPeso = new Comando(Iniciar, () => !TesteEmAndamento);
         ComandoPararTesteFertilPeso = new Comando(Parar, () => TesteEmAndamento);
         ComandoSalvarNovaCalibracao = new Comando(Salvar, () => PodeSalvar);
-        ComandoLimpar = new Comando(Amostras.Clear, () => !TesteEmAndamento);
+        ComandoLimpar = new Comando(Limpar, () => !TesteEmAndamento);
         VoltarCommand = new Comando(Navegacao.Voltar);
         Amostras.CollectionChanged += (_, _) => AtualizarComandos();
     }
+
+    /// <summary>O produto em calibração é o ativo no terminal; sem nenhum ativo, o primeiro.</summary>
+    public static ProdutoFertil ProdutoAtivo(ModeloControladorFertil controlador) =>
+        controlador.Produtos[Math.Max(Terminal.Descarregada().CalibracaoCialde.Ativo, 0)];
 
     public ProdutoFertil Produto { get; }
 
@@ -61,7 +66,7 @@ public abstract class ModeloApresentacaoCalibracaoBase : ModeloBase
     /// <summary>Abre o popup "coleta finalizada" (a tela o entrega).</summary>
     public ICommand? ShowPopupColetaFinalizada { get; set; }
 
-    private void Iniciar()
+    protected virtual void Iniciar()
     {
         _motor = ControladorEmbarcadoSimulado.Motor(Produto.IdMotor);
         _voltasIniciais = _motor.Voltas;
@@ -73,7 +78,10 @@ public abstract class ModeloApresentacaoCalibracaoBase : ModeloBase
 
     private void Motor_PropertyChanged(object? sender, PropertyChangedEventArgs e)
     {
-        if (e.PropertyName != nameof(MotorSimulado.Voltas) || _motor!.Girando)
+        if (e.PropertyName != nameof(MotorSimulado.Voltas))
+            return;
+        Girou(_motor!.Voltas - _voltasIniciais);
+        if (_motor.Girando)
             return;
         // O motor deu os giros do teste e parou: é uma coleta.
         var voltas = (float)(_motor.Voltas - _voltasIniciais);
@@ -82,6 +90,9 @@ public abstract class ModeloApresentacaoCalibracaoBase : ModeloBase
         Amostras.Add(new AmostraCalibracao(Amostras.Count + 1, peso, voltas));
         ShowPopupColetaFinalizada?.Execute(null);
     }
+
+    /// <summary>O motor girou: <paramref name="voltas"/> dadas nesta coleta.</summary>
+    protected virtual void Girou(double voltas) { }
 
     /// <summary>Interrompe a coleta: o que caiu não conta.</summary>
     private void Parar()
@@ -95,6 +106,9 @@ public abstract class ModeloApresentacaoCalibracaoBase : ModeloBase
         _motor!.PropertyChanged -= Motor_PropertyChanged;
         TesteEmAndamento = false;
     }
+
+    /// <summary>Novo teste: apaga as coletas.</summary>
+    protected virtual void Limpar() => Amostras.Clear();
 
     private void Salvar()
     {

@@ -58,14 +58,6 @@ public partial class MotorSimulado : INotifyPropertyChanged
         _voltasLimite = null;
     }
 
-    public void ZerarVoltas()
-    {
-        Voltas = 0;
-        _voltasLimite = null;
-        Notificar(nameof(Voltas));
-        Notificar(nameof(PesoColetado));
-    }
-
     internal void Avancar(double segundos)
     {
         var passo = (float)(AceleracaoRpmPorSegundo * segundos);
