@@ -1,7 +1,10 @@
 using System.Linq;
+using Avalonia;
 using Avalonia.Headless.XUnit;
+using Avalonia.VisualTree;
 using Exemplo;
 using Solribex.Apresentacao.Avalonia.Inputs;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Maquina.Apresentacao;
@@ -32,6 +35,9 @@ public class MotorHidraulicoTests
         var guardada = controlador.Produtos[0].Secoes[1].MotorHidraulico;
         var janela = Tela.Abrir("ApresentacaoConfiguracaoMotorHidraulicoAvancado", controlador);
         var proporcional = Caixa(janela, "Proporcional");
+        // Cada caixa tem a altura que a tela lhe dá: todas ficam acima dos botões do rodapé.
+        var rodape = janela.Botao("Obter").TranslatePoint(default, janela)!.Value.Y;
+        Assert.All(janela.GetVisualDescendants().OfType<TextBoxProperties>(), c => Assert.True(c.TranslatePoint(new Point(0, c.Bounds.Height), janela)!.Value.Y < rodape));
 
         // O motor da seção 3 do KCl não responde: Obter fica desabilitado. Obter prende a seção escolhida até Salvar.
         Escolher(janela, 2, 2);

@@ -32,6 +32,7 @@ public class VComboBox : ComboBox
 
     private static readonly IBrush FundoDaLista = new ImmutableSolidColorBrush(0xFF101010);
 
+    private Panel? raiz;
     private TextBlock? descricao;
     private Border? moldura;
     private ContentPresenter? selecao;
@@ -39,9 +40,15 @@ public class VComboBox : ComboBox
 
     static VComboBox()
     {
+        // Sem recorte: a descrição passa da borda de cima do controle.
+        ClipToBoundsProperty.OverrideDefaultValue<VComboBox>(false);
         TemplateProperty.OverrideDefaultValue<VComboBox>(new FuncControlTemplate<VComboBox>((dono, escopo) =>
         {
-            var descricao = new TextBlock { Name = "PART_Descricao", Margin = new Thickness(0, 0, 0, 6) };
+            var descricao = new TextBlock
+            {
+                Name = "PART_Descricao", VerticalAlignment = VerticalAlignment.Top, HorizontalAlignment = HorizontalAlignment.Left,
+                Padding = new Thickness(4, 0), Background = Brushes.Black,
+            };
             var selecao = new ContentPresenter
             {
                 Name = "PART_Selecao",
@@ -79,9 +86,10 @@ public class VComboBox : ComboBox
                 [!!PopupAvalonia.IsOpenProperty] = dono[!!IsDropDownOpenProperty],
                 [!PopupAvalonia.MaxHeightProperty] = dono[!MaxDropDownHeightProperty],
             };
-            foreach (var parte in new Control[] { descricao, selecao, moldura, itens, lista, popup })
+            var raiz = new Panel { Name = "PART_Raiz", Children = { moldura, descricao, popup } };
+            foreach (var parte in new Control[] { descricao, selecao, moldura, itens, lista, popup, raiz })
                 escopo.Register(parte.Name!, parte);
-            return new StackPanel { Children = { descricao, new Panel { Children = { moldura, popup } } } };
+            return raiz;
         }));
     }
 
@@ -103,6 +111,7 @@ public class VComboBox : ComboBox
 
     protected override void OnApplyTemplate(TemplateAppliedEventArgs e)
     {
+        raiz = e.NameScope.Find<Panel>("PART_Raiz");
         descricao = e.NameScope.Find<TextBlock>("PART_Descricao");
         moldura = e.NameScope.Find<Border>("PART_Moldura");
         selecao = e.NameScope.Find<ContentPresenter>("PART_Selecao");
@@ -124,12 +133,15 @@ public class VComboBox : ComboBox
 
     private void Atualizar()
     {
-        if (descricao is null || moldura is null || selecao is null || lista is null)
+        if (raiz is null || descricao is null || moldura is null || selecao is null || lista is null)
             return;
+        raiz.Width = VWidth;
         descricao.Text = VDescriptionText;
         descricao.IsVisible = VIsDescriptionVisible && !string.IsNullOrEmpty(VDescriptionText);
         descricao.FontSize = VDescriptionFontSize;
         descricao.FontWeight = VDescriptionFontWeight;
+        // Como nas caixas de texto: a caixa tem a altura VHeight e a descrição fica sobre a borda de cima.
+        descricao.Margin = new Thickness(14, -Math.Ceiling(VDescriptionFontSize * 0.7), 0, 0);
 
         var fechada = IsSet(VBorderThicknessNormalProperty) ? new Thickness(VBorderThicknessNormal) : BorderThickness;
         moldura.Width = VWidth;

@@ -54,13 +54,15 @@ public abstract class TextBoxProperties : TemplatedControl
 
     static TextBoxProperties()
     {
+        // Sem recorte: a descrição passa da borda de cima do controle.
+        ClipToBoundsProperty.OverrideDefaultValue<TextBoxProperties>(false);
         TemplateProperty.OverrideDefaultValue<TextBoxProperties>(new FuncControlTemplate<TextBoxProperties>((dono, escopo) =>
         {
             // A descrição fica sobre a borda de cima da caixa, com o fundo VDescriptionBackground cobrindo a linha.
             var descricao = new TextBlock
             {
                 Name = "PART_Descricao", VerticalAlignment = VerticalAlignment.Top, HorizontalAlignment = HorizontalAlignment.Left,
-                Margin = new Thickness(14, 0, 0, 0), Padding = new Thickness(4, 0),
+                Padding = new Thickness(4, 0),
             };
             var caixa = new TextBox
             {
@@ -188,7 +190,8 @@ public abstract class TextBoxProperties : TemplatedControl
         descricao.FontSize = VDescriptionFontSize;
         descricao.FontWeight = VDescriptionFontWeight;
         descricao.Background = VDescriptionBackground ?? Brushes.Black;
-        caixa.Margin = new Thickness(0, descricao.IsVisible ? Math.Ceiling(VDescriptionFontSize * EscalaDescricao * 0.7) : 0, 0, 0);
+        // A caixa tem a altura VHeight; a descrição sobe acima dela, para fora do espaço do controle.
+        descricao.Margin = new Thickness(14, -Math.Ceiling(VDescriptionFontSize * EscalaDescricao * 0.7), 0, 0);
         descricao.RenderTransformOrigin = RelativePoint.TopLeft;
         descricao.RenderTransform = new ScaleTransform(EscalaDescricao, EscalaDescricao);
 
