@@ -45,7 +45,7 @@ public class MotorHidraulicoTests
         var (produtos, secoes) = Escolher(janela, 0, 1);
         janela.Clicar("Obter");
         Assert.False(produtos.IsEffectivelyEnabled || secoes.IsEffectivelyEnabled);
-        janela.Digitar(proporcional, "2,5");
+        janela.Digitar(proporcional, "2.5");
         janela.Clicar("Salvar");
         var popup = janela.Achar<DialogHost>();
         Assert.True(popup.IsOpen);

@@ -67,7 +67,7 @@ public class MotorPosicionalTests
         var zonaMorta = janela.Achar<FloatNumericNullTextBox>();
         var maximo = janela.Achar<IntegerNumericNullTextBox>();
         janela.Digitar(maximo, "");
-        janela.Digitar(zonaMorta, "2,5");
+        janela.Digitar(zonaMorta, "2.5");
         Assert.Equal(0, maximo.ValorNumerico);
 
         janela.Clicar("Salvar");

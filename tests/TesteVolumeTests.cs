@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
@@ -52,6 +53,28 @@ public class TesteVolumeTests
 
         janela.Clicar("Voltar");
         Assert.Equal("Voltar", Navegacao.Historico.Last());
+    }
+
+    [AvaloniaFact]
+    public void OPesoTemOSeparadorDecimalDaCultura()
+    {
+        var cultura = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+        try
+        {
+            var janela = Tela.Abrir("ApresentacaoTesteVolume");
+            janela.Clicar(janela.Achar<TextBlock>(t => t.Text == "Tempo estimado"));
+            var caixa = janela.Achar<FloatNumericNullTextBox>();
+            janela.Digitar(caixa, "2.5");
+            Assert.Equal("25", caixa.VTextClaro);
+            janela.Digitar(caixa, "2,5");
+            janela.Clicar("Alterar");
+            Assert.NotNull(janela.Achar<TextBlock>(t => t.Text == "05 s"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = cultura;
+        }
     }
 
     [AvaloniaFact]

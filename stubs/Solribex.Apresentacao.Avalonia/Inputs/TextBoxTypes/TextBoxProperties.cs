@@ -1,5 +1,6 @@
 // Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
 using System;
+using System.Globalization;
 using System.Text;
 using Avalonia;
 using Avalonia.Controls;
@@ -128,16 +129,17 @@ public abstract class TextBoxProperties : TemplatedControl
     {
     }
 
-    /// <summary>Keeps of <paramref name="texto"/> only a number's characters: digits, one separator ('.' or ',') if <paramref name="decimais"/>, a leading '-' if <see cref="VAcceptNegative"/>.</summary>
+    /// <summary>Deixa de <paramref name="texto"/> só os caracteres de um número: dígitos, um separador decimal da cultura atual se <paramref name="decimais"/>, um '-' no início se <see cref="VAcceptNegative"/>.</summary>
     protected string FiltrarNumero(string texto, bool decimais)
     {
         var resultado = new StringBuilder(texto.Length);
         var temSeparador = false;
+        var separador = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
         foreach (var c in texto)
         {
             if (char.IsAsciiDigit(c))
                 resultado.Append(c);
-            else if ((c == '.' || c == ',') && decimais && !temSeparador)
+            else if (separador == c.ToString() && decimais && !temSeparador)
             {
                 resultado.Append(c);
                 temSeparador = true;

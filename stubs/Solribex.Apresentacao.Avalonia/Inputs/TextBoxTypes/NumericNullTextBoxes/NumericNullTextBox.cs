@@ -34,7 +34,7 @@ public abstract class NumericNullTextBox<T> : TextBoxProperties where T : struct
     {
         base.OnPropertyChanged(change);
         if (change.Property == ValorNumericoProperty && !(Ler(VTextClaro ?? "", out var atual) && atual == ValorNumerico))
-            VTextClaro = ValorNumerico?.ToString(null, CultureInfo.InvariantCulture) ?? "";
+            VTextClaro = ValorNumerico?.ToString(null, CultureInfo.CurrentCulture) ?? "";
     }
 
     private bool Ler(string texto, out T? valor)
@@ -42,7 +42,7 @@ public abstract class NumericNullTextBox<T> : TextBoxProperties where T : struct
         valor = null;
         if (texto.Length == 0)
             return true;
-        if (!T.TryParse(texto.Replace(',', '.'), Decimais ? NumberStyles.Float : NumberStyles.Integer, CultureInfo.InvariantCulture, out var lido))
+        if (!T.TryParse(texto, Decimais ? NumberStyles.Float : NumberStyles.Integer, CultureInfo.CurrentCulture, out var lido))
             return false;
         valor = lido;
         return true;
