@@ -1,7 +1,7 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 namespace Solribex;
 
-/// <summary>The "no output" type argument of <c>UserControl&lt;TModelo, TEntrada, Void&gt;</c>.</summary>
+/// <summary>Argumento de tipo "sem saída" de <c>UserControl&lt;TModelo, TEntrada, Void&gt;</c>.</summary>
 public readonly struct Void
 {
 }

@@ -1,9 +1,9 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using Avalonia.Interactivity;
 
 namespace Solribex.Apresentacao.Avalonia.Buttons;
 
-/// <summary>The arguments of a <see cref="VButton"/>'s <c>Click</c> (a <see cref="RoutedEventArgs"/>).</summary>
+/// <summary>Argumentos do <c>Click</c> de um <see cref="VButton"/> (um <see cref="RoutedEventArgs"/>).</summary>
 public class ClickEventArgs : RoutedEventArgs
 {
     public ClickEventArgs(RoutedEvent? routedEvent = null)

@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using Avalonia;
 using Avalonia.Controls;
@@ -9,7 +9,7 @@ using Avalonia.Media.Immutable;
 
 namespace Solribex.Apresentacao.Avalonia.Controles;
 
-/// <summary>A card: a rounded box with its Header on top of its Content.</summary>
+/// <summary>Cartão: caixa arredondada com o Header sobre o Content.</summary>
 public class CardBox : HeaderedContentControl
 {
     static CardBox()

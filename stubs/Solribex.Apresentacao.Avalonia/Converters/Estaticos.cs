@@ -1,11 +1,11 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System.Globalization;
 
 namespace Solribex.Apresentacao.Avalonia.Converters;
 
-/// <summary>Shared values of the converters.</summary>
+/// <summary>Valores comuns dos conversores.</summary>
 public static class Estaticos
 {
-    /// <summary>The en-US culture: '.' as decimal separator.</summary>
+    /// <summary>A cultura en-US: '.' como separador decimal.</summary>
     public static CultureInfo CultureInfoUsa { get; } = CultureInfo.GetCultureInfo("en-US");
 }

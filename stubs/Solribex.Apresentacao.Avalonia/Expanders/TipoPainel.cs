@@ -1,18 +1,18 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 namespace Solribex.Apresentacao.Avalonia.Expanders;
 
-/// <summary>How an <see cref="InfoStatusPanel"/> behaves.</summary>
+/// <summary>O modo de um <see cref="InfoStatusPanel"/>.</summary>
 public enum TipoPainel
 {
-    /// <summary>Starts closed.</summary>
+    /// <summary>Começa fechado.</summary>
     Padrao,
 
-    /// <summary>Starts closed (its owner slides its pages).</summary>
+    /// <summary>Começa fechado (o dono passa as páginas).</summary>
     Deslizante,
 
-    /// <summary>Starts closed.</summary>
+    /// <summary>Começa fechado.</summary>
     Expansivel,
 
-    /// <summary>Starts open.</summary>
+    /// <summary>Começa aberto.</summary>
     Expanded,
 }

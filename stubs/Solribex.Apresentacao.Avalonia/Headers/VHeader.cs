@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using Avalonia;
 using Avalonia.Controls;
@@ -12,8 +12,8 @@ using Avalonia.Media;
 namespace Solribex.Apresentacao.Avalonia.Headers;
 
 /// <summary>
-/// The top bar of a screen: on the left a part of width <see cref="VIconsPartWidth"/> with the maker's
-/// icon (<see cref="VButtonIconTwo"/>) on a pressable background, then the screen's text (<see cref="VFirstText"/>).
+/// A barra de cima da tela: à esquerda uma parte de largura <see cref="VIconsPartWidth"/> com o ícone
+/// do fabricante (<see cref="VButtonIconTwo"/>) num fundo tocável, depois o texto da tela (<see cref="VFirstText"/>).
 /// </summary>
 public class VHeader : TemplatedControl
 {
@@ -67,7 +67,7 @@ public class VHeader : TemplatedControl
     public double VIconsPartWidth { get => GetValue(VIconsPartWidthProperty); set => SetValue(VIconsPartWidthProperty, value); }
     public bool VIsFirstTextVisible { get => GetValue(VIsFirstTextVisibleProperty); set => SetValue(VIsFirstTextVisibleProperty, value); }
 
-    /// <summary>Whether a second text is shown; this header has no second text, so it changes nothing.</summary>
+    /// <summary>Se mostra um segundo texto; este cabeçalho não o tem, então nada muda.</summary>
     public bool VIsSecondTextVisible { get => GetValue(VIsSecondTextVisibleProperty); set => SetValue(VIsSecondTextVisibleProperty, value); }
 
     public double VTextsFontSize { get => GetValue(VTextsFontSizeProperty); set => SetValue(VTextsFontSizeProperty, value); }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using Avalonia;
 using Avalonia.Controls;
@@ -15,8 +15,8 @@ using PopupAvalonia = Avalonia.Controls.Primitives.Popup;
 namespace Solribex.Apresentacao.Avalonia.Inputs;
 
 /// <summary>
-/// A ComboBox with a description label (<see cref="VDescriptionText"/>) above the box; the box has the size
-/// <see cref="VWidth"/> x <see cref="VHeight"/> and its border grows to <see cref="OpenedBorderThickness"/> while open.
+/// Um ComboBox com uma descrição (<see cref="VDescriptionText"/>) na borda de cima; a caixa tem o tamanho
+/// <see cref="VWidth"/> x <see cref="VHeight"/> e a borda passa a <see cref="OpenedBorderThickness"/> se aberta.
 /// </summary>
 public class VComboBox : ComboBox
 {
@@ -101,10 +101,10 @@ public class VComboBox : ComboBox
     public FontWeight VDescriptionFontWeight { get => GetValue(VDescriptionFontWeightProperty); set => SetValue(VDescriptionFontWeightProperty, value); }
     public bool VIsDescriptionVisible { get => GetValue(VIsDescriptionVisibleProperty); set => SetValue(VIsDescriptionVisibleProperty, value); }
 
-    /// <summary>The border of the box while the list is open (if set).</summary>
+    /// <summary>A borda da caixa com a lista aberta (se definida).</summary>
     public Thickness OpenedBorderThickness { get => GetValue(OpenedBorderThicknessProperty); set => SetValue(OpenedBorderThicknessProperty, value); }
 
-    /// <summary>The border of the box while the list is closed (if set; else <c>BorderThickness</c>).</summary>
+    /// <summary>A borda da caixa com a lista fechada (se definida; senão <c>BorderThickness</c>).</summary>
     public double VBorderThicknessNormal { get => GetValue(VBorderThicknessNormalProperty); set => SetValue(VBorderThicknessNormalProperty, value); }
 
     protected override Type StyleKeyOverride => typeof(VComboBox);

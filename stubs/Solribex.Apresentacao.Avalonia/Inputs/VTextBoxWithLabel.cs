@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using Avalonia;
 using Avalonia.Controls;
@@ -11,8 +11,8 @@ using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
 namespace Solribex.Apresentacao.Avalonia.Inputs;
 
 /// <summary>
-/// A text box with a small description label on its top border;
-/// <see cref="VText"/> is the text (TwoWay by default).
+/// Caixa de texto com uma descrição pequena na borda de cima;
+/// <see cref="VText"/> é o texto (TwoWay por padrão).
 /// </summary>
 public class VTextBoxWithLabel : TextBoxProperties
 {

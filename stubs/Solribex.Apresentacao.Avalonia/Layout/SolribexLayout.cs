@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Presenters;
@@ -11,8 +11,8 @@ using Avalonia.Media.Immutable;
 namespace Solribex.Apresentacao.Avalonia.Layout;
 
 /// <summary>
-/// The frame of a screen: its <see cref="Title"/> in a bar on top, its content in the middle and
-/// <see cref="FooterContent"/> (usually the buttons) at the bottom.
+/// A moldura de uma tela: o <see cref="Title"/> numa barra em cima, o conteúdo no meio e
+/// <see cref="FooterContent"/> (em geral os botões) embaixo.
 /// </summary>
 public class SolribexLayout : ContentControl
 {
@@ -62,10 +62,10 @@ public class SolribexLayout : ContentControl
         }));
     }
 
-    /// <summary>The text of the title bar.</summary>
+    /// <summary>O texto da barra do título.</summary>
     public string? Title { get => GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
 
-    /// <summary>What is shown at the bottom of the screen.</summary>
+    /// <summary>O que se mostra embaixo da tela.</summary>
     public object? FooterContent { get => GetValue(FooterContentProperty); set => SetValue(FooterContentProperty, value); }
 
     protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)

@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Media;
@@ -6,8 +6,8 @@ using Avalonia.Media;
 namespace Solribex.Apresentacao.Avalonia.MarkupExtensions;
 
 /// <summary>
-/// Attached properties that give a control an icon (geometry, size, colour, margin and side);
-/// the control's theme draws it.
+/// Propriedades anexas que dão ícone a um controle (geometria, tamanho, cor, margem e lado);
+/// o tema do controle o desenha.
 /// </summary>
 public sealed class VIcon
 {

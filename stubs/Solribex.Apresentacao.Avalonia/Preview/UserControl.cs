@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml.Templates;
@@ -6,8 +6,8 @@ using Avalonia.Markup.Xaml.Templates;
 namespace Solribex.Apresentacao.Avalonia.Preview;
 
 /// <summary>
-/// A screen: an Avalonia UserControl with a typed presentation model (<typeparamref name="TModelo"/>)
-/// for an input of type <typeparamref name="TEntrada"/>.
+/// Uma tela: um UserControl do Avalonia com modelo de apresentação tipado (<typeparamref name="TModelo"/>)
+/// de entrada do tipo <typeparamref name="TEntrada"/>.
 /// </summary>
 public class UserControl<TModelo, TEntrada> : global::Avalonia.Controls.UserControl
     where TModelo : class
@@ -15,8 +15,8 @@ public class UserControl<TModelo, TEntrada> : global::Avalonia.Controls.UserCont
     private TModelo? modeloApresentacao;
 
     /// <summary>
-    /// The presentation model. A plain field-backed property (readable from any thread); setting it also sets
-    /// <c>DataContext</c>, and it follows <c>DataContext</c> when the host sets that instead.
+    /// O modelo de apresentação. Propriedade simples sobre um campo (legível de qualquer thread); defini-la
+    /// define <c>DataContext</c>, e ela segue <c>DataContext</c> se é o hospedeiro que o define.
     /// </summary>
     public TModelo? ModeloApresentacao
     {
@@ -28,7 +28,7 @@ public class UserControl<TModelo, TEntrada> : global::Avalonia.Controls.UserCont
         }
     }
 
-    /// <summary>Same as <see cref="ModeloApresentacao"/>.</summary>
+    /// <summary>Igual a <see cref="ModeloApresentacao"/>.</summary>
     public TModelo? Model
     {
         get => ModeloApresentacao;
@@ -44,13 +44,13 @@ public class UserControl<TModelo, TEntrada> : global::Avalonia.Controls.UserCont
             modeloApresentacao = null;
     }
 
-    /// <summary>A data template the screen adds to its <c>DataTemplates</c> when it is initialized.</summary>
+    /// <summary>Um data template que a tela junta aos seus <c>DataTemplates</c> ao iniciar.</summary>
     protected virtual DataTemplate? CarregarDataTemplate() => null;
 
-    /// <summary>Called each time the screen is loaded; the base runs <paramref name="callback"/>.</summary>
+    /// <summary>Chamado a cada carga da tela; a base executa <paramref name="callback"/>.</summary>
     protected virtual void UponInitialize(Action callback) => callback();
 
-    /// <summary>Called each time the screen is unloaded; the base runs <paramref name="callback"/>.</summary>
+    /// <summary>Chamado a cada descarga da tela; a base executa <paramref name="callback"/>.</summary>
     protected virtual void UponUninitialize(Action callback) => callback();
 
     protected override void OnInitialized()
@@ -73,13 +73,13 @@ public class UserControl<TModelo, TEntrada> : global::Avalonia.Controls.UserCont
     }
 }
 
-/// <summary>A screen with an output of type <typeparamref name="TSaida"/> (<c>Solribex.Void</c> for none).</summary>
+/// <summary>Uma tela com saída do tipo <typeparamref name="TSaida"/> (<c>Solribex.Void</c> se nenhuma).</summary>
 public class UserControl<TModelo, TEntrada, TSaida> : UserControl<TModelo, TEntrada>
     where TModelo : class
 {
 }
 
-/// <summary>Design-time data type of the preview of a screen (<c>x:DataType="preview:Previews"</c>).</summary>
+/// <summary>Tipo de dados da prévia de uma tela em design (<c>x:DataType="preview:Previews"</c>).</summary>
 public class Previews
 {
 }

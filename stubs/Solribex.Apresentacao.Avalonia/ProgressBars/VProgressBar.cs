@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using System.Globalization;
 using System.Windows.Input;
@@ -12,9 +12,9 @@ using Avalonia.Media;
 namespace Solribex.Apresentacao.Avalonia.ProgressBars;
 
 /// <summary>
-/// A ProgressBar drawn as a rounded box (Background, BorderBrush, BorderThickness, CornerRadius) filled in
-/// Foreground up to its value, with the percentage written over it in <see cref="VTextForeground"/>
-/// when <c>ShowProgressText</c>.
+/// ProgressBar desenhada como caixa arredondada (Background, BorderBrush, BorderThickness, CornerRadius)
+/// cheia de Foreground até o valor, com o percentual escrito por cima em <see cref="VTextForeground"/>
+/// se <c>ShowProgressText</c>.
 /// </summary>
 public class VProgressBar : ProgressBar
 {
@@ -53,10 +53,10 @@ public class VProgressBar : ProgressBar
         StopCommand = new Parar(this);
     }
 
-    /// <summary>The colour of the percentage text.</summary>
+    /// <summary>A cor do texto do percentual.</summary>
     public IBrush? VTextForeground { get => GetValue(VTextForegroundProperty); set => SetValue(VTextForegroundProperty, value); }
 
-    /// <summary>Stops the bar's running (indeterminate) animation.</summary>
+    /// <summary>Para a animação contínua (indeterminada) da barra.</summary>
     public ICommand StopCommand { get; }
 
     protected override Type StyleKeyOverride => typeof(VProgressBar);

@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using Avalonia.Controls;
 using Avalonia.Controls.Templates;
@@ -8,7 +8,7 @@ namespace Solribex.Apresentacao.Avalonia.Utils;
 
 public static class TemplateExtensions
 {
-    /// <summary>A <see cref="DataTemplate"/> for items of type <typeparamref name="T"/> whose view <paramref name="criar"/> builds.</summary>
+    /// <summary>Um <see cref="DataTemplate"/> de itens do tipo <typeparamref name="T"/> cuja vista <paramref name="criar"/> monta.</summary>
     public static DataTemplate TemplatePara<T>(this Control dono, Func<T, Control> criar) => new ModeloPara<T>(criar);
 
     private sealed class ModeloPara<T> : DataTemplate, IRecyclingDataTemplate

@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using System.Globalization;
 using System.Text;
@@ -13,9 +13,9 @@ using Avalonia.Threading;
 namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
 
 /// <summary>
-/// The properties shared by the maker's text boxes (the <c>XxxProperty</c> fields are what style setters use),
-/// and their look: a description label (<see cref="VDescriptionText"/>) over a text box. What is typed is
-/// <see cref="VTextClaro"/>; the numeric boxes read their value from it.
+/// As propriedades comuns das caixas de texto do fabricante (os campos <c>XxxProperty</c> são os dos estilos)
+/// e a aparência delas: uma descrição (<see cref="VDescriptionText"/>) na borda da caixa. O que se digita é
+/// <see cref="VTextClaro"/>; as caixas numéricas leem dele o valor.
 /// </summary>
 public abstract class TextBoxProperties : TemplatedControl
 {
@@ -98,23 +98,23 @@ public abstract class TextBoxProperties : TemplatedControl
     public IBrush? VBorderBrushFocus { get => GetValue(VBorderBrushFocusProperty); set => SetValue(VBorderBrushFocusProperty, value); }
     public IBrush? VTextForegroundFocus { get => GetValue(VTextForegroundFocusProperty); set => SetValue(VTextForegroundFocusProperty, value); }
 
-    /// <summary>The most characters that can be typed (0: no limit).</summary>
+    /// <summary>O máximo de caracteres digitáveis (0: sem limite).</summary>
     public int VMaxLength { get => GetValue(VMaxLengthProperty); set => SetValue(VMaxLengthProperty, value); }
 
-    /// <summary>Setting it to true moves the keyboard focus into the box.</summary>
+    /// <summary>Posto em true, leva o foco do teclado à caixa.</summary>
     public bool VIsFocused { get => GetValue(VIsFocusedProperty); set => SetValue(VIsFocusedProperty, value); }
 
-    /// <summary>Whether a '-' may be typed (numeric boxes).</summary>
+    /// <summary>Se aceita um '-' (caixas numéricas).</summary>
     public bool VAcceptNegative { get => GetValue(VAcceptNegativeProperty); set => SetValue(VAcceptNegativeProperty, value); }
 
-    /// <summary>The text in the box, as typed.</summary>
+    /// <summary>O texto da caixa, como digitado.</summary>
     public string? VTextClaro
     {
         get => textoClaro;
         set => SetAndRaise(VTextClaroProperty, ref textoClaro, value);
     }
 
-    /// <summary>Whether the box holds any text.</summary>
+    /// <summary>Se a caixa tem algum texto.</summary>
     public bool VIsNotEmpty
     {
         get => naoVazio;
@@ -124,7 +124,7 @@ public abstract class TextBoxProperties : TemplatedControl
     /// <summary>O tamanho da descrição em relação a VDescriptionFontSize.</summary>
     protected virtual double EscalaDescricao => 1;
 
-    /// <summary>Called when <see cref="VTextClaro"/> changes (typed, or set in code).</summary>
+    /// <summary>Chamado quando <see cref="VTextClaro"/> muda (digitado ou no código).</summary>
     protected virtual void AoMudarTexto(string? texto)
     {
     }

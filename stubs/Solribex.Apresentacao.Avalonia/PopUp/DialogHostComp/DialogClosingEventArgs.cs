@@ -1,9 +1,9 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 
 namespace Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 
-/// <summary>The arguments of <see cref="DialogHost.DialogClosing"/>.</summary>
+/// <summary>Os argumentos de <see cref="DialogHost.DialogClosing"/>.</summary>
 public class DialogClosingEventArgs : EventArgs
 {
 }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -18,10 +18,10 @@ using Avalonia.Media.Immutable;
 namespace Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 
 /// <summary>
-/// A popup in place: while <see cref="IsOpen"/>, it covers its own area with a dim background and shows,
-/// centred, its <see cref="DialogContentTemplate"/> built with the parameter it was opened with, or else with
-/// its DataContext. The shown content is a logical descendant of the DialogHost, so names and ElementName
-/// bindings inside it are looked up in the view's name scope.
+/// Um popup no lugar: enquanto <see cref="IsOpen"/>, cobre a própria área com um fundo escuro e mostra,
+/// no centro, o <see cref="DialogContentTemplate"/> montado com o parâmetro com que foi aberto, ou senão com
+/// o DataContext. O conteúdo é descendente lógico do DialogHost, então os nomes e os bindings ElementName
+/// dentro dele são procurados no escopo de nomes da vista.
 /// </summary>
 public class DialogHost : Control
 {
@@ -56,29 +56,29 @@ public class DialogHost : Control
         VisualChildren.Add(fundo);
     }
 
-    /// <summary>Raised when the dialog closes.</summary>
+    /// <summary>Disparado ao fechar o diálogo.</summary>
     public event EventHandler<DialogClosingEventArgs>? DialogClosing;
 
-    /// <summary>The background drawn right behind the dialog's content.</summary>
+    /// <summary>O fundo desenhado logo atrás do conteúdo do diálogo.</summary>
     public IBrush? Background { get => GetValue(BackgroundProperty); set => SetValue(BackgroundProperty, value); }
 
     public bool IsOpen { get => GetValue(IsOpenProperty); set => SetValue(IsOpenProperty, value); }
 
-    /// <summary>The template of what is shown while open.</summary>
+    /// <summary>O modelo do que se mostra enquanto aberto.</summary>
     public IDataTemplate? DialogContentTemplate { get => GetValue(DialogContentTemplateProperty); set => SetValue(DialogContentTemplateProperty, value); }
 
-    /// <summary>Opens the dialog; its parameter, if not null, is what the template is built with.</summary>
+    /// <summary>Abre o diálogo; o parâmetro, se não for null, é com o que o modelo é montado.</summary>
     public ICommand OpenDialogCommand { get; }
 
-    /// <summary>Closes the dialog.</summary>
+    /// <summary>Fecha o diálogo.</summary>
     public ICommand CloseDialogCommand { get; }
 
-    /// <summary>A name the host program gives the dialog.</summary>
+    /// <summary>O nome que o hospedeiro dá ao diálogo.</summary>
     public string? Identifier { get; set; }
 
     /// <summary>
-    /// The DialogHost of <paramref name="controle"/>: itself, the one it is shown in, or else the open one
-    /// (or the first one) among its logical descendants.
+    /// O DialogHost de <paramref name="controle"/>: ele mesmo, aquele em que aparece, ou senão o aberto
+    /// (ou o primeiro) entre os seus descendentes lógicos.
     /// </summary>
     public static DialogHost GetDialogHost(Control controle)
     {
@@ -91,7 +91,7 @@ public class DialogHost : Control
             ?? throw new InvalidOperationException("No DialogHost found for this control.");
     }
 
-    /// <summary>Closes the dialog.</summary>
+    /// <summary>Fecha o diálogo.</summary>
     public Task CloseAsync()
     {
         IsOpen = false;
@@ -99,9 +99,9 @@ public class DialogHost : Control
     }
 
     /// <summary>
-    /// Opens the DialogHost named <paramref name="nome"/> (this one, or one in this one's name scope) with
-    /// <paramref name="texto"/> and an OK button that closes it (unless its DialogContentTemplate takes strings);
-    /// the task ends when that dialog closes.
+    /// Abre o DialogHost chamado <paramref name="nome"/> (este, ou um do escopo de nomes deste) com
+    /// <paramref name="texto"/> e um botão OK que o fecha (salvo se o DialogContentTemplate aceita strings);
+    /// a tarefa termina quando esse diálogo fecha.
     /// </summary>
     public Task ExibirPopUp(string nome, string texto)
     {
@@ -146,7 +146,7 @@ public class DialogHost : Control
 
     private void Mostrar()
     {
-        // Without a parameter the content takes the DialogHost's DataContext (and follows it).
+        // Sem parâmetro, o conteúdo toma o DataContext do DialogHost (e o acompanha).
         if (parametro is null)
             cartao.ClearValue(DataContextProperty);
         else

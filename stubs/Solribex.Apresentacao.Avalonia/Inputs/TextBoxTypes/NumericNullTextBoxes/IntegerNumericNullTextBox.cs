@@ -1,7 +1,7 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 
-/// <summary>A box for a whole number that may be empty.</summary>
+/// <summary>Caixa de um número inteiro que pode ficar vazia.</summary>
 public class IntegerNumericNullTextBox : NumericNullTextBox<int>
 {
     protected override bool Decimais => false;

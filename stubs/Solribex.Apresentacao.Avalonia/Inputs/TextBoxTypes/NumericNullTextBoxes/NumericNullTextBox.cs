@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System.Globalization;
 using System.Numerics;
 using Avalonia;
@@ -7,8 +7,8 @@ using Avalonia.Data;
 namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 
 /// <summary>
-/// A box for a number that may be empty: what is typed is parsed into <see cref="ValorNumerico"/>
-/// (null when empty), and <see cref="ValorNumerico"/> is shown as text.
+/// Caixa de um número que pode ficar vazia: o que se digita é lido em <see cref="ValorNumerico"/>
+/// (null se vazia), e <see cref="ValorNumerico"/> é mostrado como texto.
 /// </summary>
 public abstract class NumericNullTextBox<T> : TextBoxProperties where T : struct, INumber<T>
 {
@@ -17,7 +17,7 @@ public abstract class NumericNullTextBox<T> : TextBoxProperties where T : struct
 
     public T? ValorNumerico { get => GetValue(ValorNumericoProperty); set => SetValue(ValorNumericoProperty, value); }
 
-    /// <summary>Whether a decimal separator ('.' or ',') may be typed.</summary>
+    /// <summary>Se aceita o separador decimal (o da cultura atual).</summary>
     protected abstract bool Decimais { get; }
 
     protected override void AoMudarTexto(string? texto)

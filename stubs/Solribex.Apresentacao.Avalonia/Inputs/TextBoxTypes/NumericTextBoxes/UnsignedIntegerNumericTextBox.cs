@@ -1,4 +1,4 @@
-// Stand-in for the maker's control library Solribex.Apresentacao.Avalonia (written from its callers).
+// Stand-in da biblioteca de controles do fabricante Solribex.Apresentacao.Avalonia (escrita a partir do uso).
 using System.Globalization;
 using Avalonia;
 using Avalonia.Data;
@@ -6,8 +6,8 @@ using Avalonia.Data;
 namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericTextBoxes;
 
 /// <summary>
-/// A box for a whole number not below zero: what is typed (digits only) is parsed into
-/// <see cref="ValorNumerico"/> (0 when empty), and <see cref="ValorNumerico"/> is shown as text.
+/// Caixa de um inteiro não negativo: o que se digita (só dígitos) é lido em
+/// <see cref="ValorNumerico"/> (0 se vazia), e <see cref="ValorNumerico"/> é mostrado como texto.
 /// </summary>
 public class UnsignedIntegerNumericTextBox : TextBoxProperties
 {
