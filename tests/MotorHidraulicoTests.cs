@@ -1,9 +1,11 @@
 using System.Linq;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.VisualTree;
 using Exemplo;
 using Solribex.Apresentacao.Avalonia.Inputs;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Maquina.Apresentacao;
@@ -34,6 +36,9 @@ public class MotorHidraulicoTests
         var guardada = controlador.Produtos[0].Secoes[1].MotorHidraulico;
         var janela = Tela.Abrir("ApresentacaoConfiguracaoMotorHidraulicoAvancado", controlador);
         var proporcional = Caixa(janela, "Proporcional");
+        // Cada caixa tem a altura que a tela lhe dá: todas ficam acima dos botões do rodapé.
+        var rodape = janela.Botao("Obter").TranslatePoint(default, janela)!.Value.Y;
+        Assert.All(janela.GetVisualDescendants().OfType<TextBoxProperties>(), c => Assert.True(c.TranslatePoint(new Point(0, c.Bounds.Height), janela)!.Value.Y < rodape));
 
         // O motor da seção 3 do KCl não responde: Obter fica desabilitado e o aviso aparece. Obter prende a seção escolhida até Salvar.
         var aviso = janela.GetVisualDescendants().OfType<TextBlock>().Single(t => t.Text == "Eletrônica Desconectada");
@@ -44,7 +49,7 @@ public class MotorHidraulicoTests
         Assert.False(aviso.IsEffectivelyVisible);
         janela.Clicar("Obter");
         Assert.False(produtos.IsEffectivelyEnabled || secoes.IsEffectivelyEnabled);
-        janela.Digitar(proporcional, "2,5");
+        janela.Digitar(proporcional, "2.5");
         janela.Clicar("Salvar");
         var popup = janela.Achar<DialogHost>();
         Assert.True(popup.IsOpen);
