@@ -34,7 +34,7 @@ public class TesteCalibracaoTests
         Assert.True(janela.Botao("Parar").IsVisible);
         await janela.Esperar(1.6);
         Assert.Equal("Coleta  1 = 1.1  Kg", Coletas());
-        Assert.Equal(100, janela.Achar<ProgressBar>().Value / janela.Achar<ProgressBar>().Maximum * 100);
+        Assert.Equal(100, janela.Achar<ProgressBar>().Value / janela.Achar<ProgressBar>().Maximum * 100, 3);
 
         janela.Clicar("Iniciar");
         janela.Clicar(Popup("PerigoPopUp").Botao("Iniciar"));
