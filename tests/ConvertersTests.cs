@@ -1,4 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.ObjectModel;
 using System.Globalization;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Avalonia.Headless.XUnit;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converters;
@@ -54,4 +60,30 @@ public class ConvertersTests
         Assert.Same(conversor.ColorForTrue, conversor.Convert(true, typeof(IBrush), null, CultureInfo.InvariantCulture));
         Assert.Same(conversor.ColorForFalse, conversor.Convert(false, typeof(IBrush), null, CultureInfo.InvariantCulture));
     }
+
+    [Fact]
+    public void InteiroDigitadoComSeparadorDecimal()
+    {
+        Assert.Equal(12, new ConvertIntToString().ConvertBack("12,5", typeof(int), null!, CultureInfo.InvariantCulture));
+    }
+
+    [AvaloniaFact]
+    public void PrimeirosItensSeguemAFonteSemPrenderAsColecoesLargadas()
+    {
+        var fonte = new ObservableCollection<int> { 1, 2, 3, 4 };
+        var conversor = new TakeItemsConverter();
+        var itens = (IList)conversor.Convert(fonte, typeof(object), "3", CultureInfo.InvariantCulture);
+        fonte.Insert(0, 0);
+        Assert.Equal([0, 1, 2], itens.Cast<int>());
+
+        var largada = Largar(conversor, fonte);
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        GC.Collect();
+        Assert.False(largada.IsAlive);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static WeakReference Largar(TakeItemsConverter conversor, ObservableCollection<int> fonte) =>
+        new(conversor.Convert(fonte, typeof(object), "3", CultureInfo.InvariantCulture));
 }

@@ -59,6 +59,8 @@ public class MotorPosicionalTests
         await Escolher(janela, 0, 0);
         Assert.Equal(55f, MinimoInicial(janela).ValorNumerico);
 
+        // Voltar sem Enviar não grava no motor o que foi digitado.
+        janela.Digitar(MinimoInicial(janela), "60");
         janela.Clicar("Voltar");
         await janela.Esperar(0.1);
         Assert.Equal(["ApresentacaoMotorPosicionalAtuador", "Voltar"], Navegacao.Historico.TakeLast(2));

@@ -2,10 +2,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Media;
 using Exemplo;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Maquina.Apresentacao.ModeloApresentacao.Indicacoes;
 using Solribex.Maquina.Embarcado;
+using Solribex.Maquina.Embarcado.Componentes.Mensagens;
 using Xunit;
 
 namespace Testes;
@@ -58,5 +60,21 @@ public class TesteCalibracaoTests
         janela.Clicar("Sim");
         Assert.False(Popup("NovoTeste").IsOpen);
         Assert.Equal("", Coletas());
+    }
+
+    [AvaloniaFact]
+    public void MostraANotificacaoDoControladorNasSuasCores()
+    {
+        ControladorNomeNotificacao.Notificar("#FFFF575D", "#FF040404", "Sem comunicação");
+        try
+        {
+            var texto = Tela.Abrir("ApresentacaoTesteCalibracao").Achar<TextBlock>(t => t.Text == "Sem comunicação");
+            Assert.Equal(Color.Parse("#FFFF575D"), ((ISolidColorBrush)((Border)texto.Parent!).Background!).Color);
+            Assert.Equal(Color.Parse("#FF040404"), ((ISolidColorBrush)texto.Foreground!).Color);
+        }
+        finally
+        {
+            ControladorNomeNotificacao.Notificar("#00000000", "#FFFFFFFF", "");
+        }
     }
 }

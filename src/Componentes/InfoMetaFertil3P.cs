@@ -98,7 +98,7 @@ public class InfoMetaFertil3P : TemplatedControl
                 panel.VTitleText = StringsFertil.Tanque;
                 break;
             case (int)PartesMetaFertil.Produto:
-                panel.VTitleText = StringsFertil.Doses;
+                panel.VTitleText = StringsFertil.Produto;
                 break;
             default:
                 break;

@@ -83,7 +83,7 @@ public partial class ApresentacaoAbastecerTanque : Solribex.Apresentacao.Avaloni
 						Background = new Avalonia.Media.Immutable.ImmutableSolidColorBrush(Avalonia.Media.Color.FromUInt32(4279447105)),
 						Effect = (Avalonia.Media.IEffect?)new Avalonia.Media.EffectConverter().ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, "blur(30)"),
 						Height = 800,
-						Opacity = 80,
+						Opacity = 0.8,
 						Width = 1280
 					},
 					new Border

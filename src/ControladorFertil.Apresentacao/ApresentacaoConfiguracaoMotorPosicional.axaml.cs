@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 
 using Avalonia;
@@ -58,7 +59,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             if (mensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo != null)
             {
-                DataContext = new ModeloApresentacaoConfiguracaoMotorPosicional()
+                ModeloApresentacao = new ModeloApresentacaoConfiguracaoMotorPosicional()
                 {
                     Produto = ModeloApresentacao.Produto,
                     Eixo = ModeloApresentacao.Eixo,
@@ -88,7 +89,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             SerializacaoEthernet serializacaoEthernet = ContainerIOCCliente.ContainerService.GetService<SerializacaoEthernet>();
             ResponseComandoMotor? responseComandoMotor = serializacaoEthernet.DesserializarResponsaveis<ResponseComandoMotor>(clienteComando.ComandoBytesRetorno(ModeloApresentacao.ConexaoAmigavel.ModeloConexaoAmigavelBase,
                                                                                                       ModeloApresentacao.ConexaoAmigavel, serializacaoEthernet.Serializar(_mensagemMensagensMotorConfigMotorPorIdModulo)));
-            return responseComandoMotor.MensagemEvento! as MensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo;
+            return responseComandoMotor?.MensagemEvento as MensagemMensagensMotorRecebimentoF014RetornoConsultarConfigMotorPorIdModulo;
         }
 
         /// <summary>Escolhida outra seção: lê o PWM do seu motor como o construtor (0 se ele não responde) e mostra a troca ou a falha.</summary>
@@ -160,9 +161,10 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             };
             Grid.SetRow(colunas, 1);
 
+            using Stream arteMotor = AssetLoader.Open(new Uri("avares://Solribex.Maquina.Apresentacao.Avalonia/Assets/motor.png"));
             Image imagemSecao = new Image
             {
-                Source = new Bitmap(AssetLoader.Open(new Uri("avares://Solribex.Maquina.Apresentacao.Avalonia/Assets/motor.png")))
+                Source = new Bitmap(arteMotor)
             };
             imagemSecao.Classes.Add("IconeProdutoMotor");
             colunas.Children.Add(CriarColuna(imagemSecao, "Seção", "Eixos", "Eixo"));
@@ -509,6 +511,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             }
         }
         #region CarregarArquivo
+        /// <summary>Mostra a mensagem F015 que o Enviar mandaria; ao motor vai só a consulta (F013), que diz se ele responde: nada é gravado nele nem guardado.</summary>
         public async Task CarregarMensagemSaidaNaViewbox()
         {
             await Task.Run(() =>
@@ -517,7 +520,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             SerializacaoEthernet serializacaoEthernet = ContainerIOCCliente.ContainerService.GetService<SerializacaoEthernet>();
             ResponseComandoMotor? responseComandoMotor = serializacaoEthernet.DesserializarResponsaveis<ResponseComandoMotor>(new ClienteComando().ComandoBytesRetorno(ModeloApresentacao.ConexaoAmigavel.ModeloConexaoAmigavelBase,
-                ModeloApresentacao.ConexaoAmigavel, serializacaoEthernet.Serializar(mensagemSelecionada)));
+                ModeloApresentacao.ConexaoAmigavel, serializacaoEthernet.Serializar(_mensagemMensagensMotorConfigMotorPorIdModulo!)));
 
             bool todosCommandosOk = serializacaoEthernet.IsValidMensagemResponse(responseComandoMotor);
 
@@ -538,11 +541,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 string jsonFormatadoOutro = Json.ConverterStringParaJson(jsonStringOutro);
                 jsonPtbrOutro = Json.TraduzirChavesJson(jsonFormatadoOutro);
 
-                if(todosCommandosOk)
-                {
-                    ControladorFertilParametros.ComandosMotor.SalvarMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
-                }
-                else
+                if(!todosCommandosOk)
                 {
                     MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
                     if (_mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual is not null)

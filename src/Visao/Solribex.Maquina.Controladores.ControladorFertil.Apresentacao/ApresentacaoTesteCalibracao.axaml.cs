@@ -134,6 +134,6 @@ public partial class ApresentacaoTesteCalibracao :
 
     private IBrush? ObterPincel(string chave)
     {
-        return (this.FindResource(chave) ?? Application.Current?.FindResource(chave)) as IBrush;
+        return (this.TryFindResource(chave, out object? recurso) ? recurso : Application.Current?.FindResource(chave)) as IBrush;
     }
 }

@@ -56,7 +56,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
             {
                 var truncado = Math.Round(number, 3);
 
-                return truncado;
+                return (float)truncado;
             }
             return 0f;
         }

@@ -286,7 +286,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
                 return ($"{hs}h{ms}m");
             }
             else
-                return $"00:00";
+                return $"00h00m";
         });
 
         public static FuncValueConverter<System.Drawing.Color?, Avalonia.Media.IBrush> ColorToIbrushConverter { get; } = new(num =>

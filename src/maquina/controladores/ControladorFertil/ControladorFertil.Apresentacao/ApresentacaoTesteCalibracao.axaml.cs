@@ -18,13 +18,13 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
     public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentacaoTesteCalibracao, ModeloControladorFertil, Void>
     {
         public static readonly StyledProperty<string> NotificacaoCorProperty = AvaloniaProperty.Register<ApresentacaoTesteCalibracao, string>(
-            nameof(NotificacaoCor));
+            nameof(NotificacaoCor), CORNOTIFICACAOERRO);
 
         public static readonly StyledProperty<string> NotificacaoCorTextoProperty = AvaloniaProperty.Register<ApresentacaoTesteCalibracao, string>(
-            nameof(NotificacaoCorTexto));
+            nameof(NotificacaoCorTexto), CORNOTIFICACAOERROTEXTO);
 
         public static readonly StyledProperty<string> NotificacaoTextoProperty = AvaloniaProperty.Register<ApresentacaoTesteCalibracao, string>(
-            nameof(NotificacaoTexto));
+            nameof(NotificacaoTexto), "");
 
         private const string RECURSOCORCIANO = "VCorCiano";
 

@@ -29,7 +29,7 @@ public partial class ApresentacaoSimulacao : UserControl
             Background = new SolidColorBrush(Color.FromUInt32(0xFF132E41)),
             Effect = Avalonia.Media.Effect.Parse("blur(30)"),
             Height = 800,
-            Opacity = 80,
+            Opacity = 0.8,
             Width = 1280
         };
         grid.Children.Add(fundoDesfocado);

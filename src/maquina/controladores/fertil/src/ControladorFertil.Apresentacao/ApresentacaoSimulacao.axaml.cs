@@ -30,7 +30,7 @@ public partial class ApresentacaoSimulacao : UserControl
             Background = new ImmutableSolidColorBrush(0xFF132E41),
             Effect = new BlurEffect { Radius = 30 },
             Height = 800,
-            Opacity = 80,
+            Opacity = 0.8,
             Width = 1280
         });
 

@@ -4,14 +4,19 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Runtime.CompilerServices;
 
 using Avalonia.Data.Converters;
+using Avalonia.Utilities;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converters
 {
     // Converter simples para paginar um IEnumerable
     public class TakeItemsConverter : IValueConverter
     {
+        // Cada coleção devolvida guarda quem a atualiza; a fonte só a conhece por uma assinatura fraca.
+        private static readonly ConditionalWeakTable<ObservableCollection<object>, IWeakEventSubscriber<NotifyCollectionChangedEventArgs>> Assinantes = new();
+
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (value is not IEnumerable source)
@@ -43,7 +48,10 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
                     }
                 });
 
-                incc.CollectionChanged += handler;
+                // Assinatura fraca: a coleção que a ligação deixou de usar não fica presa à fonte, nem é refeita a cada mudança.
+                var assinante = new TargetWeakEventSubscriber<ObservableCollection<object>, NotifyCollectionChangedEventArgs>(result, (_, s, _, e) => handler(s, e));
+                Assinantes.Add(result, assinante);
+                WeakEvents.CollectionChanged.Subscribe(incc, assinante);
 
                 return result;
             }
