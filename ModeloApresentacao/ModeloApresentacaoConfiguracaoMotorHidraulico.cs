@@ -40,6 +40,8 @@ public class ModeloApresentacaoConfiguracaoMotorHidraulico : ModeloBase
             if (!Definir(ref _produto, value))
                 return;
             Secoes = Controlador.Produtos.FirstOrDefault(p => p.Nome == value)?.Secoes.Select(s => s.Nome).ToList() ?? [];
+            // A seção de mesmo nome de outro produto é outra seção: os valores dela são carregados de novo.
+            Secao = null;
             Secao = Secoes.FirstOrDefault();
         }
     }

@@ -142,6 +142,8 @@ public class ModeloApresentacaoTesteVolume : ModeloBase
 
     private void TrocarMotor()
     {
+        if (EmAndamento)
+            PararTeste();
         if (_motor is not null)
             _motor.PropertyChanged -= MotorMudou;
         var id = SecaoSelecionada?.IdMotor ?? ProdutoSelecionado?.IdMotor;

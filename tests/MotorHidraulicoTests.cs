@@ -9,6 +9,7 @@ using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Maquina.Apresentacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Xunit;
 
 namespace Testes;
@@ -101,5 +102,15 @@ public class MotorHidraulicoTests
         janela.Clicar("Fechar");
         Assert.False(popup.IsOpen);
         Assert.Equal(["Voltar"], Navegacao.Historico.Skip(passos));
+    }
+
+    [AvaloniaFact]
+    public void OutroProdutoMostraOsValoresDaSuaSecaoDeMesmoNome()
+    {
+        var controlador = Hospedeiro.CriarControlador();
+        controlador.Produtos[1].Secoes[0].MotorHidraulico.Maximo = 30;
+        var modelo = new ModeloApresentacaoConfiguracaoMotorHidraulico(controlador.Identidade) { Maximo = 5 };
+        modelo.Produto = "MAP";
+        Assert.Equal(30f, modelo.Maximo);
     }
 }

@@ -10,6 +10,7 @@ using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Apresentacao.Avalonia.ProgressBars;
 using Solribex.Maquina.Apresentacao;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Maquina.Embarcado;
 using Xunit;
 
@@ -107,5 +108,18 @@ public class TesteVolumeTests
         var cartao = janela.Achar<TextBlock>(t => t.Text == "Tempo estimado");
         Assert.False(cartao.IsEffectivelyEnabled);
         Assert.False(janela.Botao("Iniciar").IsEffectivelyEnabled);
+    }
+
+    [AvaloniaFact]
+    public void TrocarASecaoNoMeioDoTesteOInterrompe()
+    {
+        var controlador = Hospedeiro.CriarControlador();
+        var modelo = new ModeloApresentacaoTesteVolume(controlador) { IndiceProdutoSelecionado = 1, PesoDesejado = 10 };
+        modelo.IndiceSecaoSelecionada = 1;
+        modelo.IniciarTeste();
+        Assert.True(modelo.EmAndamento);
+        modelo.IndiceSecaoSelecionada = 2;
+        Assert.False(modelo.EmAndamento);
+        Assert.Equal(0, ControladorEmbarcadoSimulado.Motor(controlador.Produtos[1].Secoes[1].IdMotor).RpmAlvo);
     }
 }

@@ -92,7 +92,12 @@ public class SimulacaoProduto : ModeloBase
     {
         _produto = produto;
         _motor = ControladorEmbarcadoSimulado.Motor(produto.IdMotor);
-        _motor.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(MotorSimulado.Rpm)) AtualizarDoseReal(); };
+    }
+
+    private void MotorMudou(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
+    {
+        if (e.PropertyName == nameof(MotorSimulado.Rpm))
+            AtualizarDoseReal();
     }
 
     public string Nome => _produto.Nome;
@@ -117,8 +122,11 @@ public class SimulacaoProduto : ModeloBase
     private float _desvio;
     public float Desvio { get => _desvio; private set => Definir(ref _desvio, value); }
 
+    /// <summary>Gira o motor no RPM da dose e passa a seguir o seu RPM (até <see cref="Parar"/>).</summary>
     internal void Simular(float larguraTrabalho, float velocidade)
     {
+        _motor.PropertyChanged -= MotorMudou;
+        _motor.PropertyChanged += MotorMudou;
         _hectaresPorMinuto = ModeloApresentacaoSimulacaoBase.HectaresPorMinuto(larguraTrabalho, velocidade);
         RpmMotor = ModeloApresentacaoSimulacaoBase.RpmParaDose(DoseTeorica, _produto.Calibracao, larguraTrabalho, velocidade);
         if (RpmMotor > 0)
@@ -128,7 +136,12 @@ public class SimulacaoProduto : ModeloBase
         AtualizarDoseReal();
     }
 
-    internal void Parar() => _motor.Parar();
+    /// <summary>Para o motor e deixa de seguir o seu RPM: fora da simulação, ele não muda mais a dose real do produto.</summary>
+    internal void Parar()
+    {
+        _motor.PropertyChanged -= MotorMudou;
+        _motor.Parar();
+    }
 
     private void AtualizarDoseReal()
     {

@@ -51,6 +51,8 @@ public abstract class ValoresProdutosFertil : ModeloBase
             produto.PropertyChanged += ProdutoAlterado;
         controlador.Produtos.CollectionChanged += (_, e) =>
         {
+            foreach (ProdutoFertil produto in e.OldItems ?? new ProdutoFertil[0])
+                produto.PropertyChanged -= ProdutoAlterado;
             foreach (ProdutoFertil produto in e.NewItems ?? new ProdutoFertil[0])
                 produto.PropertyChanged += ProdutoAlterado;
             NotificarTodos();
