@@ -14,7 +14,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
     // Converter simples para paginar um IEnumerable
     public class TakeItemsConverter : IValueConverter
     {
-        // Cada coleção devolvida guarda quem a atualiza; a fonte só a conhece por uma assinatura fraca.
+        // Cada coleção devolvida guarda quem a atualiza; a fonte só a conhece por uma assinatura fraca, então a que a ligação
+        // deixou de usar não fica presa à fonte nem é refeita a cada mudança.
         private static readonly ConditionalWeakTable<ObservableCollection<object>, IWeakEventSubscriber<NotifyCollectionChangedEventArgs>> Assinantes = new();
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -48,7 +49,6 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
                     }
                 });
 
-                // Assinatura fraca: a coleção que a ligação deixou de usar não fica presa à fonte, nem é refeita a cada mudança.
                 var assinante = new TargetWeakEventSubscriber<ObservableCollection<object>, NotifyCollectionChangedEventArgs>(result, (_, s, _, e) => handler(s, e));
                 Assinantes.Add(result, assinante);
                 WeakEvents.CollectionChanged.Subscribe(incc, assinante);
