@@ -56,7 +56,7 @@ public class ComponentesTests
     {
         var janela = Tela.Abrir(nome, controlador);
         var eventos = new List<string>();
-        var componente = (Control)janela.Content!;
+        var componente = janela.Content!;
         foreach (var evento in new[] { "Expanded", "Unexpanded" })
             componente.GetType().GetEvent(evento)!.AddEventHandler(componente, new System.EventHandler<RoutedEventArgs>((_, _) => eventos.Add(evento)));
         var painel = janela.Achar<InfoStatusPanel>();

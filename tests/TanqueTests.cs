@@ -29,11 +29,11 @@ public class TanqueTests
         janela.Digitar(caixas[2], "1000");
         janela.Digitar(caixas[3], "300");
         Assert.True(janela.Botao("Salvar").IsEffectivelyEnabled);
-        var voltas = Navegacao.Historico.Count;
+        var passos = Navegacao.Historico.Count;
         janela.Clicar("Voltar");
         var popups = janela.GetVisualDescendants().OfType<DialogHost>().ToDictionary(d => d.Name!);
         Assert.True(popups["PopupPerguntarSeVoltarSemSalvar"].IsOpen);
-        Assert.Equal(voltas, Navegacao.Historico.Count);
+        Assert.Equal(passos, Navegacao.Historico.Count);
 
         janela.Clicar(popups["PopupPerguntarSeVoltarSemSalvar"].Botao("Salvar"));
         Assert.False(popups["PopupPerguntarSeVoltarSemSalvar"].IsOpen);
@@ -41,7 +41,7 @@ public class TanqueTests
         Assert.True(popups["SalvarPopUp"].IsOpen);
         janela.Clicar("Fechar");
         Assert.False(popups["SalvarPopUp"].IsOpen);
-        Assert.Equal(["Voltar"], Navegacao.Historico.Skip(voltas));
+        Assert.Equal(["Voltar"], Navegacao.Historico.Skip(passos));
 
         // O abastecimento, aberto depois, mede o tanque do MAP (400 kg) pela nova capacidade e pelo novo alarme.
         var abastecer = Tela.Abrir("ApresentacaoAbastecerTanque", controlador);
@@ -75,12 +75,12 @@ public class TanqueTests
         Assert.False(popups["AbastecerPopUp"].IsOpen);
 
         janela.Digitar(caixas[0], "5");
-        var voltas = Navegacao.Historico.Count;
+        var passos = Navegacao.Historico.Count;
         janela.Clicar("Voltar");
         Assert.True(popups["PopupPerguntarSeVoltarSemSalvar"].IsOpen);
         janela.Clicar(popups["PopupPerguntarSeVoltarSemSalvar"].Botao("Não"));
         Assert.False(popups["PopupPerguntarSeVoltarSemSalvar"].IsOpen);
-        Assert.Equal(["Voltar"], Navegacao.Historico.Skip(voltas));
+        Assert.Equal(["Voltar"], Navegacao.Historico.Skip(passos));
     }
 
     [AvaloniaFact]

@@ -21,8 +21,7 @@ public class TesteVolumeTests
     private static void InformarPeso(Window janela, string peso)
     {
         janela.Clicar(janela.Achar<TextBlock>(t => t.Text == "Tempo estimado"));
-        var caixa = janela.Achar<FloatNumericNullTextBox>();
-        janela.Digitar(caixa, peso);
+        janela.Digitar(janela.Achar<FloatNumericNullTextBox>(), peso);
         janela.Clicar("Alterar");
     }
 

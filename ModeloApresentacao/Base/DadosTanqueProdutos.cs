@@ -3,7 +3,7 @@ using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadast
 namespace Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Base;
 
 /// <summary>Os dados do tanque de um produto na tela de abastecimento.</summary>
-public partial class DadosTanqueProdutos : ModeloBase
+public class DadosTanqueProdutos : ModeloBase
 {
     private readonly ProdutoFertil _produto;
     private readonly ModeloApresentacaoAbastecerTanque _tela;
