@@ -10,7 +10,6 @@ using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes;
-using PopupAvalonia = Avalonia.Controls.Primitives.Popup;
 
 namespace Solribex.Apresentacao.Avalonia.Inputs;
 
@@ -76,15 +75,15 @@ public class VComboBox : ComboBox
                 [!ItemsPresenter.ItemsPanelProperty] = dono[!ItemsPanelProperty],
             };
             var lista = new Border { Name = "PART_Lista", Child = new ScrollViewer { Content = itens } };
-            var popup = new PopupAvalonia
+            var popup = new Popup
             {
                 Name = "PART_Popup",
                 Child = lista,
                 PlacementTarget = moldura,
                 Placement = PlacementMode.Bottom,
                 IsLightDismissEnabled = true,
-                [!!PopupAvalonia.IsOpenProperty] = dono[!!IsDropDownOpenProperty],
-                [!PopupAvalonia.MaxHeightProperty] = dono[!MaxDropDownHeightProperty],
+                [!!Popup.IsOpenProperty] = dono[!!IsDropDownOpenProperty],
+                [!Popup.MaxHeightProperty] = dono[!MaxDropDownHeightProperty],
             };
             var raiz = new Panel { Name = "PART_Raiz", Children = { moldura, descricao, popup } };
             foreach (var parte in new Control[] { descricao, selecao, moldura, itens, lista, popup, raiz })

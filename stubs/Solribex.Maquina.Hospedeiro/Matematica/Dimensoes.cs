@@ -16,8 +16,3 @@ namespace Solribex.Mathematics.Model.Dimensions.Speed
 {
     public readonly record struct KilometrePerHour(float Value);
 }
-
-namespace Solribex.Framework.Infraestrutura.Tratamentos.Categorias
-{
-    public enum CorStatus { Normal, Alerta, Erro }
-}
