@@ -11,6 +11,9 @@ using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 {
+    /// <summary>
+    /// Mostra ao usuário a tela de abastecimento - Trabalhos com textos descritivos/informativos
+    /// </summary>
     public partial class ApresentacaoAbastecerTanque : UserControl<ModeloApresentacaoAbastecerTanque, EntradaAbastecerTanque, SaidaAbastecerTanque>
     {
         public ApresentacaoAbastecerTanque()
