@@ -20,9 +20,9 @@ public partial class ApresentacaoAbastecerTanque : Solribex.Apresentacao.Avaloni
 
 	private Control ConteudoDadosTanqueProdutos() => CriarTemplateTresProdutos().Build(null)!;
 
-	private IDataTemplate CriarPopUpAbastecer() => (IDataTemplate)new ApresentacaoAbastecerTanqueSucesso().DataTemplates[0];
+	private IDataTemplate CriarPopUpAbastecer() => new ApresentacaoAbastecerTanqueSucesso().DataTemplates[0];
 
-	private IDataTemplate CriarPopupPerguntarSeVoltarSemSalvar() => new FuncDataTemplate<object>((_, _) => View());
+	private IDataTemplate CriarPopupPerguntarSeVoltarSemSalvar() => new FuncDataTemplate<object>((_, _) => ConteudoPopupPerguntarSeVoltarSemSalvar());
 
 	private IDataTemplate CriarTemplateUmProduto() => new FuncDataTemplate<DadosTanqueProdutos>((_, _) => new ApresentacaoAbastecerTanqueUmProduto());
 
@@ -32,7 +32,7 @@ public partial class ApresentacaoAbastecerTanque : Solribex.Apresentacao.Avaloni
 
 	private Panel? CriarPainelItens() => ((ITemplate<Panel?>)new ApresentacaoAbastecerTanqueCartao().Resources["PainelItensHorizontal"]!).Build();
 
-	protected Control View()
+	protected Control ConteudoPopupPerguntarSeVoltarSemSalvar()
 	{
 		var botaoNao = new Solribex.Apresentacao.Avalonia.Buttons.VButton
 		{
