@@ -32,7 +32,7 @@ public partial class ApresentacaoTesteCalibracao : UserControl<ModeloApresentaca
         ProgressBar.StopCommand.Execute(null);
     }
 
-    private void AbrirPopUpAtencao_Click(object sender, RoutedEventArgs e)
+    private void PopUpPerigoIniciar_Click(object sender, RoutedEventArgs e)
     {
         IniciarTestePopup.OpenDialogCommand.Execute(null);
     }

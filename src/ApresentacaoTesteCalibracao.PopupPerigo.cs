@@ -121,7 +121,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
 
                 var botaoIniciar = new VButton();
                 botoes.Children.Add(botaoIniciar);
-                botaoIniciar.AddHandler(Button.ClickEvent, root.AbrirPopUpAtencao_Click, RoutingStrategies.Bubble | RoutingStrategies.Direct);
+                botaoIniciar.AddHandler(Button.ClickEvent, root.PopUpPerigoIniciar_Click, RoutingStrategies.Bubble | RoutingStrategies.Direct);
                 botaoIniciar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") {
                     Source = root.PerigoPopUp
                 });

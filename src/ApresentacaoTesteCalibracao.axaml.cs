@@ -42,8 +42,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         {
             InitializeComponent();
             AdicioneRecursos();
-            DefaultAssignedsValues();
-            DefaultCallbacks();
+            AtualizeNotificacao();
+            DefinaTemplates();
         }
 
         public string NotificacaoCor
@@ -87,7 +87,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             if(TelaControladorFertil.Selecionado != null)
             {
                 if (TelaControladorFertil.Selecionado.Tela == EnumTelaFertil.Tela_Config_Calibracao)
-                    Dispatcher.UIThread.InvokeAsync(DefaultAssignedsValues);
+                    Dispatcher.UIThread.InvokeAsync(AtualizeNotificacao);
             }
         }
 
@@ -126,7 +126,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             };
         }
 
-        private void DefaultAssignedsValues()
+        private void AtualizeNotificacao()
         {
             (string notificacaoCor, string notificacaoCorTexto, string notificacaoTexto) = ControladorNomeNotificacao.ObtenhaNotificacao();
 
@@ -149,7 +149,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             }
         }
 
-        private void DefaultCallbacks()
+        private void DefinaTemplates()
         {
             var contexto = new XamlClosure_13.XamlIlContext(this);
             PerigoPopUp.DialogContentTemplate = new FuncDataTemplate<object>((_, _) => (Control)XamlClosure_13.Build_6(contexto));
