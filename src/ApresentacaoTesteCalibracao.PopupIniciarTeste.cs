@@ -66,7 +66,7 @@ public partial class ApresentacaoTesteCalibracao :
             {
                 new Run(StringsFertil.PopupIniciarTexto2)
                 {
-                    Foreground = ObterPincel("VCorCiano"),
+                    Foreground = ObterPincel(RECURSOCORCIANO),
                     FontWeight = FontWeight.SemiBold
                 },
                 " ",

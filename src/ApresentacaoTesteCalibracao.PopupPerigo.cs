@@ -17,8 +17,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
         private partial class XamlClosure_13 {
 
             public static object Build_6(IServiceProvider param) {
-                var xamlIlContext = CreateContext(param);
-                ApresentacaoTesteCalibracao root = xamlIlContext.RootObject;
+                ApresentacaoTesteCalibracao root = CreateContext(param).RootObject;
 
                 var border = new Border();
                 border.Bind(StyledElement.DataContextProperty, new Binding());
