@@ -3,7 +3,6 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Documents;
 using Avalonia.Data;
-using Avalonia.Data.Core;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml.MarkupExtensions;
 using Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings;
@@ -27,7 +26,7 @@ public partial class ApresentacaoCalibracao : UserControl
             {
                 var extensao = new CompiledBindingExtension(new CompiledBindingPathBuilder()
                     .ElementName(p.AvaloniaNameScope, "NovoTeste")
-                    .Property((IPropertyInfo)DialogHost.CloseDialogCommandProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
+                    .Property(DialogHost.CloseDialogCommandProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
                     .Build());
                 p.ProvideTargetProperty = Button.CommandProperty;
                 var binding = extensao.ProvideValue(p);
@@ -122,11 +121,11 @@ public partial class ApresentacaoCalibracao : UserControl
         public static unsafe object Build_10(IServiceProvider e)
         {
             var p = CreateContext(e);
-            var temp_2 = new Avalonia.Markup.Xaml.Templates.DataTemplate();
-            p.PushParent(temp_2);
-            temp_2.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Avalonia.Controls.Control>((IntPtr)(delegate*<IServiceProvider, object>)&Build_11, p);
+            var template = new Avalonia.Markup.Xaml.Templates.DataTemplate();
+            p.PushParent(template);
+            template.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Avalonia.Controls.Control>((IntPtr)(delegate*<IServiceProvider, object>)&Build_11, p);
             p.PopParent();
-            return temp_2;
+            return template;
         }
     }
 }
