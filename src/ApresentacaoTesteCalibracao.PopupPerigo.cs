@@ -17,8 +17,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
         private partial class XamlClosure_13 {
 
             public static object Build_6(IServiceProvider param) {
-                var xamlIlContext = CreateContext(param);
-                ApresentacaoTesteCalibracao root = xamlIlContext.RootObject;
+                ApresentacaoTesteCalibracao root = CreateContext(param).RootObject;
 
                 var border = new Border();
                 border.Bind(StyledElement.DataContextProperty, new Binding());
@@ -121,7 +120,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao {
 
                 var botaoIniciar = new VButton();
                 botoes.Children.Add(botaoIniciar);
-                botaoIniciar.AddHandler(Button.ClickEvent, root.AbrirPopUpAtencao_Click, RoutingStrategies.Bubble | RoutingStrategies.Direct);
+                botaoIniciar.AddHandler(Button.ClickEvent, root.PopUpPerigoIniciar_Click, RoutingStrategies.Bubble | RoutingStrategies.Direct);
                 botaoIniciar.Bind(Button.CommandProperty, new Binding("CloseDialogCommand") {
                     Source = root.PerigoPopUp
                 });
