@@ -29,21 +29,19 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         //Configuração para Enviar um Zero quando for vazio
         internal static void TrocarValorNuloPorZero(object sender, Avalonia.Input.FocusChangingEventArgs eventArgs)
         {
-            if (sender is FloatNumericNullTextBox junta)
+            if (sender is FloatNumericNullTextBox floatNumericNullTextBox)
             {
-                if (junta.ValorNumerico == null)
+                if (floatNumericNullTextBox.ValorNumerico == null)
                 {
-                    var data = 0.0f;
-                    junta.ValorNumerico = data;
+                    floatNumericNullTextBox.ValorNumerico = 0.0f;
 
                 }
             }
-            else if (sender is IntegerNumericNullTextBox terminal)
+            else if (sender is IntegerNumericNullTextBox integerNumericNullTextBox)
             {
-                if (terminal.ValorNumerico == null)
+                if (integerNumericNullTextBox.ValorNumerico == null)
                 {
-                    var data = 0;
-                    terminal.ValorNumerico = data;
+                    integerNumericNullTextBox.ValorNumerico = 0;
 
                 }
             }
