@@ -115,7 +115,7 @@ public partial class ApresentacaoConfiguracaoMotorHidraulicoAvancado
     this.Resources.Add("VCorVerde", Color.FromUInt32(0xFF76FD9E));
     this.Resources.Add("VCorAmarelo", Color.FromUInt32(0xFFFCBB64));
     this.Resources.Add("PopUpSalvar", CriarTemplateSalvo());
-    this.Resources.Add("IconeEletronica", CriarGeometriaIcone());
+    this.Resources.Add("IconeEletronica", CriarIconeEletronica());
 
     var salvarPopUp = new Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost
     {
