@@ -72,8 +72,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             }
             ModeloApresentacao.PropertyChanged += (sender, e) => AtualizarMensagemSaida();
             ModeloApresentacao.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(ModeloApresentacao.ModuloControlador)) LerMotorDaSecao(); };
-            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.Motorid = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).ModuloControlador.Id;
-            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.PWM_Minimo_Inicial = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).PWM_Minimo_Inicial;
+            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.Motorid = ModeloApresentacao.ModuloControlador.Id;
+            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.PWM_Minimo_Inicial = ModeloApresentacao.PWM_Minimo_Inicial;
             
             CarregarMensagemSaidaNaViewbox();
         }
@@ -505,7 +505,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             if (mensagemSelecionada != null)
             {
                 mensagemSelecionada.TipoCrc = 7;
-                mensagemSelecionada.CorpoOtimizado.Motorid = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).ModuloControlador.Id;
+                mensagemSelecionada.CorpoOtimizado.Motorid = ModeloApresentacao.ModuloControlador.Id;
 
                 mensagemSelecionada.CorpoOtimizado.PWM_Minimo_Inicial = ModeloApresentacao.PWM_Minimo_Inicial;
             }
