@@ -202,7 +202,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             VButton botaoEnviar = CriarBotao(StringsFertil.Enviar, "EnviarCommand", azulClaro, Brushes.Black, azulPressionado);
             botaoEnviar.Margin = new Thickness(0, 0, 16, 0);
-            botaoEnviar.AddHandler(Button.ClickEvent, (EventHandler<ClickEventArgs>)ClickButton);
+            botaoEnviar.AddHandler(Button.ClickEvent, (EventHandler<ClickEventArgs>)OnClickEnviar);
             botoes.Children.Add(botaoEnviar);
 
             VButton botaoSalvar = CriarBotao(StringsFertil.Salvar, "SalvarCommand", azulClaro, Brushes.Black, azulPressionado);
@@ -572,7 +572,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             });
         }
         #endregion
-        public async void ClickButton(object? sender, ClickEventArgs e)
+        public async void OnClickEnviar(object? sender, ClickEventArgs e)
         {
             MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? mensagemSelecionada = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo;
 
