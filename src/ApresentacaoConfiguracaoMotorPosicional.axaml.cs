@@ -543,12 +543,12 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
                 if(!todosCommandosOk)
                 {
-                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
-                    if (_mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual is not null)
+                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? mensagemGuardada = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
+                    if (mensagemGuardada is not null)
                     {
-                        if (ModeloApresentacao.ModuloControlador.Id == _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.Motorid)
+                        if (ModeloApresentacao.ModuloControlador.Id == mensagemGuardada.CorpoOtimizado.Motorid)
                         {
-                            Dispatcher.UIThread.Post(() => ModeloApresentacao.PWM_Minimo_Inicial = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.PWM_Minimo_Inicial);
+                            Dispatcher.UIThread.Post(() => ModeloApresentacao.PWM_Minimo_Inicial = mensagemGuardada.CorpoOtimizado.PWM_Minimo_Inicial);
                         }
                     }
                 }
@@ -599,13 +599,13 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 else
                 {
                     await SalvarPopUp.ExibirPopUp("SalvarPopUp", $"Falha ao validar o comando!");
-                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
+                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? mensagemGuardada = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
 
-                    if (_mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual is not null)
+                    if (mensagemGuardada is not null)
                     {
-                        if (ModeloApresentacao.ModuloControlador.Id == _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.Motorid)
+                        if (ModeloApresentacao.ModuloControlador.Id == mensagemGuardada.CorpoOtimizado.Motorid)
                         {
-                            ModeloApresentacao.PWM_Minimo_Inicial = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.PWM_Minimo_Inicial;
+                            ModeloApresentacao.PWM_Minimo_Inicial = mensagemGuardada.CorpoOtimizado.PWM_Minimo_Inicial;
                         }
                     }
                 }
