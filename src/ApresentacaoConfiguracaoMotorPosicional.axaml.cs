@@ -72,8 +72,8 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             }
             ModeloApresentacao.PropertyChanged += (sender, e) => AtualizarMensagemSaida();
             ModeloApresentacao.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(ModeloApresentacao.ModuloControlador)) LerMotorDaSecao(); };
-            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.Motorid = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).ModuloControlador.Id;
-            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.PWM_Minimo_Inicial = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).PWM_Minimo_Inicial;
+            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.Motorid = ModeloApresentacao.ModuloControlador.Id;
+            _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo.CorpoOtimizado.PWM_Minimo_Inicial = ModeloApresentacao.PWM_Minimo_Inicial;
             
             CarregarMensagemSaidaNaViewbox();
         }
@@ -202,7 +202,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
             VButton botaoEnviar = CriarBotao(StringsFertil.Enviar, "EnviarCommand", azulClaro, Brushes.Black, azulPressionado);
             botaoEnviar.Margin = new Thickness(0, 0, 16, 0);
-            botaoEnviar.AddHandler(Button.ClickEvent, (EventHandler<ClickEventArgs>)ClickButton);
+            botaoEnviar.AddHandler(Button.ClickEvent, (EventHandler<ClickEventArgs>)OnClickEnviar);
             botoes.Children.Add(botaoEnviar);
 
             VButton botaoSalvar = CriarBotao(StringsFertil.Salvar, "SalvarCommand", azulClaro, Brushes.Black, azulPressionado);
@@ -505,7 +505,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             if (mensagemSelecionada != null)
             {
                 mensagemSelecionada.TipoCrc = 7;
-                mensagemSelecionada.CorpoOtimizado.Motorid = (ModeloApresentacao as ModeloApresentacaoConfiguracaoMotorPosicional).ModuloControlador.Id;
+                mensagemSelecionada.CorpoOtimizado.Motorid = ModeloApresentacao.ModuloControlador.Id;
 
                 mensagemSelecionada.CorpoOtimizado.PWM_Minimo_Inicial = ModeloApresentacao.PWM_Minimo_Inicial;
             }
@@ -543,12 +543,12 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
 
                 if(!todosCommandosOk)
                 {
-                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
-                    if (_mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual is not null)
+                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? mensagemGuardada = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
+                    if (mensagemGuardada is not null)
                     {
-                        if (ModeloApresentacao.ModuloControlador.Id == _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.Motorid)
+                        if (ModeloApresentacao.ModuloControlador.Id == mensagemGuardada.CorpoOtimizado.Motorid)
                         {
-                            Dispatcher.UIThread.Post(() => ModeloApresentacao.PWM_Minimo_Inicial = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.PWM_Minimo_Inicial);
+                            Dispatcher.UIThread.Post(() => ModeloApresentacao.PWM_Minimo_Inicial = mensagemGuardada.CorpoOtimizado.PWM_Minimo_Inicial);
                         }
                     }
                 }
@@ -572,7 +572,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             });
         }
         #endregion
-        public async void ClickButton(object? sender, ClickEventArgs e)
+        public async void OnClickEnviar(object? sender, ClickEventArgs e)
         {
             MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? mensagemSelecionada = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo;
 
@@ -599,13 +599,13 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 else
                 {
                     await SalvarPopUp.ExibirPopUp("SalvarPopUp", $"Falha ao validar o comando!");
-                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
+                    MensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModulo? mensagemGuardada = ControladorFertilParametros.ComandosMotor.ObterMensagemParametrosEconfiguracaoMotorFertilPorId(mensagemSelecionada.CorpoOtimizado.Motorid, mensagemSelecionada);
 
-                    if (_mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual is not null)
+                    if (mensagemGuardada is not null)
                     {
-                        if (ModeloApresentacao.ModuloControlador.Id == _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.Motorid)
+                        if (ModeloApresentacao.ModuloControlador.Id == mensagemGuardada.CorpoOtimizado.Motorid)
                         {
-                            ModeloApresentacao.PWM_Minimo_Inicial = _mensagemMensagensMotorEnvioF015AtualizarConfigMotorPorIdModuloAtual.CorpoOtimizado.PWM_Minimo_Inicial;
+                            ModeloApresentacao.PWM_Minimo_Inicial = mensagemGuardada.CorpoOtimizado.PWM_Minimo_Inicial;
                         }
                     }
                 }
