@@ -117,7 +117,7 @@ public class ModeloApresentacaoConfiguracaoMotorPosicional : ModeloBase
 
     public Comando SalvarCommand { get; }
 
-    /// <summary>Enviar: só habilita o botão com o mínimo inicial preenchido; o envio com confirmação é o clique da tela (ClickButton).</summary>
+    /// <summary>Enviar: só habilita o botão com o mínimo inicial preenchido; o envio com confirmação é o clique da tela (OnClickEnviar).</summary>
     public Comando EnviarCommand { get; }
 
     public Comando VoltarCommand { get; }
