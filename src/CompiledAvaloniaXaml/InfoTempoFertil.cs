@@ -20,7 +20,7 @@ using ShapePath = Avalonia.Controls.Shapes.Path;
 
 namespace CompiledAvaloniaXaml
 {
-    public partial class i
+    public partial class AvaloniaResources
     {
         private partial class XamlClosure_20
         {

@@ -1,6 +1,6 @@
-// O que os modelos (templates) descompilados dos componentes de status chamam e o compilador de XAML gerava:
+// O que os modelos (templates) dos componentes de status chamam, como o compilador de XAML os gera:
 // o contexto (CreateContext), os setters, as propriedades dos caminhos das ligações, os modelos da faixa de sensores
-// (Build_3..Build_8) e os estilos que dão a cada componente o seu modelo. Aninhados nas classes dos modelos, para não
+// (Build_3..Build_8) e os estilos que dão a cada componente o seu modelo. Aninhados na classe dos modelos, para não
 // repetir os tipos CompiledAvaloniaXaml.XamlIl* que o compilador de XAML emite.
 using System;
 using System.Collections.Generic;
@@ -26,14 +26,14 @@ using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadast
 
 namespace CompiledAvaloniaXaml
 {
-    public partial class i
+    public partial class AvaloniaResources
     {
         /// <summary>Dá a cada componente de status, em <paramref name="estilos"/>, o seu modelo.</summary>
         public static unsafe void AdicionarModelos(Styles estilos)
         {
             var contexto = new XamlIlContext.Context<Styles>(null, estilos);
             contexto.PushParent(estilos);
-            estilos.Add(AvaloniaResources.EstiloInfoDoseFertil1P(contexto));
+            estilos.Add(Estilo<InfoDoseFertil1P>(contexto, (nint)(delegate*<IServiceProvider, object>)&XamlClosure_16.Build_2));
             estilos.Add(Estilo<InfoDoseFertil2P>(contexto, (nint)(delegate*<IServiceProvider, object>)&XamlClosure_17.Build_2));
             estilos.Add(Estilo<InfoDoseFertil3P>(contexto, (nint)(delegate*<IServiceProvider, object>)&XamlClosure_18.Build_2));
             estilos.Add(Estilo<InfoMetaFertil3P>(contexto, (nint)(delegate*<IServiceProvider, object>)&XamlClosure_19.Build_2));
@@ -313,37 +313,25 @@ namespace CompiledAvaloniaXaml
                 public static IPropertyInfo ary() => Caminhos.TempoManobra;
             }
         }
-    }
-
-    public partial class AvaloniaResources
-    {
-        internal static unsafe Style EstiloInfoDoseFertil1P(i.XamlIlContext.Context<Styles> contexto) =>
-            i.Estilo<InfoDoseFertil1P>(contexto, (nint)(delegate*<IServiceProvider, object>)&XamlClosure_16.Build_2);
-
-        private static i.XamlIlContext.Context<Styles> CreateContext(IServiceProvider servicos) => i.CreateContext(servicos);
-
-        private class XamlDynamicSetters : i.XamlDynamicSetters
-        {
-        }
 
         private partial class XamlClosure_16
         {
-            public static object Build_3(IServiceProvider servicos) => i.PainelSensores(servicos);
-            public static object Build_4(IServiceProvider servicos) => i.ItemSensor(servicos);
+            public static object Build_3(IServiceProvider servicos) => PainelSensores(servicos);
+            public static object Build_4(IServiceProvider servicos) => ItemSensor(servicos);
 
             private static class XamlIlHelpers
             {
-                public static IPropertyInfo PathSegmentA() => i.Caminhos.Fertilizantes;
-                public static IPropertyInfo PathSegmentB() => i.Caminhos.Nome[0];
-                public static IPropertyInfo PathSegmentC() => i.Caminhos.Doses;
-                public static IPropertyInfo PathSegmentD() => i.Caminhos.Cor[0];
-                public static IPropertyInfo PathSegmentE() => i.Caminhos.Doses;
-                public static IPropertyInfo PathSegmentF() => i.Caminhos.Dose[0];
-                public static IPropertyInfo PathSegmentG() => i.Caminhos.Unidade[0];
-                public static IPropertyInfo PathSegmentH() => i.Caminhos.Sensores;
-                public static IPropertyInfo PathSegmentI() => i.Caminhos.Niveis;
-                public static IPropertyInfo PathSegmentJ() => i.Caminhos.Nivel[0];
-                public static IPropertyInfo PathSegmentK() => i.Caminhos.Total[0];
+                public static IPropertyInfo PathSegmentA() => Caminhos.Fertilizantes;
+                public static IPropertyInfo PathSegmentB() => Caminhos.Nome[0];
+                public static IPropertyInfo PathSegmentC() => Caminhos.Doses;
+                public static IPropertyInfo PathSegmentD() => Caminhos.Cor[0];
+                public static IPropertyInfo PathSegmentE() => Caminhos.Doses;
+                public static IPropertyInfo PathSegmentF() => Caminhos.Dose[0];
+                public static IPropertyInfo PathSegmentG() => Caminhos.Unidade[0];
+                public static IPropertyInfo PathSegmentH() => Caminhos.Sensores;
+                public static IPropertyInfo PathSegmentI() => Caminhos.Niveis;
+                public static IPropertyInfo PathSegmentJ() => Caminhos.Nivel[0];
+                public static IPropertyInfo PathSegmentK() => Caminhos.Total[0];
             }
         }
     }

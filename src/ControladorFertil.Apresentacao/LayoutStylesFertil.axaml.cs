@@ -9,7 +9,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         public LayoutStylesFertil(IServiceProvider sp = null)
         {
             AvaloniaXamlLoader.Load(sp, this);
-            CompiledAvaloniaXaml.i.AdicionarModelos(this);
+            CompiledAvaloniaXaml.AvaloniaResources.AdicionarModelos(this);
         }
     }
 }

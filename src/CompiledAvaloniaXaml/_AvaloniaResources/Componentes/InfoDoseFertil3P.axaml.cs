@@ -25,7 +25,7 @@ using ModeloPainelItens = Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate;
 
 namespace CompiledAvaloniaXaml
 {
-    public partial class i
+    public partial class AvaloniaResources
     {
         private partial class XamlClosure_18
         {

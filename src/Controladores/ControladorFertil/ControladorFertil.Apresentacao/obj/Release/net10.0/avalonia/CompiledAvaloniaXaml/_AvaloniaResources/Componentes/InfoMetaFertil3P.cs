@@ -21,7 +21,7 @@ using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 
 namespace CompiledAvaloniaXaml
 {
-    public partial class i
+    public partial class AvaloniaResources
     {
         private partial class XamlClosure_19
         {
