@@ -93,7 +93,7 @@ namespace CompiledAvaloniaXaml
                 title.SetValue(TextBlock.FontWeightProperty, FontWeight.Bold, BindingPriority.Template);
                 title.SetValue(TextBlock.TextTrimmingProperty, TextTrimming.CharacterEllipsis, BindingPriority.Template);
                 title.SetValue(Layoutable.MaxWidthProperty, 400d, BindingPriority.Template);
-                title.Bind(TextBlock.TextProperty, BindToModel(XamlIlHelpers.PathSegmentA(), XamlIlHelpers.PathSegmentB()));
+                title.Bind(TextBlock.TextProperty, BindToModel(XamlIlHelpers.FertilizantesProperty(), XamlIlHelpers.NomePrimeiroProperty()));
                 title.SetValue(TextBlock.ForegroundProperty, new ImmutableSolidColorBrush(4294967295u), BindingPriority.Template);
 
                 var doseRow = new StackPanel();
@@ -104,7 +104,7 @@ namespace CompiledAvaloniaXaml
                 doseRow.Children.Add(doseBorder);
                 doseBorder.SetValue(Layoutable.HeightProperty, 70d, BindingPriority.Template);
                 doseBorder.SetValue(Layoutable.WidthProperty, 224d, BindingPriority.Template);
-                CompiledBindingExtension backgroundBinding = BindToModel(XamlIlHelpers.PathSegmentC(), XamlIlHelpers.PathSegmentD());
+                CompiledBindingExtension backgroundBinding = BindToModel(XamlIlHelpers.DosesProperty(), XamlIlHelpers.CorPrimeiroProperty());
                 backgroundBinding.Converter = (IValueConverter)ProvideResource("ConvertFloatToColor", null);
                 doseBorder.Bind(Border.BackgroundProperty, backgroundBinding);
                 doseBorder.SetValue(Border.CornerRadiusProperty, new CornerRadius(8, 8, 8, 8), BindingPriority.Template);
@@ -116,7 +116,7 @@ namespace CompiledAvaloniaXaml
                 doseText.SetValue(TextBlock.FontSizeProperty, 48d, BindingPriority.Template);
                 doseText.SetValue(TextBlock.FontWeightProperty, FontWeight.ExtraBold, BindingPriority.Template);
                 doseText.SetValue(TextBlock.ForegroundProperty, new ImmutableSolidColorBrush(4278190080u), BindingPriority.Template);
-                CompiledBindingExtension doseBinding = BindToModel(XamlIlHelpers.PathSegmentE(), XamlIlHelpers.PathSegmentF());
+                CompiledBindingExtension doseBinding = BindToModel(XamlIlHelpers.DosesProperty(), XamlIlHelpers.DosePrimeiroProperty());
                 doseBinding.StringFormat = "{0:F2}";
                 doseText.Bind(TextBlock.TextProperty, doseBinding);
 
@@ -134,7 +134,7 @@ namespace CompiledAvaloniaXaml
                 sideText.SetValue(TextBlock.FontSizeProperty, 28d, BindingPriority.Template);
                 sideText.SetValue(TextBlock.FontWeightProperty, FontWeight.SemiBold, BindingPriority.Template);
                 sideText.SetValue(TextBlock.ForegroundProperty, new ImmutableSolidColorBrush(4284343551u), BindingPriority.Template);
-                CompiledBindingExtension sideBinding = BindToModel(XamlIlHelpers.PathSegmentC(), XamlIlHelpers.PathSegmentG());
+                CompiledBindingExtension sideBinding = BindToModel(XamlIlHelpers.DosesProperty(), XamlIlHelpers.UnidadePrimeiroProperty());
                 sideBinding.StringFormat = "{0:F2}";
                 sideBinding.Converter = (IValueConverter)ConvertersFertil.TrimDecimalZeros;
                 sideText.Bind(TextBlock.TextProperty, sideBinding);
@@ -158,7 +158,7 @@ namespace CompiledAvaloniaXaml
                 var sensors = new ItemsControl();
                 sensorsBorder.Child = sensors;
                 sensors.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Stretch, BindingPriority.Template);
-                CompiledBindingExtension sensorsBinding = BindToModel(XamlIlHelpers.PathSegmentH());
+                CompiledBindingExtension sensorsBinding = BindToModel(XamlIlHelpers.SensoresProperty());
                 sensorsBinding.Converter = (IValueConverter)ConvertersFertil.MaxThreeItems;
                 sensors.Bind(ItemsControl.ItemsSourceProperty, sensorsBinding);
                 var itemsPanel = new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate
@@ -201,8 +201,8 @@ namespace CompiledAvaloniaXaml
                 {
                     Converter = (IMultiValueConverter)ConvertersFertil.Percentual
                 };
-                levelBinding.Bindings.Add(BindToModel(XamlIlHelpers.PathSegmentI(), XamlIlHelpers.PathSegmentJ()));
-                levelBinding.Bindings.Add(BindToModel(XamlIlHelpers.PathSegmentA(), XamlIlHelpers.PathSegmentK()));
+                levelBinding.Bindings.Add(BindToModel(XamlIlHelpers.NiveisProperty(), XamlIlHelpers.NivelPrimeiroProperty()));
+                levelBinding.Bindings.Add(BindToModel(XamlIlHelpers.FertilizantesProperty(), XamlIlHelpers.TotalPrimeiroProperty()));
                 tankLevel.Bind(RangeBase.ValueProperty, levelBinding);
 
                 return panel;

@@ -93,7 +93,7 @@ namespace CompiledAvaloniaXaml
                         titulo.SetValue(Layoutable.MaxWidthProperty, larguraMaxima, prioridade);
                         titulo.SetValue(TextBlock.FontWeightProperty, FontWeight.Bold, prioridade);
                         titulo.SetValue(TextBlock.ForegroundProperty, Cor(0xFFFFFFFFu), prioridade);
-                        VincularTexto(titulo, CriarVinculo(XamlIlHelpers.aou(), produto));
+                        VincularTexto(titulo, CriarVinculo(XamlIlHelpers.FertilizantesProperty(), produto));
                     });
                 }
 
@@ -113,9 +113,9 @@ namespace CompiledAvaloniaXaml
                             moldura.SetValue(Grid.ColumnProperty, 0, prioridade);
                             moldura.SetValue(Grid.RowProperty, 1, prioridade);
                             moldura.SetValue(Layoutable.HeightProperty, 70d, prioridade);
-                            var fundo = CriarVinculo(XamlIlHelpers.aoz(), valorCor);
+                            var fundo = CriarVinculo(XamlIlHelpers.DosesProperty(), valorCor);
                             contexto.PushParent(fundo);
-                            fundo.Converter = (IValueConverter)ObterRecurso("ConvertFloatToColor", XamlIlHelpers.agc());
+                            fundo.Converter = (IValueConverter)ObterRecurso("ConvertFloatToColor", XamlIlHelpers.ConverterProperty());
                             contexto.PopParent();
                             moldura.Bind(Border.BackgroundProperty, Fornecer(fundo, Border.BackgroundProperty));
                             moldura.SetValue(Border.CornerRadiusProperty, new CornerRadius(8), prioridade);
@@ -127,7 +127,7 @@ namespace CompiledAvaloniaXaml
                                 valor.SetValue(TextBlock.FontSizeProperty, 56d, prioridade);
                                 valor.SetValue(TextBlock.FontWeightProperty, FontWeight.ExtraBold, prioridade);
                                 valor.SetValue(TextBlock.ForegroundProperty, Cor(0xFF000000u), prioridade);
-                                var texto = CriarVinculo(XamlIlHelpers.aoz(), valorPrincipal);
+                                var texto = CriarVinculo(XamlIlHelpers.DosesProperty(), valorPrincipal);
                                 texto.StringFormat = "{0:F2}";
                                 VincularTexto(valor, texto);
                             });
@@ -149,7 +149,7 @@ namespace CompiledAvaloniaXaml
                                 valor.SetValue(TextBlock.FontSizeProperty, 28d, prioridade);
                                 valor.SetValue(TextBlock.FontWeightProperty, FontWeight.SemiBold, prioridade);
                                 valor.SetValue(TextBlock.ForegroundProperty, Cor(0xFF5DE4FFu), prioridade);
-                                var texto = CriarVinculo(XamlIlHelpers.aoz(), valorSecundario);
+                                var texto = CriarVinculo(XamlIlHelpers.DosesProperty(), valorSecundario);
                                 texto.StringFormat = "{0:F2}";
                                 texto.Converter = ConvertersFertil.TrimDecimalZeros;
                                 VincularTexto(valor, texto);
@@ -172,7 +172,7 @@ namespace CompiledAvaloniaXaml
                         Montar(new ItemsControl(), c => moldura.Child = c, lista =>
                         {
                             lista.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Stretch, prioridade);
-                            var itens = CriarVinculo(XamlIlHelpers.apn());
+                            var itens = CriarVinculo(XamlIlHelpers.SensoresProperty());
                             itens.Converter = ConvertersFertil.MaxThreeItems;
                             lista.Bind(ItemsControl.ItemsSourceProperty, Fornecer(itens, ItemsControl.ItemsSourceProperty));
 
@@ -214,8 +214,8 @@ namespace CompiledAvaloniaXaml
                         var percentual = new MultiBinding();
                         contexto.PushParent(percentual);
                         percentual.Converter = ConvertersFertil.Percentual;
-                        percentual.Bindings.Add(Fornecer(CriarVinculo(XamlIlHelpers.apt(), realizado), XamlIlHelpers.amj()));
-                        percentual.Bindings.Add(Fornecer(CriarVinculo(XamlIlHelpers.aou(), previsto), XamlIlHelpers.amj()));
+                        percentual.Bindings.Add(Fornecer(CriarVinculo(XamlIlHelpers.NiveisProperty(), realizado), XamlIlHelpers.BindingsProperty()));
+                        percentual.Bindings.Add(Fornecer(CriarVinculo(XamlIlHelpers.FertilizantesProperty(), previsto), XamlIlHelpers.BindingsProperty()));
                         contexto.PopParent();
                         barra.Bind(RangeBase.ValueProperty, percentual);
                     });
@@ -235,7 +235,7 @@ namespace CompiledAvaloniaXaml
                 painel.SetValue(InfoStatusPanel.VBorderBrushProperty, Cor(0xFF5DE4FFu), prioridade);
                 painel.SetValue(InfoStatusPanel.VBorderThicknessProperty, new Thickness(2), prioridade);
                 painel.SetValue(InfoStatusPanel.VCornerRadiusProperty, new CornerRadius(16), prioridade);
-                XamlDynamicSetters.asx(painel, prioridade, ObterRecurso("IconeBalde", InfoStatusPanel.VExpandedIconProperty));
+                XamlDynamicSetters.SetVExpandedIcon(painel, prioridade, ObterRecurso("IconeBalde", InfoStatusPanel.VExpandedIconProperty));
                 painel.SetValue(InfoStatusPanel.VExpandedIconForegroundProperty, Cor(0xFFFFFFFFu), prioridade);
                 painel.SetValue(InfoStatusPanel.VExpandedIconHeightProperty, 32d, prioridade);
                 painel.SetValue(InfoStatusPanel.VExpandedIconVerticalAlignmentProperty, VerticalAlignment.Top, prioridade);
@@ -245,7 +245,7 @@ namespace CompiledAvaloniaXaml
                 painel.SetValue(InfoStatusPanel.VHeaderExpandedBottomCornerRadiusProperty, new CornerRadius(0, 0, 16, 16), prioridade);
                 painel.SetValue(InfoStatusPanel.VHeaderExpandedTopCornerRadiusProperty, new CornerRadius(16, 16, 0, 0), prioridade);
                 painel.SetValue(InfoStatusPanel.VHeightProperty, 120d, prioridade);
-                XamlDynamicSetters.asy(painel, prioridade, ObterRecurso("IconeBalde", InfoStatusPanel.VIconProperty));
+                XamlDynamicSetters.SetVIcon(painel, prioridade, ObterRecurso("IconeBalde", InfoStatusPanel.VIconProperty));
                 painel.SetValue(InfoStatusPanel.VIconForegroundProperty, Cor(0xFFFFFFFFu), prioridade);
                 painel.SetValue(InfoStatusPanel.VIconHeightProperty, 48d, prioridade);
                 painel.SetValue(InfoStatusPanel.VIconHorizontalAlignmentProperty, HorizontalAlignment.Center, prioridade);
@@ -277,9 +277,9 @@ namespace CompiledAvaloniaXaml
                 {
                     doses.SetValue(StackPanel.SpacingProperty, 20d, prioridade);
                     doses.SetValue(Layoutable.MarginProperty, new Thickness(10, 0, 10, 0), prioridade);
-                    AdicionarDose(doses.Children, XamlIlHelpers.aox(), XamlIlHelpers.apc(), XamlIlHelpers.aph(), XamlIlHelpers.apk());
-                    AdicionarDose(doses.Children, XamlIlHelpers.aqc(), XamlIlHelpers.aqf(), XamlIlHelpers.aqi(), XamlIlHelpers.aql());
-                    AdicionarDose(doses.Children, XamlIlHelpers.aqx(), XamlIlHelpers.ara(), XamlIlHelpers.ard(), XamlIlHelpers.arg());
+                    AdicionarDose(doses.Children, XamlIlHelpers.NomePrimeiroProperty(), XamlIlHelpers.CorPrimeiroProperty(), XamlIlHelpers.DosePrimeiroProperty(), XamlIlHelpers.UnidadePrimeiroProperty());
+                    AdicionarDose(doses.Children, XamlIlHelpers.NomeSegundoProperty(), XamlIlHelpers.CorSegundoProperty(), XamlIlHelpers.DoseSegundoProperty(), XamlIlHelpers.UnidadeSegundoProperty());
+                    AdicionarDose(doses.Children, XamlIlHelpers.NomeTerceiroProperty(), XamlIlHelpers.CorTerceiroProperty(), XamlIlHelpers.DoseTerceiroProperty(), XamlIlHelpers.UnidadeTerceiroProperty());
                 });
 
                 nint painelSensores1 = (nint)(delegate*<IServiceProvider, object>)&Build_3;
@@ -292,21 +292,21 @@ namespace CompiledAvaloniaXaml
                 Montar(new StackPanel(), p => paginas.Items.Add(p), sensores =>
                 {
                     sensores.SetValue(Layoutable.MarginProperty, new Thickness(10, 0, 10, 0), prioridade);
-                    AdicionarSensores(sensores.Children, XamlIlHelpers.aox(), new Thickness(0, 0, 0, 5), painelSensores1, modeloSensor1);
-                    AdicionarSensores(sensores.Children, XamlIlHelpers.aqc(), new Thickness(0, 20, 0, 5), painelSensores2, modeloSensor2);
-                    AdicionarSensores(sensores.Children, XamlIlHelpers.aqx(), new Thickness(0, 20, 0, 5), painelSensores3, modeloSensor3);
+                    AdicionarSensores(sensores.Children, XamlIlHelpers.NomePrimeiroProperty(), new Thickness(0, 0, 0, 5), painelSensores1, modeloSensor1);
+                    AdicionarSensores(sensores.Children, XamlIlHelpers.NomeSegundoProperty(), new Thickness(0, 20, 0, 5), painelSensores2, modeloSensor2);
+                    AdicionarSensores(sensores.Children, XamlIlHelpers.NomeTerceiroProperty(), new Thickness(0, 20, 0, 5), painelSensores3, modeloSensor3);
                 });
 
                 Montar(new Grid(), g => paginas.Items.Add(g), progresso =>
                 {
                     progresso.SetValue(Layoutable.MarginProperty, new Thickness(10, 0, 10, 0), prioridade);
                     progresso.RowDefinitions = new RowDefinitions("Auto,0,Auto,0,Auto,0,Auto,0,Auto,0,Auto");
-                    AdicionarTitulo(progresso.Children, XamlIlHelpers.aox(), null, 0, VerticalAlignment.Center, new Thickness(0, 0, 0, 5), 320d);
-                    AdicionarProgresso(progresso.Children, 2, XamlIlHelpers.apw(), XamlIlHelpers.apz());
-                    AdicionarTitulo(progresso.Children, XamlIlHelpers.aqc(), null, 4, VerticalAlignment.Center, new Thickness(0, 20, 0, 5), 320d);
-                    AdicionarProgresso(progresso.Children, 6, XamlIlHelpers.aqr(), XamlIlHelpers.aqu());
-                    AdicionarTitulo(progresso.Children, XamlIlHelpers.aqx(), null, 8, VerticalAlignment.Center, new Thickness(0, 20, 0, 5), 320d);
-                    AdicionarProgresso(progresso.Children, 10, XamlIlHelpers.arm(), XamlIlHelpers.arp());
+                    AdicionarTitulo(progresso.Children, XamlIlHelpers.NomePrimeiroProperty(), null, 0, VerticalAlignment.Center, new Thickness(0, 0, 0, 5), 320d);
+                    AdicionarProgresso(progresso.Children, 2, XamlIlHelpers.NivelPrimeiroProperty(), XamlIlHelpers.TotalPrimeiroProperty());
+                    AdicionarTitulo(progresso.Children, XamlIlHelpers.NomeSegundoProperty(), null, 4, VerticalAlignment.Center, new Thickness(0, 20, 0, 5), 320d);
+                    AdicionarProgresso(progresso.Children, 6, XamlIlHelpers.NivelSegundoProperty(), XamlIlHelpers.TotalSegundoProperty());
+                    AdicionarTitulo(progresso.Children, XamlIlHelpers.NomeTerceiroProperty(), null, 8, VerticalAlignment.Center, new Thickness(0, 20, 0, 5), 320d);
+                    AdicionarProgresso(progresso.Children, 10, XamlIlHelpers.NivelTerceiroProperty(), XamlIlHelpers.TotalTerceiroProperty());
                 });
 
                 contexto.PopParent();

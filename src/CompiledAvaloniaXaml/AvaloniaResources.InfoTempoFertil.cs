@@ -41,7 +41,7 @@ namespace CompiledAvaloniaXaml
                 panel.SetValue(InfoStatusPanel.VBorderBrushProperty, (IBrush)new ImmutableSolidColorBrush(0xFF5DE4FFu), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VBorderThicknessProperty, new Thickness(2d), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VCornerRadiusProperty, new CornerRadius(16d), BindingPriority.Template);
-                XamlDynamicSetters.asx(panel, BindingPriority.Template, StaticResource(context, "Relogio", InfoStatusPanel.VExpandedIconProperty));
+                XamlDynamicSetters.SetVExpandedIcon(panel, BindingPriority.Template, StaticResource(context, "Relogio", InfoStatusPanel.VExpandedIconProperty));
                 panel.SetValue(InfoStatusPanel.VExpandedIconForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VExpandedIconHeightProperty, 32d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VExpandedIconVerticalAlignmentProperty, VerticalAlignment.Top, BindingPriority.Template);
@@ -51,7 +51,7 @@ namespace CompiledAvaloniaXaml
                 panel.SetValue(InfoStatusPanel.VHeaderExpandedBottomCornerRadiusProperty, new CornerRadius(0d, 0d, 16d, 16d), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VHeaderExpandedTopCornerRadiusProperty, new CornerRadius(16d, 16d, 0d, 0d), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VHeightProperty, 120d, BindingPriority.Template);
-                XamlDynamicSetters.asy(panel, BindingPriority.Template, StaticResource(context, "Relogio", InfoStatusPanel.VIconProperty));
+                XamlDynamicSetters.SetVIcon(panel, BindingPriority.Template, StaticResource(context, "Relogio", InfoStatusPanel.VIconProperty));
                 panel.SetValue(InfoStatusPanel.VIconForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VIconHeightProperty, 48d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VIconHorizontalAlignmentProperty, HorizontalAlignment.Center, BindingPriority.Template);
@@ -78,10 +78,10 @@ namespace CompiledAvaloniaXaml
                 });
                 carousel.SetValue(Carousel.PageTransitionProperty, (IPageTransition)transition, BindingPriority.Template);
 
-                AddPage(context, carousel, XamlIlHelpers.apt());
-                AddPage(context, carousel, XamlIlHelpers.asa());
-                AddPage(context, carousel, XamlIlHelpers.asc());
-                AddPage(context, carousel, XamlIlHelpers.ase());
+                AddPage(context, carousel, XamlIlHelpers.TempoAtualProperty());
+                AddPage(context, carousel, XamlIlHelpers.TempoDoDiaProperty());
+                AddPage(context, carousel, XamlIlHelpers.TempoDispositivoProperty());
+                AddPage(context, carousel, XamlIlHelpers.TempoTrabalhoProperty());
 
                 context.PopParent();
                 ((ISupportInitialize)carousel).EndInit();
@@ -107,9 +107,9 @@ namespace CompiledAvaloniaXaml
                 context.PushParent(page);
                 page.SetValue(StackPanel.SpacingProperty, 16d, BindingPriority.Template);
 
-                AddCard(context, page, 0xFF007798u, content => AddPath(context, content, "Play"), times, XamlIlHelpers.ars());
-                AddCard(context, page, 0xFF040404u, content => AddPath(context, content, "Pause"), times, XamlIlHelpers.arv());
-                AddCard(context, page, 0xFF040404u, content => AddPathIcon(context, content, "VaiVolta"), times, XamlIlHelpers.ary());
+                AddCard(context, page, 0xFF007798u, content => AddPath(context, content, "Play"), times, XamlIlHelpers.TempoTrabalhandoProperty());
+                AddCard(context, page, 0xFF040404u, content => AddPath(context, content, "Pause"), times, XamlIlHelpers.TempoParadoProperty());
+                AddCard(context, page, 0xFF040404u, content => AddPathIcon(context, content, "VaiVolta"), times, XamlIlHelpers.TempoManobraProperty());
 
                 context.PopParent();
                 ((ISupportInitialize)page).EndInit();
@@ -154,7 +154,7 @@ namespace CompiledAvaloniaXaml
                 path.SetValue(Layoutable.HeightProperty, 40d, BindingPriority.Template);
                 path.SetValue(Layoutable.MarginProperty, new Thickness(0d, 2d, 0d, 0d), BindingPriority.Template);
                 path.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
-                XamlDynamicSetters.asz(path, BindingPriority.Template, StaticResource(context, iconKey, ShapePath.DataProperty));
+                XamlDynamicSetters.SetPathData(path, BindingPriority.Template, StaticResource(context, iconKey, ShapePath.DataProperty));
                 path.SetValue(Shape.FillProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 context.PopParent();
                 ((ISupportInitialize)path).EndInit();
@@ -170,7 +170,7 @@ namespace CompiledAvaloniaXaml
                 icon.SetValue(Layoutable.HeightProperty, 40d, BindingPriority.Template);
                 icon.SetValue(Layoutable.MarginProperty, new Thickness(0d, 2d, 10d, 0d), BindingPriority.Template);
                 icon.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
-                XamlDynamicSetters.ata(icon, BindingPriority.Template, StaticResource(context, iconKey, PathIcon.DataProperty));
+                XamlDynamicSetters.SetPathIconData(icon, BindingPriority.Template, StaticResource(context, iconKey, PathIcon.DataProperty));
                 icon.SetValue(TemplatedControl.ForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 context.PopParent();
                 ((ISupportInitialize)icon).EndInit();

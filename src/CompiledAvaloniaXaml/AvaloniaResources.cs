@@ -101,19 +101,15 @@ namespace CompiledAvaloniaXaml
         }
 
         /// <summary>Definem um valor dado por StaticResource.</summary>
-        internal class XamlDynamicSetters
+        private static class XamlDynamicSetters
         {
             public static void SetVExpandedIcon(InfoStatusPanel alvo, BindingPriority prioridade, object valor) => alvo.SetValue(InfoStatusPanel.VExpandedIconProperty, valor, prioridade);
 
             public static void SetVIcon(InfoStatusPanel alvo, BindingPriority prioridade, object valor) => alvo.SetValue(InfoStatusPanel.VIconProperty, valor, prioridade);
 
-            public static void asx(InfoStatusPanel alvo, BindingPriority prioridade, object valor) => SetVExpandedIcon(alvo, prioridade, valor);
+            public static void SetPathData(Path alvo, BindingPriority prioridade, object valor) => alvo.SetValue(Path.DataProperty, valor, prioridade);
 
-            public static void asy(InfoStatusPanel alvo, BindingPriority prioridade, object valor) => SetVIcon(alvo, prioridade, valor);
-
-            public static void asz(Path alvo, BindingPriority prioridade, object valor) => alvo.SetValue(Path.DataProperty, valor, prioridade);
-
-            public static void ata(PathIcon alvo, BindingPriority prioridade, object valor) => alvo.SetValue(PathIcon.DataProperty, valor, prioridade);
+            public static void SetPathIconData(PathIcon alvo, BindingPriority prioridade, object valor) => alvo.SetValue(PathIcon.DataProperty, valor, prioridade);
         }
 
         /// <summary>Os passos dos caminhos das ligações dos modelos, a partir de ModeloControladorFertil.</summary>
@@ -212,32 +208,54 @@ namespace CompiledAvaloniaXaml
             };
         }
 
+        /// <summary>Os passos dos caminhos das ligações dos modelos, pelo nome com que os modelos os pedem.</summary>
+        private static class XamlIlHelpers
+        {
+            public static IPropertyInfo FertilizantesProperty() => Caminhos.Fertilizantes;
+            public static IPropertyInfo DosesProperty() => Caminhos.Doses;
+            public static IPropertyInfo NiveisProperty() => Caminhos.Niveis;
+            public static IPropertyInfo SensoresProperty() => Caminhos.Sensores;
+            public static IPropertyInfo NomePrimeiroProperty() => Caminhos.Nome[0];
+            public static IPropertyInfo NomeSegundoProperty() => Caminhos.Nome[1];
+            public static IPropertyInfo NomeTerceiroProperty() => Caminhos.Nome[2];
+            public static IPropertyInfo CorPrimeiroProperty() => Caminhos.Cor[0];
+            public static IPropertyInfo CorSegundoProperty() => Caminhos.Cor[1];
+            public static IPropertyInfo CorTerceiroProperty() => Caminhos.Cor[2];
+            public static IPropertyInfo DosePrimeiroProperty() => Caminhos.Dose[0];
+            public static IPropertyInfo DoseSegundoProperty() => Caminhos.Dose[1];
+            public static IPropertyInfo DoseTerceiroProperty() => Caminhos.Dose[2];
+            public static IPropertyInfo UnidadePrimeiroProperty() => Caminhos.Unidade[0];
+            public static IPropertyInfo UnidadeSegundoProperty() => Caminhos.Unidade[1];
+            public static IPropertyInfo UnidadeTerceiroProperty() => Caminhos.Unidade[2];
+            public static IPropertyInfo NivelPrimeiroProperty() => Caminhos.Nivel[0];
+            public static IPropertyInfo NivelSegundoProperty() => Caminhos.Nivel[1];
+            public static IPropertyInfo NivelTerceiroProperty() => Caminhos.Nivel[2];
+            public static IPropertyInfo TotalPrimeiroProperty() => Caminhos.Total[0];
+            public static IPropertyInfo TotalSegundoProperty() => Caminhos.Total[1];
+            public static IPropertyInfo TotalTerceiroProperty() => Caminhos.Total[2];
+            public static IPropertyInfo TempoAtualProperty() => Caminhos.TempoAtual;
+            public static IPropertyInfo TempoDoDiaProperty() => Caminhos.TempoDoDia;
+            public static IPropertyInfo TempoDispositivoProperty() => Caminhos.TempoDispositivo;
+            public static IPropertyInfo TempoTrabalhoProperty() => Caminhos.TempoTrabalho;
+            public static IPropertyInfo TempoTrabalhandoProperty() => Caminhos.TempoTrabalhando;
+            public static IPropertyInfo TempoParadoProperty() => Caminhos.TempoParado;
+            public static IPropertyInfo TempoManobraProperty() => Caminhos.TempoManobra;
+            public static IPropertyInfo ConverterProperty() => Caminhos.Converter;
+            public static IPropertyInfo BindingsProperty() => Caminhos.Bindings;
+        }
+
+        private partial class XamlClosure_16
+        {
+            public static object Build_3(IServiceProvider servicos) => PainelSensores(servicos);
+            public static object Build_4(IServiceProvider servicos) => ItemSensor(servicos);
+        }
+
         private partial class XamlClosure_17
         {
             public static object Build_3(IServiceProvider servicos) => PainelSensores(servicos);
             public static object Build_4(IServiceProvider servicos) => ItemSensor(servicos);
             public static object Build_5(IServiceProvider servicos) => PainelSensores(servicos);
             public static object Build_6(IServiceProvider servicos) => ItemSensor(servicos);
-
-            private static class XamlIlHelpers
-            {
-                public static IPropertyInfo FertilizantesProperty() => Caminhos.Fertilizantes;
-                public static IPropertyInfo DosesProperty() => Caminhos.Doses;
-                public static IPropertyInfo NiveisProperty() => Caminhos.Niveis;
-                public static IPropertyInfo SensoresProperty() => Caminhos.Sensores;
-                public static IPropertyInfo NomePrimeiroProperty() => Caminhos.Nome[0];
-                public static IPropertyInfo NomeSegundoProperty() => Caminhos.Nome[1];
-                public static IPropertyInfo CorPrimeiroProperty() => Caminhos.Cor[0];
-                public static IPropertyInfo CorSegundoProperty() => Caminhos.Cor[1];
-                public static IPropertyInfo DosePrimeiroProperty() => Caminhos.Dose[0];
-                public static IPropertyInfo DoseSegundoProperty() => Caminhos.Dose[1];
-                public static IPropertyInfo UnidadePrimeiroProperty() => Caminhos.Unidade[0];
-                public static IPropertyInfo UnidadeSegundoProperty() => Caminhos.Unidade[1];
-                public static IPropertyInfo NivelPrimeiroProperty() => Caminhos.Nivel[0];
-                public static IPropertyInfo NivelSegundoProperty() => Caminhos.Nivel[1];
-                public static IPropertyInfo TotalPrimeiroProperty() => Caminhos.Total[0];
-                public static IPropertyInfo TotalSegundoProperty() => Caminhos.Total[1];
-            }
         }
 
         private partial class XamlClosure_18
@@ -248,38 +266,11 @@ namespace CompiledAvaloniaXaml
             public static object Build_6(IServiceProvider servicos) => ItemSensor(servicos);
             public static object Build_7(IServiceProvider servicos) => PainelSensores(servicos);
             public static object Build_8(IServiceProvider servicos) => ItemSensor(servicos);
-
-            private static class XamlIlHelpers
-            {
-                public static IPropertyInfo aou() => Caminhos.Fertilizantes;
-                public static IPropertyInfo aoz() => Caminhos.Doses;
-                public static IPropertyInfo apn() => Caminhos.Sensores;
-                public static IPropertyInfo apt() => Caminhos.Niveis;
-                public static IPropertyInfo aox() => Caminhos.Nome[0];
-                public static IPropertyInfo aqc() => Caminhos.Nome[1];
-                public static IPropertyInfo aqx() => Caminhos.Nome[2];
-                public static IPropertyInfo apc() => Caminhos.Cor[0];
-                public static IPropertyInfo aqf() => Caminhos.Cor[1];
-                public static IPropertyInfo ara() => Caminhos.Cor[2];
-                public static IPropertyInfo aph() => Caminhos.Dose[0];
-                public static IPropertyInfo aqi() => Caminhos.Dose[1];
-                public static IPropertyInfo ard() => Caminhos.Dose[2];
-                public static IPropertyInfo apk() => Caminhos.Unidade[0];
-                public static IPropertyInfo aql() => Caminhos.Unidade[1];
-                public static IPropertyInfo arg() => Caminhos.Unidade[2];
-                public static IPropertyInfo apw() => Caminhos.Nivel[0];
-                public static IPropertyInfo aqr() => Caminhos.Nivel[1];
-                public static IPropertyInfo arm() => Caminhos.Nivel[2];
-                public static IPropertyInfo apz() => Caminhos.Total[0];
-                public static IPropertyInfo aqu() => Caminhos.Total[1];
-                public static IPropertyInfo arp() => Caminhos.Total[2];
-                public static IPropertyInfo agc() => Caminhos.Converter;
-                public static IPropertyInfo amj() => Caminhos.Bindings;
-            }
         }
 
         private partial class XamlClosure_19
         {
+            /// <summary>O modelo do InfoMetaFertil3P pede os passos pelos nomes das doses e tanques que mostra.</summary>
             private static class XamlIlHelpers
             {
                 public static IPropertyInfo DosesPropertyInfo() => Caminhos.Doses;
@@ -297,41 +288,6 @@ namespace CompiledAvaloniaXaml
                 public static IPropertyInfo NivelTanqueProduto2PropertyInfo() => Caminhos.NivelTanque[1];
                 public static IPropertyInfo NivelTanqueProduto3PropertyInfo() => Caminhos.NivelTanque[2];
                 public static IPropertyInfo CompiledBindingConverterPropertyInfo() => Caminhos.Converter;
-            }
-        }
-
-        private partial class XamlClosure_20
-        {
-            private static class XamlIlHelpers
-            {
-                public static IPropertyInfo apt() => Caminhos.TempoAtual;
-                public static IPropertyInfo asa() => Caminhos.TempoDoDia;
-                public static IPropertyInfo asc() => Caminhos.TempoDispositivo;
-                public static IPropertyInfo ase() => Caminhos.TempoTrabalho;
-                public static IPropertyInfo ars() => Caminhos.TempoTrabalhando;
-                public static IPropertyInfo arv() => Caminhos.TempoParado;
-                public static IPropertyInfo ary() => Caminhos.TempoManobra;
-            }
-        }
-
-        private partial class XamlClosure_16
-        {
-            public static object Build_3(IServiceProvider servicos) => PainelSensores(servicos);
-            public static object Build_4(IServiceProvider servicos) => ItemSensor(servicos);
-
-            private static class XamlIlHelpers
-            {
-                public static IPropertyInfo PathSegmentA() => Caminhos.Fertilizantes;
-                public static IPropertyInfo PathSegmentB() => Caminhos.Nome[0];
-                public static IPropertyInfo PathSegmentC() => Caminhos.Doses;
-                public static IPropertyInfo PathSegmentD() => Caminhos.Cor[0];
-                public static IPropertyInfo PathSegmentE() => Caminhos.Doses;
-                public static IPropertyInfo PathSegmentF() => Caminhos.Dose[0];
-                public static IPropertyInfo PathSegmentG() => Caminhos.Unidade[0];
-                public static IPropertyInfo PathSegmentH() => Caminhos.Sensores;
-                public static IPropertyInfo PathSegmentI() => Caminhos.Niveis;
-                public static IPropertyInfo PathSegmentJ() => Caminhos.Nivel[0];
-                public static IPropertyInfo PathSegmentK() => Caminhos.Total[0];
             }
         }
     }
