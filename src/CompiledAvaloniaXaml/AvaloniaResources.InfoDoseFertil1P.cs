@@ -136,7 +136,7 @@ namespace CompiledAvaloniaXaml
                 sideText.SetValue(TextBlock.ForegroundProperty, new ImmutableSolidColorBrush(4284343551u), BindingPriority.Template);
                 CompiledBindingExtension sideBinding = BindToModel(XamlIlHelpers.DosesProperty(), XamlIlHelpers.UnidadePrimeiroProperty());
                 sideBinding.StringFormat = "{0:F2}";
-                sideBinding.Converter = (IValueConverter)ConvertersFertil.TrimDecimalZeros;
+                sideBinding.Converter = ConvertersFertil.TrimDecimalZeros;
                 sideText.Bind(TextBlock.TextProperty, sideBinding);
 
                 var rpmLabel = new TextBlock();
@@ -199,7 +199,7 @@ namespace CompiledAvaloniaXaml
                 tankLevel.SetValue(VProgressBar.VTextForegroundProperty, new ImmutableSolidColorBrush(4278190080u), BindingPriority.Template);
                 var levelBinding = new MultiBinding
                 {
-                    Converter = (IMultiValueConverter)ConvertersFertil.Percentual
+                    Converter = ConvertersFertil.Percentual
                 };
                 levelBinding.Bindings.Add(BindToModel(XamlIlHelpers.NiveisProperty(), XamlIlHelpers.NivelPrimeiroProperty()));
                 levelBinding.Bindings.Add(BindToModel(XamlIlHelpers.FertilizantesProperty(), XamlIlHelpers.TotalPrimeiroProperty()));

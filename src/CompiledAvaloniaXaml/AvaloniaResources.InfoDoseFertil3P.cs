@@ -50,7 +50,7 @@ namespace CompiledAvaloniaXaml
                 {
                     var construtor = new CompiledBindingPathBuilder()
                         .TemplatedParent()
-                        .Property((IPropertyInfo)InfoDoseFertil3P.ModeloControladorProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor);
+                        .Property(InfoDoseFertil3P.ModeloControladorProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor);
                     foreach (var propriedade in caminho)
                         construtor = construtor.Property(propriedade, PropertyInfoAccessorFactory.CreateInpcPropertyAccessor);
                     return new CompiledBindingExtension(construtor.Build());

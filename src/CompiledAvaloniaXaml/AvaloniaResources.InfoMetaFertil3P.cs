@@ -25,10 +25,10 @@ namespace CompiledAvaloniaXaml
     {
         private partial class XamlClosure_19
         {
-            public static object Build_2(IServiceProvider e)
+            public static object Build_2(IServiceProvider servicos)
             {
                 const BindingPriority Modelo = BindingPriority.Template;
-                var contexto = CreateContext(e);
+                var contexto = CreateContext(servicos);
 
                 var painel = new InfoStatusPanel();
                 contexto.IntermediateRoot = painel;
@@ -48,7 +48,7 @@ namespace CompiledAvaloniaXaml
                 painel.SetValue(InfoStatusPanel.VExpandedIconVerticalAlignmentProperty, VerticalAlignment.Top, Modelo);
                 painel.SetValue(InfoStatusPanel.VExpandedIconWidthProperty, 32d, Modelo);
                 painel.SetValue(InfoStatusPanel.VExpandedPaddingProperty, new Thickness(16, 16, 16, 0), Modelo);
-                painel.SetValue(InfoStatusPanel.VExpandedWidthProperty, (double?)420d, Modelo);
+                painel.SetValue(InfoStatusPanel.VExpandedWidthProperty, 420d, Modelo);
                 painel.SetValue(InfoStatusPanel.VHeaderExpandedBottomCornerRadiusProperty, new CornerRadius(0, 0, 16, 16), Modelo);
                 painel.SetValue(InfoStatusPanel.VHeaderExpandedTopCornerRadiusProperty, new CornerRadius(16, 16, 0, 0), Modelo);
                 painel.SetValue(InfoStatusPanel.VHeightProperty, 120d, Modelo);
@@ -180,7 +180,7 @@ namespace CompiledAvaloniaXaml
                 {
                     return new CompiledBindingExtension(new CompiledBindingPathBuilder()
                         .TemplatedParent()
-                        .Property((IPropertyInfo)InfoMetaFertil3P.ModeloControladorProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
+                        .Property(InfoMetaFertil3P.ModeloControladorProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
                         .Property(grupo, PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                         .Property(valor, PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                         .Build());
@@ -191,7 +191,7 @@ namespace CompiledAvaloniaXaml
                     contexto.ProvideTargetProperty = propriedade;
                     var valor = ligacao.ProvideValue(contexto);
                     contexto.ProvideTargetProperty = null;
-                    alvo.Bind(propriedade, (BindingBase)valor);
+                    alvo.Bind(propriedade, valor);
                 }
 
                 void Titulo(Grid pai, int linha, int? colunas, string texto)

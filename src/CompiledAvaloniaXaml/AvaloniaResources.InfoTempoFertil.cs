@@ -24,9 +24,9 @@ namespace CompiledAvaloniaXaml
     {
         private partial class XamlClosure_20
         {
-            public static object Build_1(IServiceProvider e)
+            public static object Build_1(IServiceProvider servicos)
             {
-                var context = CreateContext(e);
+                var context = CreateContext(servicos);
                 context.IntermediateRoot = new InfoStatusPanel();
                 object root = context.IntermediateRoot;
                 ((ISupportInitialize)root).BeginInit();
@@ -37,36 +37,36 @@ namespace CompiledAvaloniaXaml
                 panel.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Left, BindingPriority.Template);
                 panel.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Top, BindingPriority.Template);
                 panel.TipoPainel = TipoPainel.Expanded;
-                panel.SetValue(InfoStatusPanel.VBackgroundProperty, (IBrush)new ImmutableSolidColorBrush(0xA6040404u), BindingPriority.Template);
-                panel.SetValue(InfoStatusPanel.VBorderBrushProperty, (IBrush)new ImmutableSolidColorBrush(0xFF5DE4FFu), BindingPriority.Template);
+                panel.SetValue(InfoStatusPanel.VBackgroundProperty, new ImmutableSolidColorBrush(0xA6040404u), BindingPriority.Template);
+                panel.SetValue(InfoStatusPanel.VBorderBrushProperty, new ImmutableSolidColorBrush(0xFF5DE4FFu), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VBorderThicknessProperty, new Thickness(2d), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VCornerRadiusProperty, new CornerRadius(16d), BindingPriority.Template);
                 XamlDynamicSetters.SetVExpandedIcon(panel, BindingPriority.Template, StaticResource(context, "Relogio", InfoStatusPanel.VExpandedIconProperty));
-                panel.SetValue(InfoStatusPanel.VExpandedIconForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
+                panel.SetValue(InfoStatusPanel.VExpandedIconForegroundProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VExpandedIconHeightProperty, 32d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VExpandedIconVerticalAlignmentProperty, VerticalAlignment.Top, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VExpandedIconWidthProperty, 32d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VExpandedPaddingProperty, new Thickness(16d, 16d, 16d, 0d), BindingPriority.Template);
-                panel.SetValue(InfoStatusPanel.VExpandedWidthProperty, (double?)336d, BindingPriority.Template);
+                panel.SetValue(InfoStatusPanel.VExpandedWidthProperty, 336d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VHeaderExpandedBottomCornerRadiusProperty, new CornerRadius(0d, 0d, 16d, 16d), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VHeaderExpandedTopCornerRadiusProperty, new CornerRadius(16d, 16d, 0d, 0d), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VHeightProperty, 120d, BindingPriority.Template);
                 XamlDynamicSetters.SetVIcon(panel, BindingPriority.Template, StaticResource(context, "Relogio", InfoStatusPanel.VIconProperty));
-                panel.SetValue(InfoStatusPanel.VIconForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
+                panel.SetValue(InfoStatusPanel.VIconForegroundProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VIconHeightProperty, 48d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VIconHorizontalAlignmentProperty, HorizontalAlignment.Center, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VIconVerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VIconWidthProperty, 48d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VTitleFontSizeProperty, 34d, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VTitleFontWeightProperty, FontWeight.Bold, BindingPriority.Template);
-                panel.SetValue(InfoStatusPanel.VTitleForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
+                panel.SetValue(InfoStatusPanel.VTitleForegroundProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VTitleTextProperty, StringsFertil.Atual, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VTitleVerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 panel.SetValue(InfoStatusPanel.VWidthProperty, 120d, BindingPriority.Template);
 
                 var carousel = new Carousel();
                 ((ISupportInitialize)carousel).BeginInit();
-                ((ItemsControl)panel).Items.Add(carousel);
+                panel.Items.Add(carousel);
                 context.PushParent(carousel);
                 carousel.Name = "PART_Paginas";
                 context.AvaloniaNameScope.Register("PART_Paginas", carousel);
@@ -76,7 +76,7 @@ namespace CompiledAvaloniaXaml
                     Orientation = PageSlide.SlideAxis.Horizontal,
                     Duration = TimeSpan.FromMilliseconds(500)
                 });
-                carousel.SetValue(Carousel.PageTransitionProperty, (IPageTransition)transition, BindingPriority.Template);
+                carousel.SetValue(Carousel.PageTransitionProperty, transition, BindingPriority.Template);
 
                 AddPage(context, carousel, XamlIlHelpers.TempoAtualProperty());
                 AddPage(context, carousel, XamlIlHelpers.TempoDoDiaProperty());
@@ -103,7 +103,7 @@ namespace CompiledAvaloniaXaml
             {
                 var page = new StackPanel();
                 ((ISupportInitialize)page).BeginInit();
-                ((ItemsControl)carousel).Items.Add(page);
+                carousel.Items.Add(page);
                 context.PushParent(page);
                 page.SetValue(StackPanel.SpacingProperty, 16d, BindingPriority.Template);
 
@@ -124,7 +124,7 @@ namespace CompiledAvaloniaXaml
                 card.SetValue(Layoutable.WidthProperty, 304d, BindingPriority.Template);
                 card.SetValue(Layoutable.HeightProperty, 90d, BindingPriority.Template);
                 card.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Stretch, BindingPriority.Template);
-                card.SetValue(Border.BackgroundProperty, (IBrush)new ImmutableSolidColorBrush(background), BindingPriority.Template);
+                card.SetValue(Border.BackgroundProperty, new ImmutableSolidColorBrush(background), BindingPriority.Template);
                 card.SetValue(Border.CornerRadiusProperty, new CornerRadius(8d), BindingPriority.Template);
 
                 var content = new StackPanel();
@@ -155,7 +155,7 @@ namespace CompiledAvaloniaXaml
                 path.SetValue(Layoutable.MarginProperty, new Thickness(0d, 2d, 0d, 0d), BindingPriority.Template);
                 path.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 XamlDynamicSetters.SetPathData(path, BindingPriority.Template, StaticResource(context, iconKey, ShapePath.DataProperty));
-                path.SetValue(Shape.FillProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
+                path.SetValue(Shape.FillProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 context.PopParent();
                 ((ISupportInitialize)path).EndInit();
             }
@@ -171,7 +171,7 @@ namespace CompiledAvaloniaXaml
                 icon.SetValue(Layoutable.MarginProperty, new Thickness(0d, 2d, 10d, 0d), BindingPriority.Template);
                 icon.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 XamlDynamicSetters.SetPathIconData(icon, BindingPriority.Template, StaticResource(context, iconKey, PathIcon.DataProperty));
-                icon.SetValue(TemplatedControl.ForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
+                icon.SetValue(TemplatedControl.ForegroundProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 context.PopParent();
                 ((ISupportInitialize)icon).EndInit();
             }
@@ -186,11 +186,11 @@ namespace CompiledAvaloniaXaml
                 text.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 text.SetValue(TextBlock.FontSizeProperty, 32d, BindingPriority.Template);
                 text.SetValue(TextBlock.FontWeightProperty, FontWeight.Bold, BindingPriority.Template);
-                text.SetValue(TextBlock.ForegroundProperty, (IBrush)new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
+                text.SetValue(TextBlock.ForegroundProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
 
                 var extension = new CompiledBindingExtension(new CompiledBindingPathBuilder()
                     .TemplatedParent()
-                    .Property((IPropertyInfo)InfoTempoFertil.ModeloControladorProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
+                    .Property(InfoTempoFertil.ModeloControladorProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
                     .Property(times, PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                     .Property(time, PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                     .Build());
