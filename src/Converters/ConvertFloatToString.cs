@@ -54,9 +54,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
 
             if (decimal.TryParse(numero, NumberStyles.Float, Estaticos.CultureInfoUsa, out var number))
             {
-                var truncado = Math.Round(number, 3);
-
-                return (float)truncado;
+                return (float)Math.Round(number, 3);
             }
             return 0f;
         }

@@ -50,9 +50,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
                 stringValue = stringValue.Replace(",", ".", StringComparison.InvariantCulture);
             }
 
-            if (decimal.TryParse(stringValue, System.Globalization.NumberStyles.Float, Estaticos.CultureInfoUsa, out decimal i))
+            if (decimal.TryParse(stringValue, System.Globalization.NumberStyles.Float, Estaticos.CultureInfoUsa, out decimal numero))
             {
-                return (int)i;
+                return (int)numero;
             }
             return 0;
         }

@@ -23,7 +23,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
 {
     public static class ConvertersFertil
     {
-        public static FuncValueConverter<DadosTanqueProdutos?, bool> TanquesSelecionado => new FuncValueConverter<DadosTanqueProdutos?, bool>(tanque => (object)tanque != null);
+        public static FuncValueConverter<DadosTanqueProdutos?, bool> TanquesSelecionado => new FuncValueConverter<DadosTanqueProdutos?, bool>(tanque => tanque != null);
         private static Avalonia.Media.Color HexToColor(string hex)
         {
             hex = hex.TrimStart('#');
@@ -179,8 +179,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
             // => (1000g/s)/(10.000m2/s) * 10.000 => (1000g/s)/(1m2/s) => (gramas por hectare)/1
             if (num != null)
             {
-                var convertToString = $"{((float)num * 1000 / 10000).ToString("F2", CultureInfo.InvariantCulture)} ha/h";
-                return convertToString;
+                return $"{((float)num * 1000 / 10000).ToString("F2", CultureInfo.InvariantCulture)} ha/h";
             }
 
             return $"{(0).ToString()} ha/h";
@@ -191,8 +190,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
         {
             if (num != null)
             {
-                var convertToString = $"{num.Value.Value.ToString("F2", CultureInfo.InvariantCulture)} ha";
-                return convertToString;
+                return $"{num.Value.Value.ToString("F2", CultureInfo.InvariantCulture)} ha";
             }
 
             return $"{(0).ToString()} ha";
