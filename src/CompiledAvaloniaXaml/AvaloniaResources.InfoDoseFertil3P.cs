@@ -38,12 +38,12 @@ namespace CompiledAvaloniaXaml
 
                 void Montar<T>(T elemento, Action<T> anexar, Action<T> configurar) where T : StyledElement
                 {
-                    ((ISupportInitialize)elemento).BeginInit();
+                    elemento.BeginInit();
                     anexar(elemento);
                     contexto.PushParent(elemento);
                     configurar(elemento);
                     contexto.PopParent();
-                    ((ISupportInitialize)elemento).EndInit();
+                    elemento.EndInit();
                 }
 
                 CompiledBindingExtension CriarVinculo(params IPropertyInfo[] caminho)
@@ -259,7 +259,7 @@ namespace CompiledAvaloniaXaml
                 painel.SetValue(InfoStatusPanel.VWidthProperty, 120d, prioridade);
 
                 var paginas = new Carousel();
-                ((ISupportInitialize)paginas).BeginInit();
+                paginas.BeginInit();
                 painel.Items.Add(paginas);
                 contexto.PushParent(paginas);
                 paginas.Name = "PART_Paginas";
@@ -310,7 +310,7 @@ namespace CompiledAvaloniaXaml
                 });
 
                 contexto.PopParent();
-                ((ISupportInitialize)paginas).EndInit();
+                paginas.EndInit();
                 contexto.PopParent();
                 ((ISupportInitialize)raiz).EndInit();
                 return raiz;

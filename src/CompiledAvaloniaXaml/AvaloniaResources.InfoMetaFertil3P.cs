@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 using System;
-using System.ComponentModel;
 using Avalonia;
 using Avalonia.Animation;
 using Avalonia.Controls;
@@ -32,7 +31,7 @@ namespace CompiledAvaloniaXaml
 
                 var painel = new InfoStatusPanel();
                 contexto.IntermediateRoot = painel;
-                ((ISupportInitialize)painel).BeginInit();
+                painel.BeginInit();
                 contexto.PushParent(painel);
                 painel.Name = "PART_Panel";
                 contexto.AvaloniaNameScope.Register("PART_Panel", painel);
@@ -66,7 +65,7 @@ namespace CompiledAvaloniaXaml
                 painel.SetValue(InfoStatusPanel.VWidthProperty, 120d, Modelo);
 
                 var carrossel = new Carousel();
-                ((ISupportInitialize)carrossel).BeginInit();
+                carrossel.BeginInit();
                 painel.Items.Add(carrossel);
                 contexto.PushParent(carrossel);
                 carrossel.Name = "PART_Paginas";
@@ -80,7 +79,7 @@ namespace CompiledAvaloniaXaml
                 carrossel.SetValue(Carousel.PageTransitionProperty, transicao, Modelo);
 
                 var grade = new Grid();
-                ((ISupportInitialize)grade).BeginInit();
+                grade.BeginInit();
                 carrossel.Items.Add(grade);
                 contexto.PushParent(grade);
                 grade.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Center, Modelo);
@@ -123,10 +122,10 @@ namespace CompiledAvaloniaXaml
                 Legenda(grade, 12, 2, StringsFertil.Real);
                 CaixaReal(grade, 13, XamlIlHelpers.CorDoseRealProduto3PropertyInfo(), XamlIlHelpers.DoseRealProduto3PropertyInfo());
                 contexto.PopParent();
-                ((ISupportInitialize)grade).EndInit();
+                grade.EndInit();
 
                 var tanques = new Grid();
-                ((ISupportInitialize)tanques).BeginInit();
+                tanques.BeginInit();
                 carrossel.Items.Add(tanques);
                 contexto.PushParent(tanques);
                 tanques.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Center, Modelo);
@@ -155,12 +154,12 @@ namespace CompiledAvaloniaXaml
                 Titulo(tanques, 8, null, StringsFertil.TanqueProduto3);
                 BarraTanque(tanques, 10, XamlIlHelpers.NivelTanqueProduto3PropertyInfo());
                 contexto.PopParent();
-                ((ISupportInitialize)tanques).EndInit();
+                tanques.EndInit();
 
                 contexto.PopParent();
-                ((ISupportInitialize)carrossel).EndInit();
+                carrossel.EndInit();
                 contexto.PopParent();
-                ((ISupportInitialize)painel).EndInit();
+                painel.EndInit();
                 return painel;
 
                 static GridLength Auto() => new GridLength(0, GridUnitType.Auto);
@@ -197,7 +196,7 @@ namespace CompiledAvaloniaXaml
                 void Titulo(Grid pai, int linha, int? colunas, string texto)
                 {
                     var titulo = new TextBlock();
-                    ((ISupportInitialize)titulo).BeginInit();
+                    titulo.BeginInit();
                     pai.Children.Add(titulo);
                     titulo.SetValue(Grid.RowProperty, linha, Modelo);
                     if (colunas.HasValue)
@@ -208,13 +207,13 @@ namespace CompiledAvaloniaXaml
                     titulo.SetValue(TextBlock.FontWeightProperty, FontWeight.SemiBold, Modelo);
                     titulo.SetValue(TextBlock.ForegroundProperty, new ImmutableSolidColorBrush(0xFFFFFFFF), Modelo);
                     titulo.SetValue(TextBlock.TextProperty, texto, Modelo);
-                    ((ISupportInitialize)titulo).EndInit();
+                    titulo.EndInit();
                 }
 
                 void Legenda(Grid pai, int linha, int coluna, string texto)
                 {
                     var legenda = new TextBlock();
-                    ((ISupportInitialize)legenda).BeginInit();
+                    legenda.BeginInit();
                     pai.Children.Add(legenda);
                     legenda.SetValue(Grid.RowProperty, linha, Modelo);
                     legenda.SetValue(Grid.ColumnProperty, coluna, Modelo);
@@ -223,13 +222,13 @@ namespace CompiledAvaloniaXaml
                     legenda.SetValue(TextBlock.FontWeightProperty, FontWeight.Medium, Modelo);
                     legenda.SetValue(TextBlock.ForegroundProperty, new ImmutableSolidColorBrush(0xFFFFFFFF), Modelo);
                     legenda.SetValue(TextBlock.TextProperty, texto, Modelo);
-                    ((ISupportInitialize)legenda).EndInit();
+                    legenda.EndInit();
                 }
 
                 Border NovaCaixa(Grid pai, int linha, int coluna)
                 {
                     var caixa = new Border();
-                    ((ISupportInitialize)caixa).BeginInit();
+                    caixa.BeginInit();
                     pai.Children.Add(caixa);
                     contexto.PushParent(caixa);
                     caixa.SetValue(Grid.RowProperty, linha, Modelo);
@@ -242,7 +241,7 @@ namespace CompiledAvaloniaXaml
                 void TextoValor(Border caixa, uint cor, IPropertyInfo dose)
                 {
                     var texto = new TextBlock();
-                    ((ISupportInitialize)texto).BeginInit();
+                    texto.BeginInit();
                     caixa.Child = texto;
                     contexto.PushParent(texto);
                     texto.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Center, Modelo);
@@ -254,7 +253,7 @@ namespace CompiledAvaloniaXaml
                     ligacao.StringFormat = "{0:F2}";
                     Ligar(texto, TextBlock.TextProperty, ligacao);
                     contexto.PopParent();
-                    ((ISupportInitialize)texto).EndInit();
+                    texto.EndInit();
                 }
 
                 void CaixaTeorica(Grid pai, int linha, IPropertyInfo dose)
@@ -266,7 +265,7 @@ namespace CompiledAvaloniaXaml
                     caixa.SetValue(Border.CornerRadiusProperty, new CornerRadius(8, 8, 8, 8), Modelo);
                     TextoValor(caixa, 0xFFFFFFFF, dose);
                     contexto.PopParent();
-                    ((ISupportInitialize)caixa).EndInit();
+                    caixa.EndInit();
                 }
 
                 void CaixaReal(Grid pai, int linha, IPropertyInfo cor, IPropertyInfo dose)
@@ -280,13 +279,13 @@ namespace CompiledAvaloniaXaml
                     caixa.SetValue(Border.CornerRadiusProperty, new CornerRadius(8, 8, 8, 8), Modelo);
                     TextoValor(caixa, 0xFF000000, dose);
                     contexto.PopParent();
-                    ((ISupportInitialize)caixa).EndInit();
+                    caixa.EndInit();
                 }
 
                 void BarraTanque(Grid pai, int linha, IPropertyInfo nivel)
                 {
                     var barra = new VProgressBar();
-                    ((ISupportInitialize)barra).BeginInit();
+                    barra.BeginInit();
                     pai.Children.Add(barra);
                     contexto.PushParent(barra);
                     barra.SetValue(Grid.RowProperty, linha, Modelo);
@@ -305,7 +304,7 @@ namespace CompiledAvaloniaXaml
                     barra.SetValue(VProgressBar.VTextForegroundProperty, new ImmutableSolidColorBrush(0xFF000000), Modelo);
                     Ligar(barra, RangeBase.ValueProperty, Ligacao(XamlIlHelpers.TanquesPropertyInfo(), nivel));
                     contexto.PopParent();
-                    ((ISupportInitialize)barra).EndInit();
+                    barra.EndInit();
                 }
             }
         }

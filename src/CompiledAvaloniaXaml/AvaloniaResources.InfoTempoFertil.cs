@@ -65,7 +65,7 @@ namespace CompiledAvaloniaXaml
                 panel.SetValue(InfoStatusPanel.VWidthProperty, 120d, BindingPriority.Template);
 
                 var carousel = new Carousel();
-                ((ISupportInitialize)carousel).BeginInit();
+                carousel.BeginInit();
                 panel.Items.Add(carousel);
                 context.PushParent(carousel);
                 carousel.Name = "PART_Paginas";
@@ -84,7 +84,7 @@ namespace CompiledAvaloniaXaml
                 AddPage(context, carousel, XamlIlHelpers.TempoTrabalhoProperty());
 
                 context.PopParent();
-                ((ISupportInitialize)carousel).EndInit();
+                carousel.EndInit();
                 context.PopParent();
                 ((ISupportInitialize)root).EndInit();
                 return root;
@@ -102,7 +102,7 @@ namespace CompiledAvaloniaXaml
             private static void AddPage(XamlIlContext.Context<Avalonia.Styling.Styles> context, Carousel carousel, IPropertyInfo times)
             {
                 var page = new StackPanel();
-                ((ISupportInitialize)page).BeginInit();
+                page.BeginInit();
                 carousel.Items.Add(page);
                 context.PushParent(page);
                 page.SetValue(StackPanel.SpacingProperty, 16d, BindingPriority.Template);
@@ -112,13 +112,13 @@ namespace CompiledAvaloniaXaml
                 AddCard(context, page, 0xFF040404u, content => AddPathIcon(context, content, "VaiVolta"), times, XamlIlHelpers.TempoManobraProperty());
 
                 context.PopParent();
-                ((ISupportInitialize)page).EndInit();
+                page.EndInit();
             }
 
             private static void AddCard(XamlIlContext.Context<Avalonia.Styling.Styles> context, StackPanel page, uint background, Action<StackPanel> addIcon, IPropertyInfo times, IPropertyInfo time)
             {
                 var card = new Border();
-                ((ISupportInitialize)card).BeginInit();
+                card.BeginInit();
                 page.Children.Add(card);
                 context.PushParent(card);
                 card.SetValue(Layoutable.WidthProperty, 304d, BindingPriority.Template);
@@ -128,7 +128,7 @@ namespace CompiledAvaloniaXaml
                 card.SetValue(Border.CornerRadiusProperty, new CornerRadius(8d), BindingPriority.Template);
 
                 var content = new StackPanel();
-                ((ISupportInitialize)content).BeginInit();
+                content.BeginInit();
                 card.Child = content;
                 context.PushParent(content);
                 content.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Center, BindingPriority.Template);
@@ -139,15 +139,15 @@ namespace CompiledAvaloniaXaml
                 AddTime(context, content, times, time);
 
                 context.PopParent();
-                ((ISupportInitialize)content).EndInit();
+                content.EndInit();
                 context.PopParent();
-                ((ISupportInitialize)card).EndInit();
+                card.EndInit();
             }
 
             private static void AddPath(XamlIlContext.Context<Avalonia.Styling.Styles> context, StackPanel content, string iconKey)
             {
                 var path = new ShapePath();
-                ((ISupportInitialize)path).BeginInit();
+                path.BeginInit();
                 content.Children.Add(path);
                 context.PushParent(path);
                 path.SetValue(Layoutable.WidthProperty, 40d, BindingPriority.Template);
@@ -157,13 +157,13 @@ namespace CompiledAvaloniaXaml
                 XamlDynamicSetters.SetPathData(path, BindingPriority.Template, StaticResource(context, iconKey, ShapePath.DataProperty));
                 path.SetValue(Shape.FillProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 context.PopParent();
-                ((ISupportInitialize)path).EndInit();
+                path.EndInit();
             }
 
             private static void AddPathIcon(XamlIlContext.Context<Avalonia.Styling.Styles> context, StackPanel content, string iconKey)
             {
                 var icon = new PathIcon();
-                ((ISupportInitialize)icon).BeginInit();
+                icon.BeginInit();
                 content.Children.Add(icon);
                 context.PushParent(icon);
                 icon.SetValue(Layoutable.WidthProperty, 40d, BindingPriority.Template);
@@ -173,13 +173,13 @@ namespace CompiledAvaloniaXaml
                 XamlDynamicSetters.SetPathIconData(icon, BindingPriority.Template, StaticResource(context, iconKey, PathIcon.DataProperty));
                 icon.SetValue(TemplatedControl.ForegroundProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 context.PopParent();
-                ((ISupportInitialize)icon).EndInit();
+                icon.EndInit();
             }
 
             private static void AddTime(XamlIlContext.Context<Avalonia.Styling.Styles> context, StackPanel content, IPropertyInfo times, IPropertyInfo time)
             {
                 var text = new TextBlock();
-                ((ISupportInitialize)text).BeginInit();
+                text.BeginInit();
                 content.Children.Add(text);
                 context.PushParent(text);
                 text.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Center, BindingPriority.Template);
@@ -202,7 +202,7 @@ namespace CompiledAvaloniaXaml
                 text.Bind(TextBlock.TextProperty, binding);
 
                 context.PopParent();
-                ((ISupportInitialize)text).EndInit();
+                text.EndInit();
             }
         }
     }
