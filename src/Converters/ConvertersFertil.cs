@@ -94,14 +94,14 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converte
         // Limita a quantidade de sensores dinâmicos
         public static readonly FuncValueConverter<IEnumerable<SensoresFertil>?, IEnumerable<SensoresFertil>?> MaxThreeItems = new(items => items?.Take(3));
         
-        public static FuncValueConverter<object, bool?> ObjectIsNull { get; } = new(corte =>
+        public static FuncValueConverter<object, bool?> ObjectIsNull { get; } = new(valor =>
         {
-            return corte == null;
+            return valor == null;
         });
 
-        public static FuncValueConverter<object, bool?> ObjectIsNotNull { get; } = new(corte =>
+        public static FuncValueConverter<object, bool?> ObjectIsNotNull { get; } = new(valor =>
         {
-            return corte != null;
+            return valor != null;
         });
 
         // Converters de cor para alarmes
