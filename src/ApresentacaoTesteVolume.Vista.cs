@@ -582,9 +582,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             return new FuncDataTemplate<object>((_, _) => conteudo);
         }
 
-        // A linha vertical em degradê do .axaml ao lado do principal.
+        // A linha vertical em degradê de ApresentacaoTesteVolume.Separador.axaml.
         private static Control CriarTemplateSeparador(INameScope escopo) =>
-            (Control)AvaloniaXamlLoader.Load(new Uri("avares://Solribex.Maquina.Controladores.ControladorFertil.Apresentacao/ControladorFertil.Apresentacao/ApresentacaoTesteVolume.axaml"));
+            (Control)AvaloniaXamlLoader.Load(new Uri("avares://Solribex.Maquina.Controladores.ControladorFertil.Apresentacao/ApresentacaoTesteVolume.Separador.axaml"));
 
         private Border CriarConteudoFinalizado()
         {
