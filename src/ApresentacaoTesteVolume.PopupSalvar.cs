@@ -15,9 +15,6 @@ using Solribex.Mathematics.Model;
 
 namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
-/// <summary>
-/// Lógica interna para ApresentacaoTesteVolume.xaml
-/// </summary>
 public partial class ApresentacaoTesteVolume : UserControl
 {
     private Border CriarConteudoSalvarTestePopUp()

@@ -10,6 +10,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao;
 
 using ServicoAplicacao = Solribex.Maquina.Cadastro.ServicoAplicacao.ServicoAplicacao;
 
+/// <summary>
+/// Lógica interna para ApresentacaoTesteVolume.axaml
+/// </summary>
 public partial class ApresentacaoTesteVolume : UserControl
 {
     public ApresentacaoTesteVolume()
