@@ -137,7 +137,7 @@ public partial class ApresentacaoTesteRpmMaximo : UserControl
         gradiente.GradientStops.Add(CriarParada(Color.FromUInt32(0xFF43B6DBu), 0.5));
         gradiente.GradientStops.Add(CriarParada(Color.FromUInt32(0x00FFFFFFu), 1));
 
-        borda.SetValue(Border.BorderBrushProperty, (IBrush)gradiente, BindingPriority.Template);
+        borda.SetValue(Border.BorderBrushProperty, gradiente, BindingPriority.Template);
         borda.EndInit();
         return borda;
     }

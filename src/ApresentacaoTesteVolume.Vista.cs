@@ -447,7 +447,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         {
             return new Binding(caminho)
             {
-                Converter = (IValueConverter)ConvertersFertil.TrimDecimalZeros,
+                Converter = ConvertersFertil.TrimDecimalZeros,
                 FallbackValue = "0"
             };
         }
