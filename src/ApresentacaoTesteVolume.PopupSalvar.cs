@@ -23,7 +23,7 @@ public partial class ApresentacaoTesteVolume : UserControl
         {
             FontSize = 38,
             FontWeight = FontWeight.Bold,
-            Foreground = new ImmutableSolidColorBrush(0xFFFFFFFF),
+            Foreground = new ImmutableSolidColorBrush(CorBranco),
             HorizontalAlignment = HorizontalAlignment.Center,
             Margin = new Thickness(0, 0, 0, 24)
         };
@@ -35,7 +35,7 @@ public partial class ApresentacaoTesteVolume : UserControl
         {
             FontSize = 32,
             FontWeight = FontWeight.Normal,
-            Foreground = new ImmutableSolidColorBrush(0xFFFFFFFF),
+            Foreground = new ImmutableSolidColorBrush(CorBranco),
             HorizontalAlignment = HorizontalAlignment.Center,
             Margin = new Thickness(0, 0, 0, 24),
             Text = StringsFertil.PopUpSalvarTesteText
@@ -46,10 +46,10 @@ public partial class ApresentacaoTesteVolume : UserControl
             Height = 70,
             VCornerRadius = new CornerRadius(8),
             VNormalBackground = new ImmutableSolidColorBrush(0xFF5DE4FF),
-            VNormalForeground = new ImmutableSolidColorBrush(0xFF000000),
+            VNormalForeground = new ImmutableSolidColorBrush(CorPreto),
             VFontSize = 32,
             VPressedBackground = new ImmutableSolidColorBrush(0xFF43B6DB),
-            VPressedForeground = new ImmutableSolidColorBrush(0xFF000000),
+            VPressedForeground = new ImmutableSolidColorBrush(CorPreto),
             VText = StringsFertil.PopUpSalvarTesteFechar,
             VTextHorizontalAlignment = HorizontalAlignment.Center,
             VTextVerticalAlignment = VerticalAlignment.Center,
