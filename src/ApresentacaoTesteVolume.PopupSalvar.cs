@@ -78,8 +78,8 @@ public partial class ApresentacaoTesteVolume : UserControl
         };
     }
 
-    private IDataTemplate CriarModeloConteudo()
+    private IDataTemplate CriarModeloSalvarTeste()
     {
-        return new FuncDataTemplate<object>((_, _) => ConstruirConteudoModelo());
+        return new FuncDataTemplate<object>((_, _) => ConstruirConteudoSalvarTeste());
     }
 }

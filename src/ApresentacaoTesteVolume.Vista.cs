@@ -569,9 +569,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         private object? ModeloPopUpFinalizado(IServiceProvider? provedor) =>
             new FuncDataTemplate<object>((_, _) => CriarConteudoFinalizado());
 
-        private object? ModeloPopUpSalvarTeste(IServiceProvider? provedor) => CriarModeloConteudo();
+        private object? ModeloPopUpSalvarTeste(IServiceProvider? provedor) => CriarModeloSalvarTeste();
 
-        private Control ConstruirConteudoModelo() => CriarConteudoSalvarTestePopUp();
+        private Control ConstruirConteudoSalvarTeste() => CriarConteudoSalvarTestePopUp();
 
         // O conteúdo do popup vem do .axaml desta classe (informe o peso desejado).
         private object? ModeloPopupAlterarPesoDesejado(IServiceProvider? provedor)
