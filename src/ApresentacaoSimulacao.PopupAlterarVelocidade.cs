@@ -1,7 +1,7 @@
 using Avalonia.Interactivity;
 using Avalonia.Controls;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using VDialogHostAvalonia = Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Avalonia.Layout;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Avalonia;
@@ -87,7 +87,7 @@ public partial class ApresentacaoSimulacao : UserControl
             VTextVerticalAlignment = VerticalAlignment.Center,
             Width = 350
         };
-        botaoFechar[!Button.CommandProperty] = new Binding(VDialogHostAvalonia.CloseDialogCommandProperty.Name)
+        botaoFechar[!Button.CommandProperty] = new Binding(DialogHost.CloseDialogCommandProperty.Name)
         {
             Source = PopupAlterarVelocidade
         };
@@ -108,7 +108,7 @@ public partial class ApresentacaoSimulacao : UserControl
             VTextVerticalAlignment = VerticalAlignment.Center,
             Width = 350
         };
-        botaoAlterar[!Button.CommandProperty] = new Binding(VDialogHostAvalonia.CloseDialogCommandProperty.Name)
+        botaoAlterar[!Button.CommandProperty] = new Binding(DialogHost.CloseDialogCommandProperty.Name)
         {
             Source = PopupAlterarVelocidade
         };
