@@ -115,9 +115,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 VFontSize = 32,
                 VFontWeight = FontWeight.SemiBold,
                 VNormalBackground = Cor(0xFFE20613),
-                VNormalForeground = Cor(0xFFFFFFFF),
+                VNormalForeground = Cor(CorBranco),
                 VPressedBackground = Cor(0xFF43B6DB),
-                VPressedForeground = Cor(0xFF000000),
+                VPressedForeground = Cor(CorPreto),
                 VText = StringsFertil.Parar,
                 VTextHorizontalAlignment = HorizontalAlignment.Center,
                 VTextVerticalAlignment = VerticalAlignment.Center,
@@ -139,9 +139,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 VFontSize = 32,
                 VFontWeight = FontWeight.SemiBold,
                 VNormalBackground = Cor(0xFF5DE4FF),
-                VNormalForeground = Cor(0xFF000000),
+                VNormalForeground = Cor(CorPreto),
                 VPressedBackground = Cor(0xFF43B6DB),
-                VPressedForeground = Cor(0xFF000000),
+                VPressedForeground = Cor(CorPreto),
                 VText = StringsFertil.Iniciar,
                 VTextHorizontalAlignment = HorizontalAlignment.Center,
                 VTextVerticalAlignment = VerticalAlignment.Center,
@@ -176,7 +176,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 VNormalBorderBrush = Cor(0xFF9DFDFF),
                 VNormalForeground = Cor(0xFF9DFDFF),
                 VPressedBackground = Cor(0xFF43B6DB),
-                VPressedForeground = Cor(0xFF000000),
+                VPressedForeground = Cor(CorPreto),
                 VText = StringsFertil.Voltar,
                 VTextHorizontalAlignment = HorizontalAlignment.Center,
                 VTextVerticalAlignment = VerticalAlignment.Center,
@@ -236,7 +236,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 FontSize = 30,
                 FontWeight = FontWeight.Bold,
                 Margin = margem,
-                Foreground = Cor(0xFFFFFFFF),
+                Foreground = Cor(CorBranco),
                 Inlines = new InlineCollection { new Run(texto), ":" }
             };
         }
@@ -343,7 +343,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 FontSize = 36,
                 Height = 88,
                 FontWeight = FontWeight.Bold,
-                Foreground = Cor(0xFFFFFFFF),
+                Foreground = Cor(CorBranco),
                 Margin = new Thickness(5, 0, 5, 0),
                 TextWrapping = TextWrapping.Wrap,
                 TextAlignment = TextAlignment.Center,
@@ -378,7 +378,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Center,
                 FontWeight = FontWeight.Bold,
-                Foreground = Cor(0xFFFFFFFF),
+                Foreground = Cor(CorBranco),
                 FontSize = 36,
                 TextAlignment = TextAlignment.Center,
                 Text = StringsFertil.TempoEstimadoCalibracao
@@ -423,7 +423,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             {
                 FontSize = 30,
                 FontWeight = FontWeight.SemiBold,
-                Foreground = Cor(0xFFFFFFFF),
+                Foreground = Cor(CorBranco),
                 Text = texto,
                 TextAlignment = TextAlignment.Center,
                 TextWrapping = TextWrapping.Wrap
@@ -447,7 +447,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         {
             return new Binding(caminho)
             {
-                Converter = (IValueConverter)ConvertersFertil.TrimDecimalZeros,
+                Converter = ConvertersFertil.TrimDecimalZeros,
                 FallbackValue = "0"
             };
         }
@@ -569,9 +569,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
         private object? ModeloPopUpFinalizado(IServiceProvider? provedor) =>
             new FuncDataTemplate<object>((_, _) => CriarConteudoFinalizado());
 
-        private object? ModeloPopUpSalvarTeste(IServiceProvider? provedor) => CriarModeloConteudo();
+        private object? ModeloPopUpSalvarTeste(IServiceProvider? provedor) => CriarModeloSalvarTeste();
 
-        private Control ConstruirConteudoModelo() => CriarConteudoSalvarTestePopUp();
+        private Control ConstruirConteudoSalvarTeste() => CriarConteudoSalvarTestePopUp();
 
         // O conteúdo do popup vem do .axaml desta classe (informe o peso desejado).
         private object? ModeloPopupAlterarPesoDesejado(IServiceProvider? provedor)
@@ -582,9 +582,9 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             return new FuncDataTemplate<object>((_, _) => conteudo);
         }
 
-        // A linha vertical em degradê do .axaml ao lado do principal.
+        // A linha vertical em degradê de ApresentacaoTesteVolume.Separador.axaml.
         private static Control CriarTemplateSeparador(INameScope escopo) =>
-            (Control)AvaloniaXamlLoader.Load(new Uri("avares://Solribex.Maquina.Controladores.ControladorFertil.Apresentacao/ControladorFertil.Apresentacao/ApresentacaoTesteVolume.axaml"));
+            (Control)AvaloniaXamlLoader.Load(new Uri("avares://Solribex.Maquina.Controladores.ControladorFertil.Apresentacao/ApresentacaoTesteVolume.Separador.axaml"));
 
         private Border CriarConteudoFinalizado()
         {
@@ -592,7 +592,7 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
             {
                 FontSize = 38,
                 FontWeight = FontWeight.Bold,
-                Foreground = Cor(0xFFFFFFFF),
+                Foreground = Cor(CorBranco),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 Margin = new Thickness(0, 0, 0, 24),
                 Text = StringsFertil.TesteFinalizado
@@ -603,10 +603,10 @@ namespace Solribex.Maquina.Controladores.ControladorFertil.Apresentacao
                 Height = 70,
                 VCornerRadius = new CornerRadius(8),
                 VNormalBackground = Cor(0xFF5DE4FF),
-                VNormalForeground = Cor(0xFF000000),
+                VNormalForeground = Cor(CorPreto),
                 VFontSize = 32,
                 VPressedBackground = Cor(0xFF43B6DB),
-                VPressedForeground = Cor(0xFF000000),
+                VPressedForeground = Cor(CorPreto),
                 VText = StringsFertil.PopUpFinalizadoFechar,
                 VTextHorizontalAlignment = HorizontalAlignment.Center,
                 VTextVerticalAlignment = VerticalAlignment.Center,
