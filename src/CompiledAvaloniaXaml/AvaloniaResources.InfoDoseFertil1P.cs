@@ -159,7 +159,7 @@ namespace CompiledAvaloniaXaml
                 sensorsBorder.Child = sensors;
                 sensors.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Stretch, BindingPriority.Template);
                 CompiledBindingExtension sensorsBinding = BindToModel(XamlIlHelpers.SensoresProperty());
-                sensorsBinding.Converter = (IValueConverter)ConvertersFertil.MaxThreeItems;
+                sensorsBinding.Converter = ConvertersFertil.MaxThreeItems;
                 sensors.Bind(ItemsControl.ItemsSourceProperty, sensorsBinding);
                 var itemsPanel = new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate
                 {
