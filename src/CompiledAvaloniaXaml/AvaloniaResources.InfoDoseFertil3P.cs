@@ -10,6 +10,7 @@ using Avalonia.Data.Core;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml.MarkupExtensions;
 using Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings;
+using Avalonia.Markup.Xaml.Templates;
 using Avalonia.Markup.Xaml.XamlIl.Runtime;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
@@ -19,9 +20,6 @@ using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Componentes;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converters;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using ListaControles = Avalonia.Controls.Controls;
-using ModeloDados = Avalonia.Markup.Xaml.Templates.DataTemplate;
-using ModeloPainelItens = Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate;
 
 namespace CompiledAvaloniaXaml
 {
@@ -76,7 +74,7 @@ namespace CompiledAvaloniaXaml
                 void VincularTexto(TextBlock bloco, CompiledBindingExtension vinculo)
                     => bloco.Bind(TextBlock.TextProperty, Fornecer(vinculo, TextBlock.TextProperty));
 
-                void AdicionarTitulo(ListaControles destino, IPropertyInfo produto, int? coluna, int linha,
+                void AdicionarTitulo(Controls destino, IPropertyInfo produto, int? coluna, int linha,
                     VerticalAlignment? alinhamentoVertical, Thickness margem, double larguraMaxima)
                 {
                     Montar(new TextBlock(), c => destino.Add(c), titulo =>
@@ -97,7 +95,7 @@ namespace CompiledAvaloniaXaml
                     });
                 }
 
-                void AdicionarDose(ListaControles destino, IPropertyInfo produto, IPropertyInfo valorCor,
+                void AdicionarDose(Controls destino, IPropertyInfo produto, IPropertyInfo valorCor,
                     IPropertyInfo valorPrincipal, IPropertyInfo valorSecundario)
                 {
                     Montar(new Grid(), c => destino.Add(c), grade =>
@@ -158,7 +156,7 @@ namespace CompiledAvaloniaXaml
                     });
                 }
 
-                void AdicionarSensores(ListaControles destino, IPropertyInfo produto, Thickness margemTitulo,
+                void AdicionarSensores(Controls destino, IPropertyInfo produto, Thickness margemTitulo,
                     nint painelItens, nint modeloItem)
                 {
                     AdicionarTitulo(destino, produto, null, 0, VerticalAlignment.Center, margemTitulo, 320d);
@@ -176,13 +174,13 @@ namespace CompiledAvaloniaXaml
                             itens.Converter = ConvertersFertil.MaxThreeItems;
                             lista.Bind(ItemsControl.ItemsSourceProperty, Fornecer(itens, ItemsControl.ItemsSourceProperty));
 
-                            var painelModelo = new ModeloPainelItens();
+                            var painelModelo = new ItemsPanelTemplate();
                             contexto.PushParent(painelModelo);
                             painelModelo.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>(painelItens, contexto);
                             contexto.PopParent();
                             lista.SetValue(ItemsControl.ItemsPanelProperty, painelModelo, prioridade);
 
-                            var modelo = new ModeloDados();
+                            var modelo = new DataTemplate();
                             contexto.PushParent(modelo);
                             modelo.DataType = typeof(SensoresFertil);
                             modelo.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>(modeloItem, contexto);
@@ -192,7 +190,7 @@ namespace CompiledAvaloniaXaml
                     });
                 }
 
-                void AdicionarProgresso(ListaControles destino, int linha, IPropertyInfo realizado, IPropertyInfo previsto)
+                void AdicionarProgresso(Controls destino, int linha, IPropertyInfo realizado, IPropertyInfo previsto)
                 {
                     Montar(new VProgressBar(), c => destino.Add(c), barra =>
                     {

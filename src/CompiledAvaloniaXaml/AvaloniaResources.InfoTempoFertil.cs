@@ -16,7 +16,6 @@ using Solribex.Apresentacao.Avalonia.Expanders;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Componentes;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converters;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using ShapePath = Avalonia.Controls.Shapes.Path;
 
 namespace CompiledAvaloniaXaml
 {
@@ -146,7 +145,7 @@ namespace CompiledAvaloniaXaml
 
             private static void AddPath(XamlIlContext.Context<Avalonia.Styling.Styles> context, StackPanel content, string iconKey)
             {
-                var path = new ShapePath();
+                var path = new Path();
                 path.BeginInit();
                 content.Children.Add(path);
                 context.PushParent(path);
@@ -154,7 +153,7 @@ namespace CompiledAvaloniaXaml
                 path.SetValue(Layoutable.HeightProperty, 40d, BindingPriority.Template);
                 path.SetValue(Layoutable.MarginProperty, new Thickness(0d, 2d, 0d, 0d), BindingPriority.Template);
                 path.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
-                XamlDynamicSetters.SetPathData(path, BindingPriority.Template, StaticResource(context, iconKey, ShapePath.DataProperty));
+                XamlDynamicSetters.SetPathData(path, BindingPriority.Template, StaticResource(context, iconKey, Path.DataProperty));
                 path.SetValue(Shape.FillProperty, new ImmutableSolidColorBrush(uint.MaxValue), BindingPriority.Template);
                 context.PopParent();
                 path.EndInit();
